@@ -127,10 +127,6 @@ namespace VideoRecorder
 
                 foreach (QueuedSample qs in _queueSample.GetConsumingEnumerable())
                 {
-                    // Once Stop clears _running, frames still queued are dropped. The file is
-                    // still finalized below.
-                    if (!_running)
-                        break;
                     if (qs != null)
                     {
                         WriteQueuedSample(qs);

@@ -10,6 +10,7 @@ using System.Drawing.Imaging;
 using System.Drawing.Text;
 using System.Reflection;
 using System.Runtime.InteropServices;
+using Marshal = DirectShowLib.DsMarshal; // the DirectShow stand-in's filters are managed objects: see DsMarshal
 using System.Runtime.InteropServices.ComTypes;
 using System.Timers;
 using System.Windows.Forms;

@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using System.Drawing.Imaging;
 using System.Runtime.InteropServices;
+using Marshal = DirectShowLib.DsMarshal; // the DirectShow stand-in's filters are managed objects: see DsMarshal
 using System.Collections;
 using System.Data;
 

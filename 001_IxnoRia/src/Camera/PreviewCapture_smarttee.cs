@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using System.Runtime.InteropServices;
+using Marshal = DirectShowLib.DsMarshal; // the DirectShow stand-in's filters are managed objects: see DsMarshal
 using System.Windows.Forms;
 using DirectShowLib;
 using log4net;
@@ -526,9 +527,12 @@ namespace IxnoRia.Camera
 
             try
             {
-                // Convert the buffer into an image, and draw the text on it
-                using (Bitmap b = new Bitmap(m_videoWidth, m_videoHeight, m_stride, PixelFormat.Format24bppRgb, pBuffer))
-                {                    
+                // Copy the buffer into an image, draw the text on it and copy it back. (GDI+ of Mono, libgdiplus,
+                // cannot draw on a 24-bit bitmap made over the sample's own memory.)
+                using (Bitmap b = new Bitmap(m_videoWidth, m_videoHeight, PixelFormat.Format24bppRgb))
+                {
+                    BitmapData frame = new BitmapData { Width = m_videoWidth, Height = m_videoHeight, Stride = m_stride, PixelFormat = PixelFormat.Format24bppRgb, Scan0 = pBuffer };
+                    b.UnlockBits(b.LockBits(new Rectangle(0, 0, m_videoWidth, m_videoHeight), ImageLockMode.WriteOnly | ImageLockMode.UserInputBuffer, PixelFormat.Format24bppRgb, frame));
                     using (Graphics g = Graphics.FromImage(b))
                     {
                         // A bottom-up RGB24 frame is wrapped as a top-down bitmap, so the axis is
@@ -567,6 +571,7 @@ namespace IxnoRia.Camera
                             }
                         }
                     }
+                    b.UnlockBits(b.LockBits(new Rectangle(0, 0, m_videoWidth, m_videoHeight), ImageLockMode.ReadOnly | ImageLockMode.UserInputBuffer, PixelFormat.Format24bppRgb, frame));
                 }
             }
             catch(Exception ex)

@@ -742,7 +742,7 @@ namespace IxnoRia.Login
                 using (Ping ping = new Ping())
                 {
                   
-                    PingReply reply = ping.Send("8.8.8.8", 10000); // 8.8.8.8은 Google DNS (외부 인터넷 연결 확인용)
+                    PingReply reply = ping.Send(GlobalValue.System.PING_HOST, 10000); // 설정파일 <NETWORK><PING_HOST> (네트워크 연결 확인용)
 
                     if (reply.Status == IPStatus.Success)
                     {

@@ -262,7 +262,7 @@ namespace IxnoRia.Packing {
             // database or an enabled WMS), and it then starts switched on.
             if (GlobalValue.Recording.USE_ORDER_DB || (GlobalValue.WMS.USE && GlobalValue.WMS.ENABLE)) {
                 this.checkOrderToggleSwitch.ReadOnly = false;
-                this.checkOrderToggleSwitch.ToggleStateMode = ToggleStateMode.Smooth;
+                this.checkOrderToggleSwitch.ToggleStateMode = ToggleStateMode.Drag;
                 this.checkOrderToggleSwitch.Value = true;
             }
             // 상품 DB 연동

@@ -234,7 +234,7 @@ namespace IxnoRia.Packing
             if (GlobalValue.Recording.USE_ORDER_DB || (GlobalValue.WMS.USE && GlobalValue.WMS.ENABLE))
             {
                 checkOrderToggleSwitch.ReadOnly = false;
-                checkOrderToggleSwitch.ToggleStateMode = ToggleStateMode.Active;
+                checkOrderToggleSwitch.ToggleStateMode = ToggleStateMode.Drag;
                 checkOrderToggleSwitch.Value = true;
             }
 

@@ -408,6 +408,8 @@ namespace IxnoRia.Packing
             // 
             this.cameraPageViewPage.Controls.Add(this.cameraLabel);
             this.cameraPageViewPage.Controls.Add(this.resolutionLabel);
+            this.cameraPageViewPage.Controls.Add(this.cancelButton);
+            this.cameraPageViewPage.Controls.Add(this.finishButton);
             this.cameraPageViewPage.ItemSize = new System.Drawing.SizeF(0F, 0F);
             this.cameraPageViewPage.Margin = new System.Windows.Forms.Padding(4);
             this.cameraPageViewPage.MinimumSize = new System.Drawing.Size(0, 0);
@@ -948,6 +950,7 @@ namespace IxnoRia.Packing
             // splitPanel6
             // 
             this.splitPanel6.AllowDrop = true;
+            this.splitPanel6.Controls.Add(this.radSplitContainer2);
             this.splitPanel6.Location = new System.Drawing.Point(644, 0);
             this.splitPanel6.Name = "splitPanel6";
             // 

@@ -227,7 +227,7 @@ namespace IxnoRia.Packing
             if (GlobalValue.Recording.USE_ORDER_DB || (GlobalValue.WMS.USE && GlobalValue.WMS.ENABLE))
             {
                 checkOrderToggleSwitch.ReadOnly = false;
-                checkOrderToggleSwitch.ToggleStateMode = ToggleStateMode.OffOn;
+                checkOrderToggleSwitch.ToggleStateMode = ToggleStateMode.Drag;
                 checkOrderToggleSwitch.Value = true;
             }
 

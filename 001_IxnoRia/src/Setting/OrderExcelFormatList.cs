@@ -17,7 +17,7 @@ namespace IxnoRia.Setting
     /// <summary>
     /// Builds a one-sheet workbook of the current customer's saved order formats. Create one
     /// instance per export, because each call to SaveToExcelFile appends the rows again below the
-    /// earlier ones and keeps counting from the last number.
+    /// earlier ones.
     /// </summary>
     class OrderExcelFormatList
     {
@@ -175,8 +175,7 @@ namespace IxnoRia.Setting
         {
             DataTable dataTable;
             // Single quotes in the customer ID are doubled so the value stays inside the SQL
-            // literal, for example O'Neil becomes O''Neil. Rows are ordered by seq, which fixes
-            // the numbering in the first column.
+            // literal, for example O'Neil becomes O''Neil. Rows are ordered by seq.
             string sql = string.Format("SELECT * FROM user_order_excel WHERE customer_id = '{0}' ORDER BY seq", (Convert.ToString(GlobalValues.GlobalValue.Customer.ID) ?? string.Empty).Replace("'", "''"));
 
             // The same SQL text is sent to whichever backend the global setting selects, so it
@@ -200,11 +199,8 @@ namespace IxnoRia.Setting
                 int index_row = start_row_index;
                 
                
-                // Only the first six columns of a data row are filled. The rest of the 18 header
+                // Only the first five columns of a data row are filled. The rest of the 18 header
                 // columns stay empty.
-                worksheet.Cells[index_row, index_col].SetValueAsText(product_list_count.ToString());
-                index_column++;
-                index_col = start_column_index + index_column;
                 worksheet.Cells[index_row, index_col].SetValueAsText(dataRow["default_format"].ToString());  
                 index_column++;
                 index_col = start_column_index + index_column;

@@ -1,0 +1,255 @@
+using System;
+using System.Collections.Generic;
+using System.IO.Ports;
+using System.Reflection;
+using System.Windows.Forms;
+using log4net;
+using Telerik.WinControls;
+using Telerik.WinControls.UI;
+using IxnoRia.GlobalValues;
+using IxnoRia.Setting;
+using IxnoRia.ZebraBarcode;
+
+namespace IxnoRia
+{
+    public partial class MainForm : RadForm
+    {
+        private static readonly ILog log = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
+
+        //Zebra SNAPI 스캐너
+        private Barcode barcode_scanner;
+
+        //시리얼(COM) 스캐너 : 송장용, 상품용
+        private List<SerialPort> serial_ports = new List<SerialPort>();
+
+        public MainForm()
+        {
+            ((log4net.Repository.Hierarchy.Logger)log.Logger).Level = GlobalValue.Logging.LOG_LEVEL;
+
+            InitializeComponent();
+
+            this.FormElement.TitleBar.FillPrimitive.BackColor = FormSetting.ParentFormColor;
+            this.FormElement.Border.ForeColor = FormSetting.ParentFormBorderColor;
+            this.Text = string.Format("패킹모니터 - {0} ({1})", GlobalValue.Customer.ID, GlobalValue.Customer.LOGIN_USER);
+            this.userLabelElement.Text = string.Format("사용자 : {0} / {1}", GlobalValue.Customer.ID, GlobalValue.Customer.LOGIN_USER);
+            this.versionLabelElement.Text = string.Format("Ver. {0}", Assembly.GetExecutingAssembly().GetName().Version);
+
+            ApplyBarcodeScanner();
+        }
+
+        /// <summary>
+        /// 저장된 스캐너 방식으로 바코드 리더 시작
+        /// </summary>
+        private void ApplyBarcodeScanner()
+        {
+            bool one = GlobalValue.BarcodeScanner.USE_ONE_SCANNER;
+            switch (GlobalValue.BarcodeScanner.BACODE_SCANNER_MODE)
+            {
+                case 1:
+                    setBarcodeScannerLabelElement(one ? "SERIAL" : "SERIAL2");
+                    ZebraSerialBarcodeReader();
+                    break;
+                case 2:
+                    setBarcodeScannerLabelElement(one ? "SNAPI" : "SNAPI2");
+                    ZebraBarcodeReader();
+                    break;
+                default:
+                    setBarcodeScannerLabelElement("HID");
+                    break;
+            }
+        }
+
+        public void setBarcodeScannerLabelElement(string mode)
+        {
+            this.barcodeScannerLabelElement.Text = string.Format("바코드 스캐너 : {0}", mode);
+        }
+
+        #region --> 메뉴
+        private void OpenChildForm<T>(Func<T> create) where T : Form
+        {
+            foreach (Form child in this.MdiChildren)
+            {
+                if (child is T)
+                {
+                    child.Activate();
+                    return;
+                }
+            }
+
+            Form form = create();
+            form.MdiParent = this;
+            form.Show();
+        }
+
+        private void settingMenuItem_Click(object sender, EventArgs e)
+        {
+            OpenChildForm(() => new GeneralSettingForm());
+        }
+
+        private void exitMenuItem_Click(object sender, EventArgs e)
+        {
+            this.Close();
+        }
+        #endregion
+
+        #region --> 바코드 입력 전달
+        /// <summary>
+        /// 스캐너 입력을 활성 화면으로 전달 (송장용/단일 스캐너 : 송장번호, 상품용 : 상품 바코드)
+        /// </summary>
+        private void DispatchBarcode(string code, bool invoiceScanner)
+        {
+            if (this.InvokeRequired)
+            {
+                this.BeginInvoke(new Action<string, bool>(DispatchBarcode), code, invoiceScanner);
+                return;
+            }
+
+            Form child = this.ActiveMdiChild;
+            if (child == null)
+            {
+                log.Debug(string.Format("바코드 입력 (활성 화면 없음) : {0}", code));
+                return;
+            }
+
+            string method = "InputBarcode";
+            if (invoiceScanner)
+            {
+                // 단일 스캐너는 촬영중이면 상품 바코드, 아니면 송장번호
+                MethodInfo isRecording = child.GetType().GetMethod("IsRecording", Type.EmptyTypes);
+                bool recording = GlobalValue.BarcodeScanner.USE_ONE_SCANNER && isRecording != null && (bool)isRecording.Invoke(child, null);
+                method = recording ? "InputBarcode" : "InputTrackingNumber";
+            }
+
+            MethodInfo input = child.GetType().GetMethod(method, new Type[] { typeof(string) });
+            if (input != null)
+            {
+                input.Invoke(child, new object[] { code });
+            }
+        }
+        #endregion
+
+        #region --> 시리얼 스캐너
+        public void ZebraSerialBarcodeReader()
+        {
+            DisposeZebraSerialBarcodeReader();
+
+            OpenSerialScanner(GlobalValue.BarcodeScanner.HAND_FREE_SCANNER, true);
+            if (GlobalValue.BarcodeScanner.USE_ONE_SCANNER)
+            {
+                OpenSerialScanner(GlobalValue.BarcodeScanner.HAND_HELD_SCANNER, true);
+            }
+            else
+            {
+                OpenSerialScanner(GlobalValue.BarcodeScanner.HAND_HELD_SCANNER, false);
+            }
+        }
+
+        private void OpenSerialScanner(string scanner, bool invoiceScanner)
+        {
+            // 설정값 형식 : "COM3-장치ID"
+            if (string.IsNullOrEmpty(scanner) || !scanner.StartsWith("COM"))
+            {
+                return;
+            }
+
+            string port_name = scanner.Split('-')[0];
+            try
+            {
+                SerialPort port = new SerialPort(port_name, 9600);
+                port.NewLine = "\r";
+                port.DataReceived += (s, e) =>
+                {
+                    string code = port.ReadExisting().Trim();
+                    if (code != "")
+                    {
+                        DispatchBarcode(code, invoiceScanner);
+                    }
+                };
+                port.Open();
+                serial_ports.Add(port);
+                log.Debug(string.Format("시리얼 스캐너 연결 : {0}", port_name));
+            }
+            catch (Exception ex)
+            {
+                log.Error(string.Format("시리얼 스캐너 연결 오류 ({0}) : {1}", port_name, ex.Message));
+                RadMessageBox.Show(string.Format("바코드 스캐너({0})를 연결할 수 없습니다.", port_name), "", MessageBoxButtons.OK, RadMessageIcon.Error);
+            }
+        }
+
+        public void DisposeZebraSerialBarcodeReader()
+        {
+            foreach (SerialPort port in serial_ports)
+            {
+                try
+                {
+                    port.Close();
+                    port.Dispose();
+                }
+                catch (Exception ex)
+                {
+                    log.Error(ex.Message);
+                }
+            }
+            serial_ports.Clear();
+        }
+        #endregion
+
+        #region --> Zebra SNAPI 스캐너
+        public void ZebraBarcodeReader()
+        {
+            DisposeZebraBarcodeReader();
+
+            barcode_scanner = new Barcode();
+            barcode_scanner.BarcodeEvent += barcode_scanner_BarcodeEvent;
+            barcode_scanner.performGetScanner();
+        }
+
+        private void barcode_scanner_BarcodeEvent(string model, string serial, string code)
+        {
+            // 설정값 형식 : "ZEBRA / 모델 / 시리얼"
+            string scanner = string.Format("ZEBRA / {0} / {1}", model, serial);
+            bool invoiceScanner = GlobalValue.BarcodeScanner.USE_ONE_SCANNER || scanner == GlobalValue.BarcodeScanner.HAND_FREE_SCANNER;
+            DispatchBarcode(code, invoiceScanner);
+        }
+
+        public void DisposeZebraBarcodeReader()
+        {
+            if (barcode_scanner != null)
+            {
+                barcode_scanner.BarcodeEvent -= barcode_scanner_BarcodeEvent;
+                barcode_scanner.closeScanner();
+                barcode_scanner = null;
+            }
+        }
+        #endregion
+
+        #region --> 종료
+        private void MainForm_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            // 촬영중인 화면은 스스로 종료를 취소함
+            if (e.Cancel)
+            {
+                RadMessageBox.Show("현재 동영상 촬영중입니다. 촬영을 마친 후 종료하시기 바랍니다.", "", MessageBoxButtons.OK, RadMessageIcon.Exclamation);
+                return;
+            }
+
+            foreach (Form child in this.MdiChildren)
+            {
+                foreach (string busy in new string[] { "IsRecording", "IsCompressing", "IsFileSync" })
+                {
+                    MethodInfo check = child.GetType().GetMethod(busy, Type.EmptyTypes);
+                    if (check != null && (bool)check.Invoke(child, null))
+                    {
+                        RadMessageBox.Show("아직 처리중인 동영상 파일이 있습니다. 완료 후, 종료하시기 바랍니다.", "", MessageBoxButtons.OK, RadMessageIcon.Info);
+                        e.Cancel = true;
+                        return;
+                    }
+                }
+            }
+
+            DisposeZebraBarcodeReader();
+            DisposeZebraSerialBarcodeReader();
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,50 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using log4net;
+using log4net.Config;
+using Telerik.WinControls;
+using IxnoRia.Config;
+using IxnoRia.GlobalValues;
+using IxnoRia.Login;
+
+namespace IxnoRia
+{
+    static class Program
+    {
+        private static readonly ILog log = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
+
+        /// <summary>
+        /// 패킹모니터 시작 : 설정파일 로드, 로그인, 메인화면
+        /// </summary>
+        [STAThread]
+        static void Main()
+        {
+            XmlConfigurator.Configure(new FileInfo(GlobalValue.Path.LOG_CONFIG_FILE));
+
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+
+            log.Info(string.Format("패킹모니터 시작 Ver. {0}", Assembly.GetExecutingAssembly().GetName().Version));
+
+            string message;
+            ConfigFile configFile = new ConfigFile(GlobalValue.Path.CONFIG_FILE);
+            if (!configFile.CheckXMLFile(GlobalValue.Path.CONFIG_FILE) || !configFile.LoadConfig(out message))
+            {
+                RadMessageBox.Show("설정파일을 읽을 수 없습니다.", "", MessageBoxButtons.OK, RadMessageIcon.Error);
+                return;
+            }
+
+            using (LoginForm loginForm = new LoginForm())
+            {
+                if (loginForm.ShowDialog() != DialogResult.OK)
+                {
+                    return;
+                }
+            }
+
+            Application.Run(new MainForm());
+        }
+    }
+}
