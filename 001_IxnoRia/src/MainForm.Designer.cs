@@ -18,6 +18,9 @@ namespace IxnoRia
         private void InitializeComponent()
         {
             this.mainMenuStrip = new System.Windows.Forms.MenuStrip();
+            this.packingMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.miniPackingMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.unpackingMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.settingMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.exitMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.radStatusStrip1 = new Telerik.WinControls.UI.RadStatusStrip();
@@ -35,12 +38,34 @@ namespace IxnoRia
             // 
             this.mainMenuStrip.Font = new System.Drawing.Font("맑은 고딕", 10F);
             this.mainMenuStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.packingMenuItem,
+            this.miniPackingMenuItem,
+            this.unpackingMenuItem,
             this.settingMenuItem,
             this.exitMenuItem});
             this.mainMenuStrip.Location = new System.Drawing.Point(0, 0);
             this.mainMenuStrip.Name = "mainMenuStrip";
             this.mainMenuStrip.Size = new System.Drawing.Size(1280, 27);
             this.mainMenuStrip.TabIndex = 0;
+            // 
+            // packingMenuItem
+            // 
+            this.packingMenuItem.Image = global::IxnoRia.Properties.Resources.packaging_18x18;
+            this.packingMenuItem.Name = "packingMenuItem";
+            this.packingMenuItem.Text = "포장";
+            this.packingMenuItem.Click += new System.EventHandler(this.packingMenuItem_Click);
+            // 
+            // miniPackingMenuItem
+            // 
+            this.miniPackingMenuItem.Name = "miniPackingMenuItem";
+            this.miniPackingMenuItem.Text = "미니 포장";
+            this.miniPackingMenuItem.Click += new System.EventHandler(this.miniPackingMenuItem_Click);
+            // 
+            // unpackingMenuItem
+            // 
+            this.unpackingMenuItem.Name = "unpackingMenuItem";
+            this.unpackingMenuItem.Text = "반품";
+            this.unpackingMenuItem.Click += new System.EventHandler(this.unpackingMenuItem_Click);
             // 
             // settingMenuItem
             // 
@@ -127,6 +152,9 @@ namespace IxnoRia
         #endregion
 
         private System.Windows.Forms.MenuStrip mainMenuStrip;
+        private System.Windows.Forms.ToolStripMenuItem packingMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem miniPackingMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem unpackingMenuItem;
         private System.Windows.Forms.ToolStripMenuItem settingMenuItem;
         private System.Windows.Forms.ToolStripMenuItem exitMenuItem;
         private Telerik.WinControls.UI.RadStatusStrip radStatusStrip1;

@@ -7,7 +7,9 @@ using log4net;
 using Telerik.WinControls;
 using Telerik.WinControls.UI;
 using IxnoRia.GlobalValues;
+using IxnoRia.Packing;
 using IxnoRia.Setting;
+using IxnoRia.Unpacking;
 using IxnoRia.ZebraBarcode;
 
 namespace IxnoRia
@@ -65,25 +67,49 @@ namespace IxnoRia
         }
 
         #region --> 메뉴
-        private void OpenChildForm<T>(Func<T> create) where T : Form
+        private void OpenChildForm(Type type)
         {
             foreach (Form child in this.MdiChildren)
             {
-                if (child is T)
+                if (child.GetType() == type)
                 {
                     child.Activate();
                     return;
                 }
             }
 
-            Form form = create();
+            Form form = (Form)Activator.CreateInstance(type);
             form.MdiParent = this;
             form.Show();
         }
 
+        // 고속 녹화(Media Foundation) 설정에 따라 화면 선택
+        private void packingMenuItem_Click(object sender, EventArgs e)
+        {
+            OpenChildForm(GlobalValue.Recording.USE_FAST_RECORDING ? typeof(PackingRecordForm_MediaFoundation2) : typeof(PackingRecordForm_DirectShow));
+        }
+
+        private void miniPackingMenuItem_Click(object sender, EventArgs e)
+        {
+            bool fast = GlobalValue.Recording.USE_FAST_RECORDING;
+            if (GlobalValue.EdgeBrowser.USE)
+            {
+                OpenChildForm(fast ? typeof(MiniPackingRecordForm_Edge_MediaFoundation2) : typeof(MiniPackingRecordForm_Edge_DirectShow));
+            }
+            else
+            {
+                OpenChildForm(fast ? typeof(MiniPackingRecordForm_MediaFoundation2) : typeof(MiniPackingRecordForm_DirectShow));
+            }
+        }
+
+        private void unpackingMenuItem_Click(object sender, EventArgs e)
+        {
+            OpenChildForm(GlobalValue.Recording.USE_FAST_RECORDING ? typeof(UnpackingRecordForm_MediaFoundation2) : typeof(UnpackingRecordForm_DirectShow2));
+        }
+
         private void settingMenuItem_Click(object sender, EventArgs e)
         {
-            OpenChildForm(() => new GeneralSettingForm());
+            OpenChildForm(typeof(GeneralSettingForm));
         }
 
         private void exitMenuItem_Click(object sender, EventArgs e)

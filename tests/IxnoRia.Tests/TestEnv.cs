@@ -18,6 +18,9 @@ namespace IxnoRia.Tests
     public static class TestEnv
     {
         public static readonly string Folder = Path.Combine(Path.GetTempPath(), "ixnoria-tests-" + System.Diagnostics.Process.GetCurrentProcess().Id);
+
+        /// <summary>The tests' database (tools/test.sh makes ixnoria_test; IXNORIA_TEST_DB names another).</summary>
+        public static readonly string DbName = Environment.GetEnvironmentVariable("IXNORIA_TEST_DB") ?? "ixnoria_test";
         private static bool loaded;
 
         public static void Load()
@@ -30,11 +33,33 @@ namespace IxnoRia.Tests
             Assert.True(configFile.CheckXMLFile(GlobalValue.Path.CONFIG_FILE));
             XmlDocument xml = new XmlDocument();
             xml.Load(GlobalValue.Path.CONFIG_FILE);
-            xml.SelectSingleNode("CONFIG/DATABASE/NAME").InnerText = "ixnoria_test";
+            xml.SelectSingleNode("CONFIG/DATABASE/NAME").InnerText = DbName;
             xml.SelectSingleNode("CONFIG/RECORDING/SAVE_FOLDER").InnerText = Path.Combine(Folder, "videos");
             xml.Save(GlobalValue.Path.CONFIG_FILE);
             Assert.True(configFile.LoadConfig(out string message), message);
 
+        }
+
+        /// <summary>
+        /// Sets GlobalValue as LoginForm.LogIn_DB does after a successful login of customer "test", user "tester"
+        /// (the tests' way behind the login, which stays in force; the login itself has its own tests).
+        /// </summary>
+        public static void LogIn()
+        {
+            Load();
+            GlobalValue.Customer.ID = "test";
+            GlobalValue.Customer.LOGIN_USER = "tester";
+            GlobalValue.Customer.MASTER_ID = true;
+            GlobalValue.Customer.APPROVED = true;
+            GlobalValue.Customer.EXPIRED = false;
+            GlobalValue.Customer.MAX_USER_COUNT = 3;
+            GlobalValue.Database.USE_SQLITE_DB = false;
+            GlobalValue.Database.DATA_CONNECTION_STRING = GlobalValue.Database.SERVICE_CONNECTION_STRING;
+            GlobalValue.Database.MAX_ORDER_COUNT = 1000;
+            GlobalValue.Product.MAX_PRODUCT_COUNT = 1000;
+            GlobalValue.Recording.USE = true;
+            GlobalValue.Recording.MAX_PACKING_COUNT = 1000;
+            GlobalValue.Recording.MAX_STORAGE_SIZE = 100;
         }
 
         /// <summary>Runs SQL with @p0, @p1 ... on the tests' database.</summary>
