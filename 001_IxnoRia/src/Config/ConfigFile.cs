@@ -25,51 +25,22 @@ namespace IxnoRia.Config
         }
 
         /// <summary>
-        /// 설정파일 확인 : 없으면 기본 설정파일로 만들고, XML 이 깨졌으면 .bak 로 옮긴 뒤 다시 만든다.
-        /// 기본 설정파일에 있는 요소가 빠져 있으면 기본값으로 채워 넣는다.
+        /// 설정파일 확인 : 없으면 기본 설정파일로 만들고, 읽을 수 있는 설정파일(&lt;CONFIG&gt;)인지 확인한다.
         /// </summary>
         public bool CheckXMLFile(string path)
         {
             try
             {
-                string defaultFile = GlobalValue.Path.DEFAULT_CONFIG_FILE;
-                if (!File.Exists(defaultFile))
-                {
-                    log.Error(string.Format("기본 설정파일이 없습니다. : {0}", defaultFile));
-                    return File.Exists(path) && LoadDocument(path) != null;
-                }
-
-                string folder = Path.GetDirectoryName(Path.GetFullPath(path));
-                if (!string.IsNullOrEmpty(folder) && !Directory.Exists(folder))
-                {
-                    Directory.CreateDirectory(folder);
-                }
-
                 if (!File.Exists(path))
                 {
-                    File.Copy(defaultFile, path);
+                    Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(path)));
+                    File.Copy(GlobalValue.Path.DEFAULT_CONFIG_FILE, path);
                     log.Info(string.Format("설정파일 생성 : {0}", path));
-                    return true;
                 }
 
-                XmlDocument doc = LoadDocument(path);
-                if (doc == null)
-                {
-                    string backup = path + ".bak";
-                    File.Copy(path, backup, true);
-                    File.Copy(defaultFile, path, true);
-                    log.Error(string.Format("설정파일 오류로 기본 설정파일로 다시 생성 : {0} (이전 파일 : {1})", path, backup));
-                    return true;
-                }
-
-                XmlDocument defaultDoc = new XmlDocument();
-                defaultDoc.Load(defaultFile);
-                if (MergeMissing(doc, defaultDoc.DocumentElement, doc.DocumentElement))
-                {
-                    doc.Save(path);
-                    log.Info(string.Format("설정파일에 없는 항목을 기본값으로 추가 : {0}", path));
-                }
-                return true;
+                XmlDocument doc = new XmlDocument();
+                doc.Load(path);
+                return doc.DocumentElement.Name == "CONFIG";
             }
             catch (Exception ex)
             {
@@ -231,47 +202,6 @@ namespace IxnoRia.Config
                 message = ex.Message;
                 return false;
             }
-        }
-
-        private static XmlDocument LoadDocument(string file)
-        {
-            try
-            {
-                XmlDocument doc = new XmlDocument();
-                doc.Load(file);
-                if (doc.DocumentElement == null || doc.DocumentElement.Name != "CONFIG")
-                {
-                    return null;
-                }
-                return doc;
-            }
-            catch (XmlException)
-            {
-                return null;
-            }
-        }
-
-        /// <summary>기본 설정파일에만 있는 요소를 사용자 설정파일에 복사한다. 추가한 것이 있으면 true.</summary>
-        private static bool MergeMissing(XmlDocument doc, XmlElement from, XmlElement to)
-        {
-            bool changed = false;
-            foreach (XmlNode child in from.ChildNodes)
-            {
-                XmlElement element = child as XmlElement;
-                if (element == null) continue;
-
-                XmlElement existing = to[element.Name];
-                if (existing == null)
-                {
-                    to.AppendChild(doc.ImportNode(element, true));
-                    changed = true;
-                }
-                else if (MergeMissing(doc, element, existing))
-                {
-                    changed = true;
-                }
-            }
-            return changed;
         }
 
         private static void SetString(XmlDocument doc, XmlElement root, string section, string name, string value)
