@@ -26,6 +26,13 @@ namespace IxnoRia
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
 
+            // 화면에서 처리되지 않은 예외 : 로그와 메시지 후 계속 (Windows 의 예외 대화상자처럼. Mono 는 열린 대화상자를 닫아 프로그램이 끝난다)
+            Application.ThreadException += (sender, e) =>
+            {
+                log.Error("처리되지 않은 예외", e.Exception);
+                RadMessageBox.Show(string.Format("오류가 발생하였습니다.\n{0}", e.Exception.Message), "오류", MessageBoxButtons.OK, RadMessageIcon.Error);
+            };
+
             log.Info(string.Format("패킹모니터 시작 Ver. {0}", Assembly.GetExecutingAssembly().GetName().Version));
 
             string message;
