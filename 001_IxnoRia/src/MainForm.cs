@@ -252,25 +252,12 @@ namespace IxnoRia
         #region --> 종료
         private void MainForm_FormClosing(object sender, FormClosingEventArgs e)
         {
-            // 촬영중인 화면은 스스로 종료를 취소함
+            // 화면들이 먼저 (MdiFormClosing) 닫히면서 촬영, 압축, 동기화 중이면 스스로 종료를 취소하고,
+            // 아니면 카메라를 닫는다 : 여기서 다시 물을 수 없음
             if (e.Cancel)
             {
-                RadMessageBox.Show("현재 동영상 촬영중입니다. 촬영을 마친 후 종료하시기 바랍니다.", "", MessageBoxButtons.OK, RadMessageIcon.Exclamation);
+                RadMessageBox.Show("현재 동영상 촬영중이거나 처리중인 동영상 파일이 있습니다. 완료 후, 종료하시기 바랍니다.", "", MessageBoxButtons.OK, RadMessageIcon.Exclamation);
                 return;
-            }
-
-            foreach (Form child in this.MdiChildren)
-            {
-                foreach (string busy in new string[] { "IsRecording", "IsCompressing", "IsFileSync" })
-                {
-                    MethodInfo check = child.GetType().GetMethod(busy, Type.EmptyTypes);
-                    if (check != null && (bool)check.Invoke(child, null))
-                    {
-                        RadMessageBox.Show("아직 처리중인 동영상 파일이 있습니다. 완료 후, 종료하시기 바랍니다.", "", MessageBoxButtons.OK, RadMessageIcon.Info);
-                        e.Cancel = true;
-                        return;
-                    }
-                }
             }
 
             DisposeZebraBarcodeReader();

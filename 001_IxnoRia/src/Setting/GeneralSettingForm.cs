@@ -1193,6 +1193,11 @@ namespace IxnoRia.Setting
             // An empty result is read as a failed connection.
             if (dt.Rows.Count > 0)
             {
+                GlobalValue.Database.DATA_HOST = this.databaseServerTBox.Text;
+                GlobalValue.Database.DATA_PORT = this.databasePortTBox.Text;
+                GlobalValue.Database.DATA_NAME = this.databaseTBox.Text;
+                GlobalValue.Database.DATA_ID = this.databaseIdTBox.Text;
+                GlobalValue.Database.DATA_PASSWORD = this.databasePasswordTBox.Text;
                 statusText.Image = Properties.Resources.ok_20x20;
                 statusText.Text = "데이터베이스 설정이 저장되었습니다.";
             }
@@ -1241,16 +1246,17 @@ namespace IxnoRia.Setting
             radWaitingBar.StartWaiting();
 
             // Same string layout as databaseSaveBtn_Click. The previous value is held in
-            // db_connection_tempString for the failure path.
+            // db_connection_tempString and put back after the test.
             GlobalValue.Database.DATA_CONNECTION_STRING = string.Format("Server={0};Port={1};Database={2};Uid={3};Pwd={4};CharSet=utf8mb4;Convert Zero Datetime=True", this.databaseServerTBox.Text, this.databasePortTBox.Text, this.databaseTBox.Text, this.databaseIdTBox.Text, this.databasePasswordTBox.Text);
 
             MySQL my = new MySQL();
             DataTable dt = my.Query(@"SELECT CONNECTION_ID();");
+            GlobalValue.Database.DATA_CONNECTION_STRING = db_connection_tempString;
 
             radWaitingBar.StopWaiting();
             radWaitingBar.Visible = false;
 
-            // An empty result is read as a failed connection, and the previous string is restored.
+            // An empty result is read as a failed connection.
             if (dt.Rows.Count > 0)
             {
                 statusText.Image = Properties.Resources.ok_20x20;
@@ -1259,7 +1265,6 @@ namespace IxnoRia.Setting
             else
             {
                 //연결 실패시 dt.Rows.Count = 0;
-                GlobalValue.Database.DATA_CONNECTION_STRING = db_connection_tempString;
                 statusText.Image = Properties.Resources.error_20x20;
                 statusText.Text = "데이터베이스 접속 테스트에 실패하였습니다.";
                 RadMessageBox.Show("데이터베이스 접속 테스트 실패하였습니다.", "접속테스트", MessageBoxButtons.OK, RadMessageIcon.Exclamation);

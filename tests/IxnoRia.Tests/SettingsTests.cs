@@ -1,0 +1,438 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using System.Xml;
+using ClosedXML.Excel;
+using CoreScanner;
+using IxnoRia.Common;
+using IxnoRia.Config;
+using IxnoRia.GlobalValues;
+using IxnoRia.Packing;
+using IxnoRia.Setting;
+using Telerik.WinControls.UI;
+using Xunit;
+
+namespace IxnoRia.Tests
+{
+    /// <summary>The main window and its settings screen (설정), run as a user does behind the login.</summary>
+    public class SettingsTests
+    {
+        private static T C<T>(object form, string name) => Forms.Get<T>(form, name);
+
+        /// <summary>The test customer's rows (master "tester", password "pw1", no sub-users) and the signed-in state.</summary>
+        private static void SignIn()
+        {
+            TestEnv.LogIn();
+            foreach (string table in new[] { "users", "user_data", "user_company", "user_service", "product_list", "user_order_excel", "packing_record" })
+                TestEnv.Sql("DELETE FROM " + table + " WHERE customer_id = 'test'");
+            TestEnv.Sql("INSERT INTO users (customer_id, id, password, master) VALUES ('test', 'tester', @p0, 1)", new EncryptDecrypt().EncryptString("pw1"));
+            TestEnv.Sql("INSERT INTO user_data (customer_id, user_id, comp_name, user_name) VALUES ('test', 'tester', '테스트상사', '홍길동')");
+            TestEnv.Sql("INSERT INTO user_company (customer_id, name, address) VALUES ('test', '테스트상사', '서울')");
+            TestEnv.Sql("INSERT INTO user_service (customer_id, approved, expired_date) VALUES ('test', 1, '2099-12-31')");
+            GlobalValue.Database.USE_LOCAL_DB = false;
+            GlobalValue.BarcodeScanner.BACODE_SCANNER_MODE = 0;
+            GlobalValue.Recording.USE_FAST_RECORDING = false;
+        }
+
+        /// <summary>As at the next start: the config XML loaded into GlobalValue, then the login.</summary>
+        private static void Restart()
+        {
+            Assert.True(new ConfigFile(GlobalValue.Path.CONFIG_FILE).LoadConfig(out string message), message);
+            TestEnv.LogIn();
+        }
+
+        private static MainForm OpenMain(Ui ui) => ui.Run(() => { MainForm f = new MainForm(); f.Show(); return f; });
+
+        /// <summary>The 설정 menu; waits until the screen has loaded the user data.</summary>
+        private static GeneralSettingForm OpenSettings(Ui ui, MainForm main)
+        {
+            ui.Run(() => C<ToolStripMenuItem>(main, "settingMenuItem").PerformClick());
+            GeneralSettingForm form = null;
+            ui.WaitFor(() => (form = main.ActiveMdiChild as GeneralSettingForm) != null && C<bool>(form, "isFormShown") && !C<RadWaitingBar>(form, "radWaitingBar").Visible);
+            return form;
+        }
+
+        private static GeneralSettingForm Reopen(Ui ui, MainForm main, GeneralSettingForm form)
+        {
+            ui.Run(() => form.Close());
+            return OpenSettings(ui, main);
+        }
+
+        /// <summary>Clicks a button without waiting: for buttons that open a modal dialog or message box.</summary>
+        private static void Post(Ui ui, Form form, Action action) => ui.Run(() => form.BeginInvoke(action));
+
+        private static T Dialog<T>(Ui ui) where T : Form
+        {
+            T dialog = null;
+            ui.WaitFor(() => (dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible)) != null);
+            return dialog;
+        }
+
+        private static string Xml(string path)
+        {
+            XmlDocument doc = new XmlDocument();
+            doc.Load(GlobalValue.Path.CONFIG_FILE);
+            return doc.SelectSingleNode("CONFIG/" + path).InnerText;
+        }
+
+        private static void SetXml(string path, string value)
+        {
+            XmlDocument doc = new XmlDocument();
+            doc.Load(GlobalValue.Path.CONFIG_FILE);
+            doc.SelectSingleNode("CONFIG/" + path).InnerText = value;
+            doc.Save(GlobalValue.Path.CONFIG_FILE);
+        }
+
+        private static string Status(GeneralSettingForm form) => C<RadLabelElement>(form, "statusText").Text;
+
+        /// <summary>Shows a page of the screen, as a click on its tab does (its buttons work only when shown).</summary>
+        private static void Page(GeneralSettingForm form, string page) => C<RadPageView>(form, "generalSettingPageView").SelectedPage = C<RadPageViewPage>(form, page);
+
+        private static void Select(RadDropDownList list, string text) => list.SelectedIndex = list.Items.IndexOf(text);
+
+        [Fact]
+        public void GeneralPagesAreSavedToTheConfigAndServiceAndShownAgain()
+        {
+            SignIn();
+            string folder = Path.Combine(TestEnv.Folder, "orders");
+            using (Ui ui = new Ui())
+            {
+                MainForm main = OpenMain(ui);
+                GeneralSettingForm form = OpenSettings(ui, main);
+                ui.Run(() =>
+                {
+                    C<RadBrowseEditor>(form, "orderFileBrowserEditor").Value = folder;
+                    C<RadCheckBox>(form, "useAutoDelete").Checked = true;
+                    C<RadSpinEditor>(form, "deleteDaysBeforeSpinEditor").Value = 45;
+                    C<RadCheckBox>(form, "useProductDBCBox").Checked = true;
+                    C<RadCheckBox>(form, "changeProductNameCBox").Checked = true;
+                    C<RadCheckBox>(form, "useFinishWhenCheckAllCheckBox").Checked = true;
+                    C<RadButton>(form, "generalSaveBtn").PerformClick();
+                });
+                Assert.Equal("기본 설정이 저장되었습니다.", ui.Run(() => Status(form)));
+                ui.Run(() =>
+                {
+                    Page(form, "general2PageViewPage");
+                    C<RadCheckBox>(form, "recordingTimeoutCheckBox").Checked = false;
+                    C<RadSpinEditor>(form, "recordingTimeoutSpinEditor").Value = 25;
+                    C<RadButton>(form, "general2SaveButton").PerformClick();
+                    Page(form, "printerPageViewPage");
+                    Select(C<RadDropDownList>(form, "paperDropDownList"), "50 X 30");
+                    C<RadButton>(form, "savePrinterButton").PerformClick();
+                });
+                Assert.Equal("프린터 설정이 저장되었습니다.", ui.Run(() => Status(form)));
+
+                Assert.Equal(folder, Xml("EXCEL/ORDER_FOLDER"));
+                Assert.Equal("True", Xml("RECORDING/AUTO_DELETE"));
+                Assert.Equal("45", Xml("RECORDING/DELETE_DAYS_BEFORE"));
+                Assert.Equal("False", Xml("RECORDING/AUTO_STOP"));
+                Assert.Equal("25", Xml("RECORDING/STOP_TIMEOUT"));
+                Assert.Equal("50 X 30", Xml("PRINTER/PAPER"));
+                var service = TestEnv.Sql("SELECT * FROM user_service WHERE customer_id = 'test'").Rows[0];
+                Assert.Equal(new object[] { true, true, true, false, false },
+                    new[] { "use_product_db", "replace_name_with_db", "use_finish_when_check_all", "use_order_db", "wms_enable" }.Select(c => (object)Convert.ToBoolean(service[c])).ToArray());
+
+                Restart();
+                form = Reopen(ui, main, form);
+                ui.Run(() =>
+                {
+                    Assert.Equal(folder, C<RadBrowseEditor>(form, "orderFileBrowserEditor").Value);
+                    Assert.True(C<RadCheckBox>(form, "useAutoDelete").Checked);
+                    Assert.Equal(45m, C<RadSpinEditor>(form, "deleteDaysBeforeSpinEditor").Value);
+                    Assert.True(C<RadCheckBox>(form, "changeProductNameCBox").Checked);
+                    Assert.False(C<RadCheckBox>(form, "recordingTimeoutCheckBox").Checked);
+                    Assert.False(C<RadSpinEditor>(form, "recordingTimeoutSpinEditor").Enabled);
+                    Assert.Equal(25m, C<RadSpinEditor>(form, "recordingTimeoutSpinEditor").Value);
+                    Assert.Equal("50 X 30", C<RadDropDownList>(form, "paperDropDownList").Text);
+                });
+            }
+        }
+
+        /// <summary>Chooses camera, codec (DirectShow only), microphone and the first format of the page's lists.</summary>
+        private static void ChooseCamera(GeneralSettingForm form)
+        {
+            foreach (string list in new[] { "cameraCBox", "codecCBox", "audioCBox", "resolutionDropDownList" })
+            {
+                RadDropDownList box = C<RadDropDownList>(form, list);
+                if (box.Enabled) box.SelectedIndex = 1;
+            }
+        }
+
+        [Fact]
+        public void CameraIsChosenFromEitherEngineSavedAndShownAgain()
+        {
+            SignIn();
+            using (Ui ui = new Ui())
+            {
+                MainForm main = OpenMain(ui);
+                GeneralSettingForm form = OpenSettings(ui, main);
+                ui.Run(() => Page(form, "cameraPageViewPage"));
+
+                // DirectShow: the stand-in's camera, x264vfw codec and microphone
+                Assert.Equal(2, ui.Run(() => C<RadDropDownList>(form, "cameraCBox").Items.Count));
+                string camera = ui.Run(() => { ChooseCamera(form); C<RadButton>(form, "cameraSaveBtn").PerformClick(); return C<RadDropDownList>(form, "cameraCBox").Text; });
+                Assert.Equal("카메라 설정이 저장되었습니다.", ui.Run(() => Status(form)));
+                Assert.Equal(new[] { camera, "x264vfw - H.264/MPEG-4 AVC codec", "False" }, new[] { Xml("RECORDING/VIDEO"), Xml("RECORDING/CODEC"), Xml("RECORDING/FAST_RECORDING") });
+                string resolution = string.Format("{0} : {1} X {2} [{3} FPS]", Xml("RECORDING/TYPE"), Xml("RECORDING/WIDTH"), Xml("RECORDING/HEIGHT"), Xml("RECORDING/FPS"));
+                Assert.Equal(resolution, ui.Run(() => C<RadDropDownList>(form, "resolutionDropDownList").Text));
+
+                // Media Foundation (fast recording): its own device list, no codec
+                ui.Run(() => C<RadToggleSwitch>(form, "fastRecordingToggleSwitch").Value = true);
+                Assert.False(ui.Run(() => C<RadDropDownList>(form, "codecCBox").Enabled));
+                camera = ui.Run(() => { ChooseCamera(form); C<RadButton>(form, "cameraSaveBtn").PerformClick(); return C<RadDropDownList>(form, "cameraCBox").Text; });
+                Assert.Equal(new[] { camera, "", "True" }, new[] { Xml("RECORDING/VIDEO"), Xml("RECORDING/CODEC"), Xml("RECORDING/FAST_RECORDING") });
+
+                Restart();
+                form = Reopen(ui, main, form);
+                ui.Run(() =>
+                {
+                    Assert.True(C<RadToggleSwitch>(form, "fastRecordingToggleSwitch").Value);
+                    Assert.Equal(camera, C<RadDropDownList>(form, "cameraCBox").Text);
+                    Assert.Equal(1, C<RadDropDownList>(form, "resolutionDropDownList").SelectedIndex);
+                });
+
+                // a saved camera that is not attached is not offered, and neither save nor test goes on without one
+                SetXml("RECORDING/VIDEO", "없는 카메라");
+                Restart();
+                form = Reopen(ui, main, form);
+                Assert.Equal(0, ui.Run(() => C<RadDropDownList>(form, "cameraCBox").SelectedIndex));
+                ui.Run(() => Page(form, "cameraPageViewPage"));
+                Post(ui, form, () => C<RadButton>(form, "cameraTestBtn").PerformClick());
+                Assert.Equal("카메라,오디오 또는 해상도 설정이 되지 않았습니다.", ui.Answer());
+                Post(ui, form, () => C<RadButton>(form, "cameraSaveBtn").PerformClick());
+                Assert.Equal("설정되지 않은 항목이 있습니다.", ui.Answer());
+                Assert.Equal("없는 카메라", Xml("RECORDING/VIDEO"));
+            }
+        }
+
+        /// <summary>Fills the open AdditionalUserForm and presses 저장.</summary>
+        private static void SaveUser(Ui ui, string id, string password, string name)
+        {
+            AdditionalUserForm dialog = Dialog<AdditionalUserForm>(ui);
+            ui.Run(() =>
+            {
+                if (id != null) C<RadTextBox>(dialog, "idTBox").Text = id;
+                C<RadTextBox>(dialog, "passwordTBox").Text = password;
+                C<RadTextBox>(dialog, "passwordConfirmTBox").Text = password;
+                C<RadTextBox>(dialog, "nameTBox").Text = name;
+            });
+            Post(ui, dialog, () => C<RadButton>(dialog, "saveBtn").PerformClick());
+        }
+
+        [Fact]
+        public void AdditionalUsersAreAddedEditedAndDeletedWithinTheUserLimit()
+        {
+            SignIn();
+            using (Ui ui = new Ui())
+            {
+                MainForm main = OpenMain(ui);
+                GeneralSettingForm form = OpenSettings(ui, main);
+                ui.Run(() => Page(form, "additionalUsersPageViewPageViewPage"));
+                RadButton add = C<RadButton>(form, "newAdditionalUserButton");
+                RadGridView grid = C<RadGridView>(form, "additionalUserGridView");
+
+                Post(ui, form, () => add.PerformClick());
+                SaveUser(ui, "pack1", "a1", "김포장");
+                ui.WaitFor(() => grid.Rows.Count == 1);
+                Assert.Equal("사용자가 추가되었습니다.", ui.Run(() => Status(form)));
+                Post(ui, form, () => add.PerformClick());
+                SaveUser(ui, "tester", "a2", "중복");
+                Assert.Equal("이미 사용중인 아이디 입니다. (tester)", ui.Answer());
+                SaveUser(ui, "pack2", "a2", "이포장");
+                ui.WaitFor(() => grid.Rows.Count == 2);
+
+                // MAX_USER_COUNT 3 = the master and two more: no third one
+                Assert.False(ui.Run(() => add.Enabled));
+                Assert.Equal(" 추가사용자수: 2/2", ui.Run(() => C<RadLabelElement>(form, "additionalUserLabelElement").Text));
+                Assert.Equal(new EncryptDecrypt().EncryptString("a2"), TestEnv.Sql("SELECT password FROM users WHERE customer_id = 'test' AND id = 'pack2' AND master = 0").Rows[0][0]);
+
+                // double click on a row edits that user (id fixed)
+                ui.Run(() => grid.Rows[0].IsCurrent = true);
+                Post(ui, form, () => typeof(Control).GetMethod("OnDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { EventArgs.Empty }));
+                AdditionalUserForm edit = Dialog<AdditionalUserForm>(ui);
+                Assert.True(ui.Run(() => C<RadTextBox>(edit, "idTBox").ReadOnly));
+                SaveUser(ui, null, "b1", "김수정");
+                ui.WaitFor(() => (string)grid.Rows[0].Cells["사용자명"].Value == "김수정");
+                Assert.Equal("b1", ui.Run(() => grid.Rows[0].Cells["패스워드"].Value));
+
+                // 사용자 삭제 (the data cell's context menu) after the confirmation
+                ui.Run(() => grid.Rows[1].IsCurrent = true);
+                Post(ui, form, () => typeof(GeneralSettingForm).GetMethod("deleteUserContextMenuItem_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { null, EventArgs.Empty }));
+                Assert.Equal("사용자 (pack2)를 삭제 하시겠습니까?", ui.Answer(DialogResult.Yes));
+                ui.WaitFor(() => grid.Rows.Count == 1 && add.Enabled);
+                Assert.Equal(0, TestEnv.Sql("SELECT * FROM user_data WHERE customer_id = 'test' AND user_id = 'pack2'").Rows.Count);
+                Assert.Equal("김수정", TestEnv.Sql("SELECT user_name FROM user_data WHERE customer_id = 'test' AND user_id = 'pack1'").Rows[0][0]);
+            }
+        }
+
+        [Fact]
+        public void PasswordIsChangedOnlyWithTheCurrentOne()
+        {
+            SignIn();
+            using (Ui ui = new Ui())
+            {
+                MainForm main = OpenMain(ui);
+                GeneralSettingForm form = OpenSettings(ui, main);
+                ui.Run(() => Page(form, "userInfoPageViewPage"));
+                Post(ui, form, () => C<RadButton>(form, "changePasswordBtn").PerformClick());
+                ChangePasswordForm dialog = Dialog<ChangePasswordForm>(ui);
+                Action<string> change = current => Post(ui, dialog, () =>
+                {
+                    C<RadTextBox>(dialog, "currentPasswordTBox").Text = current;
+                    C<RadTextBox>(dialog, "newPasswordTBox").Text = "new-pw";
+                    C<RadTextBox>(dialog, "confirmPasswordTBox").Text = "new-pw";
+                    C<RadButton>(dialog, "changeBtn").PerformClick();
+                });
+                change("wrong");
+                Assert.Equal("현재 비밀번호가 일치하지 않습니다.", ui.Answer());
+                change("pw1");
+                Assert.Equal("비밀번호가 변경되었습니다.", ui.Answer());
+                ui.WaitFor(() => !dialog.Visible);
+                Assert.Equal(new EncryptDecrypt().EncryptString("new-pw"), TestEnv.Sql("SELECT password FROM users WHERE customer_id = 'test' AND id = 'tester'").Rows[0][0]);
+            }
+        }
+
+        [Fact]
+        public void SnapiScannerModeSwitchesTheMainReaderAndScansReachTheActiveScreen()
+        {
+            SignIn();
+            // the key Zebra's driver installs, which the screen looks for (Mono's own registry here)
+            using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Zebra\Zebra Scanners\CoreScanner")) { }
+            string scanner = string.Format("ZEBRA / {0} / {1}", CCoreScannerClass.ModelNumber, CCoreScannerClass.SerialNumber);
+            using (Ui ui = new Ui())
+            {
+                MainForm main = OpenMain(ui);
+                GeneralSettingForm form = OpenSettings(ui, main);
+                RadLabelElement label = C<RadLabelElement>(main, "barcodeScannerLabelElement");
+                Assert.Equal("바코드 스캐너 : HID", ui.Run(() => label.Text));
+                ui.Run(() =>
+                {
+                    Page(form, "barcodePageViewPage");
+                    C<RadDropDownList>(form, "barcodeScannerModeDropDownList").SelectedIndex = 2;
+                });
+                Assert.Equal(new[] { "미지정", scanner }, ui.Run(() => C<RadDropDownList>(form, "handHeldScannerDropDownList").Items.Select(i => i.Text).ToArray()));
+                Post(ui, form, () => C<RadButton>(form, "saveBarcodeScannerButton").PerformClick());
+                Assert.Equal("상품용 바코드 스캐너가 설정되지 않았습니다.", ui.Answer());
+                ui.Run(() =>
+                {
+                    C<RadDropDownList>(form, "handHeldScannerDropDownList").SelectedIndex = 1;
+                    C<RadButton>(form, "saveBarcodeScannerButton").PerformClick();
+                });
+                Assert.Equal("바코드 스캐너 : SNAPI", ui.Run(() => label.Text));
+                Assert.Equal(new[] { "2", "True", scanner }, new[] { Xml("BARCODE_SCANNER/BARCODE_SCANNER_MODE"), Xml("BARCODE_SCANNER/USE_ONE_BARCODE_SCANNER"), Xml("BARCODE_SCANNER/HAND_HELD_SCANNER") });
+
+                // the camera set up, the packing screen (quota used up here) is the active child: a scan is its tracking number
+                ui.Run(() => { Page(form, "cameraPageViewPage"); ChooseCamera(form); C<RadButton>(form, "cameraSaveBtn").PerformClick(); });
+                TestEnv.Sql("INSERT INTO packing_record (customer_id, type, record_time) VALUES ('test', '포장', DATE_FORMAT(NOW(), '%Y-%m-01 12:00:00'))");
+                GlobalValue.Recording.MAX_PACKING_COUNT = 1;
+                ui.Run(() => C<ToolStripMenuItem>(main, "packingMenuItem").PerformClick());
+                PackingRecordForm_DirectShow packing = null;
+                ui.WaitFor(() => (packing = main.ActiveMdiChild as PackingRecordForm_DirectShow) != null);
+                CCoreScannerClass.Feed("TRK-0001");
+                Assert.Equal("사용 가능한 포장 촬영 횟수를 모두 사용하였습니다. (1회)", ui.Answer());
+
+                // back to HID: the SNAPI reader is closed
+                ui.Run(() =>
+                {
+                    form.Activate();
+                    Page(form, "barcodePageViewPage");
+                    C<RadDropDownList>(form, "barcodeScannerModeDropDownList").SelectedIndex = 0;
+                    C<RadButton>(form, "saveBarcodeScannerButton").PerformClick();
+                    packing.Activate();
+                });
+                Assert.Equal("바코드 스캐너 : HID", ui.Run(() => label.Text));
+                CCoreScannerClass.Feed("TRK-0002");
+                System.Threading.Thread.Sleep(500);
+                Assert.Equal("", ui.Run(() => C<RadTextBox>(packing, "trackingNumberTBox").Text));
+                ui.Run(() => main.Close());
+            }
+            Microsoft.Win32.Registry.LocalMachine.DeleteSubKeyTree(@"SOFTWARE\Zebra", false);
+        }
+
+        [Fact]
+        public void UserInfoAndDatabasePagesSaveAndShowAgain()
+        {
+            SignIn();
+            // a customer with its own data database (user_service.use_local_db), as LogIn_DB sets it
+            GlobalValue.Database.USE_LOCAL_DB = true;
+            GlobalValue.Database.DATA_HOST = GlobalValue.Database.HOST;
+            GlobalValue.Database.DATA_PORT = GlobalValue.Database.PORT;
+            GlobalValue.Database.DATA_NAME = "ixnoria";
+            string data = GlobalValue.Database.DATA_CONNECTION_STRING;
+            using (Ui ui = new Ui())
+            {
+                MainForm main = OpenMain(ui);
+                GeneralSettingForm form = OpenSettings(ui, main);
+                Assert.Equal(new[] { "test", "tester", "홍길동", "테스트상사", "서울" }, ui.Run(() =>
+                    new[] { "customerIDTBox", "userIDTBox", "userNameTBox", "companyNameTBox", "addressTBox" }.Select(b => C<RadTextBox>(form, b).Text).ToArray()));
+                ui.Run(() =>
+                {
+                    Page(form, "userInfoPageViewPage");
+                    C<RadTextBox>(form, "userNameTBox").Text = "홍길순";
+                    C<RadTextBox>(form, "companyPhoneTBox").Text = "02-123-4567";
+                    C<RadButton>(form, "saveBtn").PerformClick();
+                });
+                Assert.Equal("사용자정보가 저장되었습니다.", ui.Run(() => Status(form)));
+                Assert.Equal("홍길순", TestEnv.Sql("SELECT user_name FROM user_data WHERE customer_id = 'test' AND user_id = 'tester'").Rows[0][0]);
+
+                // 접속 테스트 keeps the database in use; 저장 of a working one takes it (for this session: the code writes it nowhere)
+                ui.Run(() =>
+                {
+                    Page(form, "databasePageViewPage");
+                    C<RadTextBox>(form, "databaseTBox").Text = "no_such_db";
+                });
+                Post(ui, form, () => C<RadButton>(form, "databaseTestBtn").PerformClick());
+                Assert.Equal("데이터베이스 접속 테스트 실패하였습니다.", ui.Answer());
+                Assert.Equal(data, GlobalValue.Database.DATA_CONNECTION_STRING);
+                ui.Run(() =>
+                {
+                    C<RadTextBox>(form, "databaseTBox").Text = TestEnv.DbName;
+                    C<RadButton>(form, "databaseTestBtn").PerformClick();
+                });
+                Assert.Equal("데이터베이스 접속 테스트에 성공하였습니다.", ui.Run(() => Status(form)));
+                Assert.Equal(data, GlobalValue.Database.DATA_CONNECTION_STRING);
+                ui.Run(() => C<RadButton>(form, "databaseSaveBtn").PerformClick());
+                Assert.Equal("데이터베이스 설정이 저장되었습니다.", ui.Run(() => Status(form)));
+                Assert.Contains("Database=" + TestEnv.DbName + ";", GlobalValue.Database.DATA_CONNECTION_STRING);
+
+                form = Reopen(ui, main, form);
+                Assert.Equal(new[] { "홍길순", "02-123-4567", TestEnv.DbName }, ui.Run(() =>
+                    new[] { "userNameTBox", "companyPhoneTBox", "databaseTBox" }.Select(b => C<RadTextBox>(form, b).Text).ToArray()));
+            }
+        }
+
+        /// <summary>Nothing in this version calls the two exports: each is run as a caller would, new X().SaveToExcelFile(file).</summary>
+        private static IXLWorksheet Export(string type, string file)
+        {
+            object export = Activator.CreateInstance(typeof(MainForm).Assembly.GetType(type));
+            export.GetType().GetMethod("SaveToExcelFile").Invoke(export, new object[] { file });
+            return new XLWorkbook(file).Worksheet(1);
+        }
+
+        private static string[] Row(IXLWorksheet sheet, int row, int columns) => Enumerable.Range(1, columns).Select(c => sheet.Cell(row, c).GetString()).ToArray();
+
+        [Fact]
+        public void ExportsHoldTheRowsUnderTheirHeaders()
+        {
+            SignIn();
+            TestEnv.Sql("INSERT INTO product_list (customer_id, code, extra_code, barcode, name, maker) VALUES ('test', 'P2', 'E2', '8800002', '양말', '브랜드B'), ('test', 'P1', 'E1', '8800001', '티셔츠', '브랜드A')");
+            TestEnv.Sql("INSERT INTO user_order_excel (customer_id, default_format, market_name, format, order_date, order_number) VALUES ('test', 'Y', '쿠팡', 'xlsx', 'A', 'B')");
+            using (Ui ui = new Ui())
+            {
+                IXLWorksheet products = ui.Run(() => Export("IxnoRia.Product.ExcelProductList", Path.Combine(TestEnv.Folder, "products.xlsx")));
+                Assert.Equal("상품리스트", products.Name);
+                Assert.Equal(new[] { "번호", "상품코드", "상품번호", "상품바코드", "상품명", "브랜드" }, Row(products, 1, 6));
+                Assert.Equal(new[] { "1", "P1", "E1", "8800001", "티셔츠", "브랜드A" }, Row(products, 2, 6));
+                Assert.Equal(new[] { "2", "P2", "E2", "8800002", "양말", "브랜드B" }, Row(products, 3, 6));
+
+                IXLWorksheet formats = ui.Run(() => Export("IxnoRia.Setting.OrderExcelFormatList", Path.Combine(TestEnv.Folder, "formats.xlsx")));
+                Assert.Equal("주문서포멧", formats.Name);
+                Assert.Equal(new[] { "기본포멧", "주문서명", "파일유형", "주문일자", "주문번호", "상품코드" }, Row(formats, 1, 6));
+                Assert.Equal(new[] { "Y", "쿠팡", "xlsx", "A", "B", "" }, Row(formats, 2, 6));
+                Assert.Equal("송장번호", formats.Cell(1, 18).GetString());
+            }
+        }
+    }
+}
