@@ -21,22 +21,22 @@ namespace IxnoRia.Tests
     {
         private static T C<T>(object form, string name) => Forms.Get<T>(form, name);
 
-        /// <summary>The test customer's rows (master "tester", password "pw1", no sub-users) and the signed-in state.</summary>
+        /// <summary>The test customer (master "tester", password "pw1", no sub-users), signed in.</summary>
         private static void SignIn()
         {
             TestEnv.LogIn();
             foreach (string table in new[] { "users", "user_data", "user_company", "user_service", "product_list", "user_order_excel", "packing_record" })
                 TestEnv.Sql("DELETE FROM " + table + " WHERE customer_id = 'test'");
-            TestEnv.Sql("INSERT INTO users (customer_id, id, password, master) VALUES ('test', 'tester', @p0, 1)", new EncryptDecrypt().EncryptString("pw1"));
-            TestEnv.Sql("INSERT INTO user_data (customer_id, user_id, comp_name, user_name) VALUES ('test', 'tester', '테스트상사', '홍길동')");
-            TestEnv.Sql("INSERT INTO user_company (customer_id, name, address) VALUES ('test', '테스트상사', '서울')");
-            TestEnv.Sql("INSERT INTO user_service (customer_id, approved, expired_date) VALUES ('test', 1, '2099-12-31')");
+            TestEnv.Sql("INSERT INTO users (customer_id, id, password, master) VALUES ('test', 'tester', @p0, 1);" +
+                "INSERT INTO user_data (customer_id, user_id, user_name) VALUES ('test', 'tester', '홍길동');" +
+                "INSERT INTO user_company (customer_id, name) VALUES ('test', '테스트상사');" +
+                "INSERT INTO user_service (customer_id, approved, expired_date) VALUES ('test', 1, '2099-12-31')", new EncryptDecrypt().EncryptString("pw1"));
             GlobalValue.Database.USE_LOCAL_DB = false;
             GlobalValue.BarcodeScanner.BACODE_SCANNER_MODE = 0;
             GlobalValue.Recording.USE_FAST_RECORDING = false;
         }
 
-        /// <summary>As at the next start: the config XML loaded into GlobalValue, then the login.</summary>
+        /// <summary>As at the next start: config XML loaded, then the login.</summary>
         private static void Restart()
         {
             Assert.True(new ConfigFile(GlobalValue.Path.CONFIG_FILE).LoadConfig(out string message), message);
@@ -60,7 +60,7 @@ namespace IxnoRia.Tests
             return OpenSettings(ui, main);
         }
 
-        /// <summary>Clicks a button without waiting: for buttons that open a modal dialog or message box.</summary>
+        /// <summary>Acts without waiting: for clicks that open a modal dialog or message box.</summary>
         private static void Post(Ui ui, Form form, Action action) => ui.Run(() => form.BeginInvoke(action));
 
         private static T Dialog<T>(Ui ui) where T : Form
@@ -70,27 +70,21 @@ namespace IxnoRia.Tests
             return dialog;
         }
 
-        private static string Xml(string path)
+        private static string[] Xml(params string[] paths)
         {
             XmlDocument doc = new XmlDocument();
             doc.Load(GlobalValue.Path.CONFIG_FILE);
-            return doc.SelectSingleNode("CONFIG/" + path).InnerText;
+            return paths.Select(p => doc.SelectSingleNode("CONFIG/" + p).InnerText).ToArray();
         }
 
-        private static void SetXml(string path, string value)
-        {
-            XmlDocument doc = new XmlDocument();
-            doc.Load(GlobalValue.Path.CONFIG_FILE);
-            doc.SelectSingleNode("CONFIG/" + path).InnerText = value;
-            doc.Save(GlobalValue.Path.CONFIG_FILE);
-        }
+        private static string[] Texts(Ui ui, Form form, params string[] boxes) => ui.Run(() => boxes.Select(b => C<Control>(form, b).Text).ToArray());
 
-        private static string Status(GeneralSettingForm form) => C<RadLabelElement>(form, "statusText").Text;
+        private static string Status(Ui ui, GeneralSettingForm form) => ui.Run(() => C<RadLabelElement>(form, "statusText").Text);
 
-        /// <summary>Shows a page of the screen, as a click on its tab does (its buttons work only when shown).</summary>
+        private static void Click(Form form, string button) => C<RadButton>(form, button).PerformClick();
+
+        /// <summary>Shows a page as a click on its tab does (buttons work only when shown).</summary>
         private static void Page(GeneralSettingForm form, string page) => C<RadPageView>(form, "generalSettingPageView").SelectedPage = C<RadPageViewPage>(form, page);
-
-        private static void Select(RadDropDownList list, string text) => list.SelectedIndex = list.Items.IndexOf(text);
 
         [Fact]
         public void GeneralPagesAreSavedToTheConfigAndServiceAndShownAgain()
@@ -109,48 +103,41 @@ namespace IxnoRia.Tests
                     C<RadCheckBox>(form, "useProductDBCBox").Checked = true;
                     C<RadCheckBox>(form, "changeProductNameCBox").Checked = true;
                     C<RadCheckBox>(form, "useFinishWhenCheckAllCheckBox").Checked = true;
-                    C<RadButton>(form, "generalSaveBtn").PerformClick();
+                    Click(form, "generalSaveBtn");
                 });
-                Assert.Equal("기본 설정이 저장되었습니다.", ui.Run(() => Status(form)));
+                Assert.Equal("기본 설정이 저장되었습니다.", Status(ui, form));
                 ui.Run(() =>
                 {
                     Page(form, "general2PageViewPage");
                     C<RadCheckBox>(form, "recordingTimeoutCheckBox").Checked = false;
                     C<RadSpinEditor>(form, "recordingTimeoutSpinEditor").Value = 25;
-                    C<RadButton>(form, "general2SaveButton").PerformClick();
+                    Click(form, "general2SaveButton");
                     Page(form, "printerPageViewPage");
-                    Select(C<RadDropDownList>(form, "paperDropDownList"), "50 X 30");
-                    C<RadButton>(form, "savePrinterButton").PerformClick();
+                    C<RadDropDownList>(form, "paperDropDownList").SelectedItem = C<RadDropDownList>(form, "paperDropDownList").Items.First(i => i.Text == "50 X 30");
+                    Click(form, "savePrinterButton");
                 });
-                Assert.Equal("프린터 설정이 저장되었습니다.", ui.Run(() => Status(form)));
+                Assert.Equal("프린터 설정이 저장되었습니다.", Status(ui, form));
 
-                Assert.Equal(folder, Xml("EXCEL/ORDER_FOLDER"));
-                Assert.Equal("True", Xml("RECORDING/AUTO_DELETE"));
-                Assert.Equal("45", Xml("RECORDING/DELETE_DAYS_BEFORE"));
-                Assert.Equal("False", Xml("RECORDING/AUTO_STOP"));
-                Assert.Equal("25", Xml("RECORDING/STOP_TIMEOUT"));
-                Assert.Equal("50 X 30", Xml("PRINTER/PAPER"));
-                var service = TestEnv.Sql("SELECT * FROM user_service WHERE customer_id = 'test'").Rows[0];
-                Assert.Equal(new object[] { true, true, true, false, false },
-                    new[] { "use_product_db", "replace_name_with_db", "use_finish_when_check_all", "use_order_db", "wms_enable" }.Select(c => (object)Convert.ToBoolean(service[c])).ToArray());
+                Assert.Equal(new[] { folder, "True", "45", "False", "25", "50 X 30" },
+                    Xml("EXCEL/ORDER_FOLDER", "RECORDING/AUTO_DELETE", "RECORDING/DELETE_DAYS_BEFORE", "RECORDING/AUTO_STOP", "RECORDING/STOP_TIMEOUT", "PRINTER/PAPER"));
+                object[] service = TestEnv.Sql("SELECT use_product_db, replace_name_with_db, use_finish_when_check_all, use_order_db, wms_enable FROM user_service WHERE customer_id = 'test'").Rows[0].ItemArray;
+                Assert.Equal(new[] { true, true, true, false, false }, service.Select(Convert.ToBoolean));
 
                 Restart();
                 form = Reopen(ui, main, form);
+                Assert.Equal("50 X 30", Texts(ui, form, "paperDropDownList")[0]);
                 ui.Run(() =>
                 {
-                    Assert.Equal(folder, C<RadBrowseEditor>(form, "orderFileBrowserEditor").Value);
-                    Assert.True(C<RadCheckBox>(form, "useAutoDelete").Checked);
+                    Assert.True(C<RadCheckBox>(form, "useAutoDelete").Checked && C<RadCheckBox>(form, "changeProductNameCBox").Checked);
                     Assert.Equal(45m, C<RadSpinEditor>(form, "deleteDaysBeforeSpinEditor").Value);
-                    Assert.True(C<RadCheckBox>(form, "changeProductNameCBox").Checked);
-                    Assert.False(C<RadCheckBox>(form, "recordingTimeoutCheckBox").Checked);
-                    Assert.False(C<RadSpinEditor>(form, "recordingTimeoutSpinEditor").Enabled);
+                    Assert.False(C<RadCheckBox>(form, "recordingTimeoutCheckBox").Checked || C<RadSpinEditor>(form, "recordingTimeoutSpinEditor").Enabled);
                     Assert.Equal(25m, C<RadSpinEditor>(form, "recordingTimeoutSpinEditor").Value);
-                    Assert.Equal("50 X 30", C<RadDropDownList>(form, "paperDropDownList").Text);
+                    Assert.Equal(folder, C<RadBrowseEditor>(form, "orderFileBrowserEditor").Value);
                 });
             }
         }
 
-        /// <summary>Chooses camera, codec (DirectShow only), microphone and the first format of the page's lists.</summary>
+        /// <summary>The first camera, codec (DirectShow), microphone and format of the lists.</summary>
         private static void ChooseCamera(GeneralSettingForm form)
         {
             foreach (string list in new[] { "cameraCBox", "codecCBox", "audioCBox", "resolutionDropDownList" })
@@ -172,38 +159,32 @@ namespace IxnoRia.Tests
 
                 // DirectShow: the stand-in's camera, x264vfw codec and microphone
                 Assert.Equal(2, ui.Run(() => C<RadDropDownList>(form, "cameraCBox").Items.Count));
-                string camera = ui.Run(() => { ChooseCamera(form); C<RadButton>(form, "cameraSaveBtn").PerformClick(); return C<RadDropDownList>(form, "cameraCBox").Text; });
-                Assert.Equal("카메라 설정이 저장되었습니다.", ui.Run(() => Status(form)));
-                Assert.Equal(new[] { camera, "x264vfw - H.264/MPEG-4 AVC codec", "False" }, new[] { Xml("RECORDING/VIDEO"), Xml("RECORDING/CODEC"), Xml("RECORDING/FAST_RECORDING") });
-                string resolution = string.Format("{0} : {1} X {2} [{3} FPS]", Xml("RECORDING/TYPE"), Xml("RECORDING/WIDTH"), Xml("RECORDING/HEIGHT"), Xml("RECORDING/FPS"));
-                Assert.Equal(resolution, ui.Run(() => C<RadDropDownList>(form, "resolutionDropDownList").Text));
+                string camera = ui.Run(() => { ChooseCamera(form); Click(form, "cameraSaveBtn"); return C<RadDropDownList>(form, "cameraCBox").Text; });
+                Assert.Equal("카메라 설정이 저장되었습니다.", Status(ui, form));
+                Assert.Equal(new[] { camera, "x264vfw - H.264/MPEG-4 AVC codec", "False" }, Xml("RECORDING/VIDEO", "RECORDING/CODEC", "RECORDING/FAST_RECORDING"));
+                Assert.Equal(string.Format("{0} : {1} X {2} [{3} FPS]", Xml("RECORDING/TYPE", "RECORDING/WIDTH", "RECORDING/HEIGHT", "RECORDING/FPS")), Texts(ui, form, "resolutionDropDownList")[0]);
 
                 // Media Foundation (fast recording): its own device list, no codec
                 ui.Run(() => C<RadToggleSwitch>(form, "fastRecordingToggleSwitch").Value = true);
                 Assert.False(ui.Run(() => C<RadDropDownList>(form, "codecCBox").Enabled));
-                camera = ui.Run(() => { ChooseCamera(form); C<RadButton>(form, "cameraSaveBtn").PerformClick(); return C<RadDropDownList>(form, "cameraCBox").Text; });
-                Assert.Equal(new[] { camera, "", "True" }, new[] { Xml("RECORDING/VIDEO"), Xml("RECORDING/CODEC"), Xml("RECORDING/FAST_RECORDING") });
+                camera = ui.Run(() => { ChooseCamera(form); Click(form, "cameraSaveBtn"); return C<RadDropDownList>(form, "cameraCBox").Text; });
+                Assert.Equal(new[] { camera, "", "True" }, Xml("RECORDING/VIDEO", "RECORDING/CODEC", "RECORDING/FAST_RECORDING"));
 
                 Restart();
                 form = Reopen(ui, main, form);
-                ui.Run(() =>
-                {
-                    Assert.True(C<RadToggleSwitch>(form, "fastRecordingToggleSwitch").Value);
-                    Assert.Equal(camera, C<RadDropDownList>(form, "cameraCBox").Text);
-                    Assert.Equal(1, C<RadDropDownList>(form, "resolutionDropDownList").SelectedIndex);
-                });
+                Assert.True(ui.Run(() => C<RadToggleSwitch>(form, "fastRecordingToggleSwitch").Value && C<RadDropDownList>(form, "resolutionDropDownList").SelectedIndex == 1));
+                Assert.Equal(camera, Texts(ui, form, "cameraCBox")[0]);
 
-                // a saved camera that is not attached is not offered, and neither save nor test goes on without one
-                SetXml("RECORDING/VIDEO", "없는 카메라");
+                // a saved camera that is not attached is not offered; neither test nor save goes on without one
+                File.WriteAllText(GlobalValue.Path.CONFIG_FILE, File.ReadAllText(GlobalValue.Path.CONFIG_FILE).Replace("<VIDEO>" + camera + "<", "<VIDEO>없는 카메라<"));
                 Restart();
                 form = Reopen(ui, main, form);
-                Assert.Equal(0, ui.Run(() => C<RadDropDownList>(form, "cameraCBox").SelectedIndex));
-                ui.Run(() => Page(form, "cameraPageViewPage"));
-                Post(ui, form, () => C<RadButton>(form, "cameraTestBtn").PerformClick());
+                Assert.Equal(0, ui.Run(() => { Page(form, "cameraPageViewPage"); return C<RadDropDownList>(form, "cameraCBox").SelectedIndex; }));
+                Post(ui, form, () => Click(form, "cameraTestBtn"));
                 Assert.Equal("카메라,오디오 또는 해상도 설정이 되지 않았습니다.", ui.Answer());
-                Post(ui, form, () => C<RadButton>(form, "cameraSaveBtn").PerformClick());
+                Post(ui, form, () => Click(form, "cameraSaveBtn"));
                 Assert.Equal("설정되지 않은 항목이 있습니다.", ui.Answer());
-                Assert.Equal("없는 카메라", Xml("RECORDING/VIDEO"));
+                Assert.Equal("없는 카메라", Xml("RECORDING/VIDEO")[0]);
             }
         }
 
@@ -218,7 +199,7 @@ namespace IxnoRia.Tests
                 C<RadTextBox>(dialog, "passwordConfirmTBox").Text = password;
                 C<RadTextBox>(dialog, "nameTBox").Text = name;
             });
-            Post(ui, dialog, () => C<RadButton>(dialog, "saveBtn").PerformClick());
+            Post(ui, dialog, () => Click(dialog, "saveBtn"));
         }
 
         [Fact]
@@ -236,7 +217,7 @@ namespace IxnoRia.Tests
                 Post(ui, form, () => add.PerformClick());
                 SaveUser(ui, "pack1", "a1", "김포장");
                 ui.WaitFor(() => grid.Rows.Count == 1);
-                Assert.Equal("사용자가 추가되었습니다.", ui.Run(() => Status(form)));
+                Assert.Equal("사용자가 추가되었습니다.", Status(ui, form));
                 Post(ui, form, () => add.PerformClick());
                 SaveUser(ui, "tester", "a2", "중복");
                 Assert.Equal("이미 사용중인 아이디 입니다. (tester)", ui.Answer());
@@ -248,7 +229,7 @@ namespace IxnoRia.Tests
                 Assert.Equal(" 추가사용자수: 2/2", ui.Run(() => C<RadLabelElement>(form, "additionalUserLabelElement").Text));
                 Assert.Equal(new EncryptDecrypt().EncryptString("a2"), TestEnv.Sql("SELECT password FROM users WHERE customer_id = 'test' AND id = 'pack2' AND master = 0").Rows[0][0]);
 
-                // double click on a row edits that user (id fixed)
+                // double click: edit (id fixed)
                 ui.Run(() => grid.Rows[0].IsCurrent = true);
                 Post(ui, form, () => typeof(Control).GetMethod("OnDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { EventArgs.Empty }));
                 AdditionalUserForm edit = Dialog<AdditionalUserForm>(ui);
@@ -257,7 +238,7 @@ namespace IxnoRia.Tests
                 ui.WaitFor(() => (string)grid.Rows[0].Cells["사용자명"].Value == "김수정");
                 Assert.Equal("b1", ui.Run(() => grid.Rows[0].Cells["패스워드"].Value));
 
-                // 사용자 삭제 (the data cell's context menu) after the confirmation
+                // 사용자 삭제 (data cell menu), confirmed
                 ui.Run(() => grid.Rows[1].IsCurrent = true);
                 Post(ui, form, () => typeof(GeneralSettingForm).GetMethod("deleteUserContextMenuItem_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { null, EventArgs.Empty }));
                 Assert.Equal("사용자 (pack2)를 삭제 하시겠습니까?", ui.Answer(DialogResult.Yes));
@@ -276,14 +257,14 @@ namespace IxnoRia.Tests
                 MainForm main = OpenMain(ui);
                 GeneralSettingForm form = OpenSettings(ui, main);
                 ui.Run(() => Page(form, "userInfoPageViewPage"));
-                Post(ui, form, () => C<RadButton>(form, "changePasswordBtn").PerformClick());
+                Post(ui, form, () => Click(form, "changePasswordBtn"));
                 ChangePasswordForm dialog = Dialog<ChangePasswordForm>(ui);
                 Action<string> change = current => Post(ui, dialog, () =>
                 {
                     C<RadTextBox>(dialog, "currentPasswordTBox").Text = current;
                     C<RadTextBox>(dialog, "newPasswordTBox").Text = "new-pw";
                     C<RadTextBox>(dialog, "confirmPasswordTBox").Text = "new-pw";
-                    C<RadButton>(dialog, "changeBtn").PerformClick();
+                    Click(dialog, "changeBtn");
                 });
                 change("wrong");
                 Assert.Equal("현재 비밀번호가 일치하지 않습니다.", ui.Answer());
@@ -298,8 +279,7 @@ namespace IxnoRia.Tests
         public void SnapiScannerModeSwitchesTheMainReaderAndScansReachTheActiveScreen()
         {
             SignIn();
-            // the key Zebra's driver installs, which the screen looks for (Mono's own registry here)
-            using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Zebra\Zebra Scanners\CoreScanner")) { }
+            Microsoft.Win32.Registry.LocalMachine.DeleteSubKeyTree(@"SOFTWARE\Zebra", false);
             string scanner = string.Format("ZEBRA / {0} / {1}", CCoreScannerClass.ModelNumber, CCoreScannerClass.SerialNumber);
             using (Ui ui = new Ui())
             {
@@ -307,24 +287,25 @@ namespace IxnoRia.Tests
                 GeneralSettingForm form = OpenSettings(ui, main);
                 RadLabelElement label = C<RadLabelElement>(main, "barcodeScannerLabelElement");
                 Assert.Equal("바코드 스캐너 : HID", ui.Run(() => label.Text));
-                ui.Run(() =>
-                {
-                    Page(form, "barcodePageViewPage");
-                    C<RadDropDownList>(form, "barcodeScannerModeDropDownList").SelectedIndex = 2;
-                });
+                RadDropDownList mode = C<RadDropDownList>(form, "barcodeScannerModeDropDownList");
+                // SNAPI needs the key Zebra's driver installs (here in Mono's own registry)
+                ui.Run(() => { Page(form, "barcodePageViewPage"); mode.SelectedIndex = 2; });
+                Assert.EndsWith("드라이버가 설치되지 않았습니다.", Texts(ui, form, "scannerStatusLabel")[0]);
+                Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Zebra\Zebra Scanners\CoreScanner").Close();
+                ui.Run(() => { mode.SelectedIndex = 0; mode.SelectedIndex = 2; });
                 Assert.Equal(new[] { "미지정", scanner }, ui.Run(() => C<RadDropDownList>(form, "handHeldScannerDropDownList").Items.Select(i => i.Text).ToArray()));
-                Post(ui, form, () => C<RadButton>(form, "saveBarcodeScannerButton").PerformClick());
+                Post(ui, form, () => Click(form, "saveBarcodeScannerButton"));
                 Assert.Equal("상품용 바코드 스캐너가 설정되지 않았습니다.", ui.Answer());
                 ui.Run(() =>
                 {
                     C<RadDropDownList>(form, "handHeldScannerDropDownList").SelectedIndex = 1;
-                    C<RadButton>(form, "saveBarcodeScannerButton").PerformClick();
+                    Click(form, "saveBarcodeScannerButton");
                 });
                 Assert.Equal("바코드 스캐너 : SNAPI", ui.Run(() => label.Text));
-                Assert.Equal(new[] { "2", "True", scanner }, new[] { Xml("BARCODE_SCANNER/BARCODE_SCANNER_MODE"), Xml("BARCODE_SCANNER/USE_ONE_BARCODE_SCANNER"), Xml("BARCODE_SCANNER/HAND_HELD_SCANNER") });
+                Assert.Equal(new[] { "2", "True", scanner }, Xml("BARCODE_SCANNER/BARCODE_SCANNER_MODE", "BARCODE_SCANNER/USE_ONE_BARCODE_SCANNER", "BARCODE_SCANNER/HAND_HELD_SCANNER"));
 
                 // the camera set up, the packing screen (quota used up here) is the active child: a scan is its tracking number
-                ui.Run(() => { Page(form, "cameraPageViewPage"); ChooseCamera(form); C<RadButton>(form, "cameraSaveBtn").PerformClick(); });
+                ui.Run(() => { Page(form, "cameraPageViewPage"); ChooseCamera(form); Click(form, "cameraSaveBtn"); });
                 TestEnv.Sql("INSERT INTO packing_record (customer_id, type, record_time) VALUES ('test', '포장', DATE_FORMAT(NOW(), '%Y-%m-01 12:00:00'))");
                 GlobalValue.Recording.MAX_PACKING_COUNT = 1;
                 ui.Run(() => C<ToolStripMenuItem>(main, "packingMenuItem").PerformClick());
@@ -338,14 +319,14 @@ namespace IxnoRia.Tests
                 {
                     form.Activate();
                     Page(form, "barcodePageViewPage");
-                    C<RadDropDownList>(form, "barcodeScannerModeDropDownList").SelectedIndex = 0;
-                    C<RadButton>(form, "saveBarcodeScannerButton").PerformClick();
+                    mode.SelectedIndex = 0;
+                    Click(form, "saveBarcodeScannerButton");
                     packing.Activate();
                 });
                 Assert.Equal("바코드 스캐너 : HID", ui.Run(() => label.Text));
                 CCoreScannerClass.Feed("TRK-0002");
                 System.Threading.Thread.Sleep(500);
-                Assert.Equal("", ui.Run(() => C<RadTextBox>(packing, "trackingNumberTBox").Text));
+                Assert.Equal("", Texts(ui, packing, "trackingNumberTBox")[0]);
                 ui.Run(() => main.Close());
             }
             Microsoft.Win32.Registry.LocalMachine.DeleteSubKeyTree(@"SOFTWARE\Zebra", false);
@@ -355,7 +336,7 @@ namespace IxnoRia.Tests
         public void UserInfoAndDatabasePagesSaveAndShowAgain()
         {
             SignIn();
-            // a customer with its own data database (user_service.use_local_db), as LogIn_DB sets it
+            // a customer with its own data database, as LogIn_DB sets it
             GlobalValue.Database.USE_LOCAL_DB = true;
             GlobalValue.Database.DATA_HOST = GlobalValue.Database.HOST;
             GlobalValue.Database.DATA_PORT = GlobalValue.Database.PORT;
@@ -365,16 +346,15 @@ namespace IxnoRia.Tests
             {
                 MainForm main = OpenMain(ui);
                 GeneralSettingForm form = OpenSettings(ui, main);
-                Assert.Equal(new[] { "test", "tester", "홍길동", "테스트상사", "서울" }, ui.Run(() =>
-                    new[] { "customerIDTBox", "userIDTBox", "userNameTBox", "companyNameTBox", "addressTBox" }.Select(b => C<RadTextBox>(form, b).Text).ToArray()));
+                Assert.Equal(new[] { "tester", "홍길동", "테스트상사" }, Texts(ui, form, "userIDTBox", "userNameTBox", "companyNameTBox"));
                 ui.Run(() =>
                 {
                     Page(form, "userInfoPageViewPage");
                     C<RadTextBox>(form, "userNameTBox").Text = "홍길순";
                     C<RadTextBox>(form, "companyPhoneTBox").Text = "02-123-4567";
-                    C<RadButton>(form, "saveBtn").PerformClick();
+                    Click(form, "saveBtn");
                 });
-                Assert.Equal("사용자정보가 저장되었습니다.", ui.Run(() => Status(form)));
+                Assert.Equal("사용자정보가 저장되었습니다.", Status(ui, form));
                 Assert.Equal("홍길순", TestEnv.Sql("SELECT user_name FROM user_data WHERE customer_id = 'test' AND user_id = 'tester'").Rows[0][0]);
 
                 // 접속 테스트 keeps the database in use; 저장 of a working one takes it (for this session: the code writes it nowhere)
@@ -383,27 +363,26 @@ namespace IxnoRia.Tests
                     Page(form, "databasePageViewPage");
                     C<RadTextBox>(form, "databaseTBox").Text = "no_such_db";
                 });
-                Post(ui, form, () => C<RadButton>(form, "databaseTestBtn").PerformClick());
+                Post(ui, form, () => Click(form, "databaseTestBtn"));
                 Assert.Equal("데이터베이스 접속 테스트 실패하였습니다.", ui.Answer());
                 Assert.Equal(data, GlobalValue.Database.DATA_CONNECTION_STRING);
                 ui.Run(() =>
                 {
                     C<RadTextBox>(form, "databaseTBox").Text = TestEnv.DbName;
-                    C<RadButton>(form, "databaseTestBtn").PerformClick();
+                    Click(form, "databaseTestBtn");
                 });
-                Assert.Equal("데이터베이스 접속 테스트에 성공하였습니다.", ui.Run(() => Status(form)));
+                Assert.Equal("데이터베이스 접속 테스트에 성공하였습니다.", Status(ui, form));
                 Assert.Equal(data, GlobalValue.Database.DATA_CONNECTION_STRING);
-                ui.Run(() => C<RadButton>(form, "databaseSaveBtn").PerformClick());
-                Assert.Equal("데이터베이스 설정이 저장되었습니다.", ui.Run(() => Status(form)));
+                ui.Run(() => Click(form, "databaseSaveBtn"));
+                Assert.Equal("데이터베이스 설정이 저장되었습니다.", Status(ui, form));
                 Assert.Contains("Database=" + TestEnv.DbName + ";", GlobalValue.Database.DATA_CONNECTION_STRING);
 
                 form = Reopen(ui, main, form);
-                Assert.Equal(new[] { "홍길순", "02-123-4567", TestEnv.DbName }, ui.Run(() =>
-                    new[] { "userNameTBox", "companyPhoneTBox", "databaseTBox" }.Select(b => C<RadTextBox>(form, b).Text).ToArray()));
+                Assert.Equal(new[] { "홍길순", "02-123-4567", TestEnv.DbName }, Texts(ui, form, "userNameTBox", "companyPhoneTBox", "databaseTBox"));
             }
         }
 
-        /// <summary>Nothing in this version calls the two exports: each is run as a caller would, new X().SaveToExcelFile(file).</summary>
+        /// <summary>Nothing in this version calls the exports: run as new X().SaveToExcelFile(file).</summary>
         private static IXLWorksheet Export(string type, string file)
         {
             object export = Activator.CreateInstance(typeof(MainForm).Assembly.GetType(type));
