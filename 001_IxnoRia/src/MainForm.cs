@@ -264,7 +264,16 @@ namespace IxnoRia
                 foreach (string busy in new string[] { "IsRecording", "IsCompressing", "IsFileSync" })
                 {
                     MethodInfo check = child.GetType().GetMethod(busy, Type.EmptyTypes);
-                    if (check != null && (bool)check.Invoke(child, null))
+                    bool isBusy = false;
+                    try
+                    {
+                        isBusy = check != null && (bool)check.Invoke(child, null);
+                    }
+                    catch (TargetInvocationException)
+                    {
+                        // 화면이 먼저 닫히며 카메라를 해제한 경우 (MDI 자식 화면의 FormClosing 이 먼저 실행됨)
+                    }
+                    if (isBusy)
                     {
                         RadMessageBox.Show("아직 처리중인 동영상 파일이 있습니다. 완료 후, 종료하시기 바랍니다.", "", MessageBoxButtons.OK, RadMessageIcon.Info);
                         e.Cancel = true;

@@ -1097,7 +1097,6 @@ namespace IxnoRia
 
             initializeProductList();
             initializeSerialList();
-            initializeRecordingLabel();
             initializeInputTrackingNumber();
 
             string packing_query = string.Format("SELECT * FROM packing_record WHERE customer_id='{0}' AND tracking_number = '{1}' AND type = '포장' ORDER BY seq DESC LIMIT 1", GlobalValue.Customer.ID, EscapeSqlValue(recording_tracking_number));
@@ -1129,6 +1128,7 @@ namespace IxnoRia
             {
                 File.Delete(save_path);
             }
+            initializeRecordingLabel();
         }
 
 

@@ -76,6 +76,7 @@ namespace IxnoRia
             this.productGridView.Dock = System.Windows.Forms.DockStyle.Fill;
             this.productGridView.Font = new System.Drawing.Font("맑은 고딕", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(129)));
             this.productGridView.Location = new System.Drawing.Point(0, 0);
+            this.productGridView.MasterTemplate.AutoSizeColumnsMode = Telerik.WinControls.UI.GridViewAutoSizeColumnsMode.Fill;
             this.productGridView.Name = "productGridView";
             this.productGridView.Size = new System.Drawing.Size(292, 244);
             this.productGridView.TabIndex = 0;

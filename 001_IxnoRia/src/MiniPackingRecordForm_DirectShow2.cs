@@ -997,10 +997,10 @@ namespace IxnoRia
                     {
                         log.Error("wms_type.GetMethod(\"Update\") 은 Null입니다.");
                     }
-                    // The plugin's Update method receives the type '포장' and the customer object as
-                    // indented JSON. The call is skipped when this recording had no WMS customer.
+                    // The plugin's Update method receives the customer object as indented JSON. The
+                    // call is skipped when this recording had no WMS customer.
                     string JSonData = JsonConvert.SerializeObject(customer, Newtonsoft.Json.Formatting.Indented);
-                    Orders.Invoke(wms_object, new object[] { "포장", JSonData });
+                    Orders.Invoke(wms_object, new object[] { JSonData });
 
                 }
 
@@ -1061,7 +1061,6 @@ namespace IxnoRia
             setStatusTextElement(null, "동영상 녹화 취소 (" + recording_tracking_number + ")");
             initializeProductList();
             initializeSerialList();
-            initializeRecordingLabel();
             initializeInputTrackingNumber();
 
             string sqlStirng = String.Format("SELECT * FROM packing_record WHERE customer_id='{0}' AND tracking_number = '{1}' AND type = '포장' ORDER BY seq DESC LIMIT 1", SqlText(GlobalValue.Customer.ID), SqlText(recording_tracking_number));
@@ -1099,6 +1098,7 @@ namespace IxnoRia
             {
                 File.Delete(movie_file_name);
             }
+            initializeRecordingLabel();
         }
 
 
@@ -1473,12 +1473,12 @@ namespace IxnoRia
 
         delegate void SetUsedStorageSizeCallBack(bool warning, bool error, string text, int usedSizePercent);
         /// <summary>
-        /// Nothing is shown when the local DB is in use.
+        /// Nothing is shown when the SQLite or local DB is in use.
         /// </summary>
         private void SetUsedCountSize(bool warning, bool error, string text, int usedSizePercent)
         {
             // 로컬 DB 사용시에는 건너뜀
-            if(GlobalValue.Database.USE_LOCAL_DB == true || GlobalValue.Database.USE_LOCAL_DB == true)
+            if(GlobalValue.Database.USE_SQLITE_DB == true || GlobalValue.Database.USE_LOCAL_DB == true)
             {
                 return;
             }

@@ -1051,7 +1051,7 @@ namespace IxnoRia
                 {
                     Type = "포장",
                     Serial = serial,
-                    TrackingNumber = trackingNumberTextBox.Text,
+                    TrackingNumber = tracking_number,
                     OrderNumber = wms_orders.OrderNumber,
                     ConfirmNumber = wms_orders.ConfirmNumber,
                     Market = wms_orders.Market,

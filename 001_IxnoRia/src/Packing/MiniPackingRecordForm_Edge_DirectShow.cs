@@ -710,7 +710,7 @@ namespace IxnoRia.Packing
                 }
 
                 string result = JsonConvert.SerializeObject(customer, Formatting.Indented);
-                wms_methodInfo.Invoke(wms_object, new object[] { "포장", result });
+                wms_methodInfo.Invoke(wms_object, new object[] { result });
             }
 
 
@@ -860,7 +860,11 @@ namespace IxnoRia.Packing
                 trackingNumberTextBox.Text = text;
                 if (!previewCapture.isRecording)
                 {
-                    if (text != "2016090600005" && text != "2016090600006"
+                    if (text == "2016090600004")
+                    {
+                        trackingNumberTextBox_KeyPress(trackingNumberTextBox, new KeyPressEventArgs('\r'));
+                    }
+                    else if (text != "2016090600005" && text != "2016090600006"
                         && text != "2016090600001" && text != "2016090600002")
                     {
                         startRecording(text);
@@ -1014,7 +1018,7 @@ namespace IxnoRia.Packing
 
         private void SetUsedCountSize(bool warning, bool error, string text, int usedSizePercent)
         {
-            if (GlobalValue.Database.USE_LOCAL_DB || GlobalValue.Database.USE_LOCAL_DB)
+            if (GlobalValue.Database.USE_SQLITE_DB || GlobalValue.Database.USE_LOCAL_DB)
                 return;
 
             if (radStatusStrip1.InvokeRequired)
@@ -1210,7 +1214,7 @@ namespace IxnoRia.Packing
                 log.Debug("RESPONSE : " + jsonResponse);
                 string htmlContent = JObject.Parse(jsonResponse)["result"]?["result"]?["value"]?.ToString();
 
-                if (htmlContent == null)
+                if (string.IsNullOrEmpty(htmlContent))
                 {
                     tresult.Message = "엘리먼트 오류가 발생하였습니다.";
                     log.Debug("엘리먼트 오류가 발생하였습니다.");

@@ -819,10 +819,9 @@ public class MiniPackingRecordForm_Edge_DirectShow2 : RadForm
                     log.Error(String.Format("wms_type.GetMethod(\"Update\") 은 Null입니다."));
                 }
 
-                // The same Customer object read at start is sent back to the WMS Update method
-                // together with the type.
+                // The same Customer object read at start is sent back to the WMS Update method.
                 String jsonString = JsonConvert.SerializeObject(customer, Newtonsoft.Json.Formatting.Indented);
-                methodInfo.Invoke(wms_object, new object[] { "포장", jsonString });
+                methodInfo.Invoke(wms_object, new object[] { jsonString });
 
             }
 
@@ -1010,7 +1009,11 @@ public class MiniPackingRecordForm_Edge_DirectShow2 : RadForm
                 if (!previewCapture.isRecording)
                 {
                     
-                    if (code != "2016090600005" && code != "2016090600006" && code != "2016090600001" && code != "2016090600002")
+                    if (code == "2016090600004")
+                    {
+                        trackingNumberTextBox_KeyPress(trackingNumberTextBox, new KeyPressEventArgs('\r'));
+                    }
+                    else if (code != "2016090600005" && code != "2016090600006" && code != "2016090600001" && code != "2016090600002")
                     {
                         startRecording(code);
                     }
@@ -1182,7 +1185,7 @@ public class MiniPackingRecordForm_Edge_DirectShow2 : RadForm
         private void SetUsedCountSize(bool warning, bool error, string text, int usedSizePercent)
         {
             // The usage icons are left alone when the local DB is used.
-            if (GlobalValue.Database.USE_LOCAL_DB || GlobalValue.Database.USE_LOCAL_DB)
+            if (GlobalValue.Database.USE_SQLITE_DB || GlobalValue.Database.USE_LOCAL_DB)
             {
                 return;
             }
@@ -1430,12 +1433,12 @@ public class MiniPackingRecordForm_Edge_DirectShow2 : RadForm
                 log.Debug("RESPONSE : " + responseJson);
 
                 var json = JObject.Parse(responseJson);
-                // This follows the DevTools reply shape result.result.value. It is null when no
-                // element matched, because the script returns null, and also when evaluation
+                // This follows the DevTools reply shape result.result.value. It is empty when no
+                // element matched, because the script returns null, and null when evaluation
                 // failed.
                 var html = json["result"]?["result"]?["value"]?.ToString();
 
-                if (html == null)
+                if (string.IsNullOrEmpty(html))
                 {
                     tresult.Message = "엘리먼트 오류가 발생하였습니다.";
                     log.Debug("엘리먼트 오류가 발생하였습니다.");

@@ -265,7 +265,7 @@ namespace IxnoRia.Packing
             }
 
             //오디오 환경설정 체크
-            _mediaFoundationNet.GetAudioList().IndexOf(GlobalValues.GlobalValue.Recording.AUDIO);
+            index = _mediaFoundationNet.GetAudioList().IndexOf(GlobalValues.GlobalValue.Recording.AUDIO);
             if (index >= 0)
             {
                 log.Debug($"카메라 초기화 (오디오) : 성공({GlobalValues.GlobalValue.Recording.AUDIO})");
@@ -934,7 +934,7 @@ namespace IxnoRia.Packing
 
                 updates.Type = "포장";
                 updates.Serial = serial1;
-                updates.TrackingNumber = trackingNumberTextBox.Text;
+                updates.TrackingNumber = tracking_number;
                 updates.OrderNumber = wms_orders.OrderNumber;
                 updates.ConfirmNumber = wms_orders.ConfirmNumber;
                 updates.Market = wms_orders.Market;
@@ -1043,7 +1043,6 @@ namespace IxnoRia.Packing
 
             initializeProductList();
             initializeSerialList();
-            initializeRecordingLabel();
             initializeInputTrackingNumber();
 
             //동영상 정보 DB에서 삭제
@@ -1074,6 +1073,7 @@ namespace IxnoRia.Packing
             {
                 System.IO.File.Delete(filePathName);
             }
+            initializeRecordingLabel();
         }
 
         //포장 촬영 카운트
@@ -1451,7 +1451,7 @@ namespace IxnoRia.Packing
         private void SetUsedCountSize(bool warning, bool error, string text, int usedSizePercent)
         {
             //로컬 DB 사용시 Status Bar 용량 표시하지 않음.
-            if (GlobalValues.GlobalValue.Database.USE_LOCAL_DB || GlobalValues.GlobalValue.Database.USE_LOCAL_DB)
+            if (GlobalValues.GlobalValue.Database.USE_SQLITE_DB || GlobalValues.GlobalValue.Database.USE_LOCAL_DB)
             {
                 return;
             }

@@ -89,7 +89,7 @@ namespace IxnoRia.Packing
 
             // Order lookup can only be switched on when an order database or the WMS plug-in is in
             // use; otherwise the switch keeps its designer default of off.
-            if (GlobalValues.GlobalValue.Recording.USE_ORDER_DB || (GlobalValues.GlobalValue.WMS.USE && GlobalValues.GlobalValue.WMS.USE))
+            if (GlobalValues.GlobalValue.Recording.USE_ORDER_DB || (GlobalValues.GlobalValue.WMS.USE && GlobalValues.GlobalValue.WMS.ENABLE))
             {
                 this.checkOrderToggleSwitch.ReadOnly = false;
                 this.checkOrderToggleSwitch.ToggleStateMode = ToggleStateMode.Drag;
@@ -777,10 +777,9 @@ namespace IxnoRia.Packing
                 {
                     log.Error("wms_type.GetMethod(\"Update\") 은 Null입니다.");
                 }
-                // The plug-in's Update method receives the type "포장" and the Customer as indented
-                // JSON.
+                // The plug-in's Update method receives the Customer as indented JSON.
                 string customerInfoString = Newtonsoft.Json.JsonConvert.SerializeObject(customer, Newtonsoft.Json.Formatting.Indented);
-                var returnValue_u = method_info.Invoke(this.wms_object, new object[] { "포장", customerInfoString });
+                var returnValue_u = method_info.Invoke(this.wms_object, new object[] { customerInfoString });
             }
 
             this.initializeRecordingLabel();
@@ -1122,7 +1121,7 @@ namespace IxnoRia.Packing
                     if (this.trackingNumberTextBox.Text == "2016090600005"
                         || this.trackingNumberTextBox.Text == this.recording_tracking_number)
                     {
-                        this.finishRecording(this.trackingNumberTextBox.Text);
+                        this.finishRecording(this.recording_tracking_number);
                     }
                     else if (this.trackingNumberTextBox.Text == "2016090600006")
                     {
@@ -1160,8 +1159,8 @@ namespace IxnoRia.Packing
         /// <param name="text"></param>
         private void SetUsedCountSize(bool warning, bool error, string text, int usedSizePercent)
         {
-            // With the local database the usage indicators are left as they are.
-            if (GlobalValues.GlobalValue.Database.USE_LOCAL_DB || GlobalValues.GlobalValue.Database.USE_LOCAL_DB)
+            // With the SQLite or local database the usage indicators are left as they are.
+            if (GlobalValues.GlobalValue.Database.USE_SQLITE_DB || GlobalValues.GlobalValue.Database.USE_LOCAL_DB)
             {
                 return;
             }

@@ -12,6 +12,8 @@ namespace Telerik.WinControls.UI
 {
     public enum BestFitColumnMode { DisplayedCells, AllCells }
 
+    public enum GridViewAutoSizeColumnsMode { None, Fill }
+
     public enum ConditionTypes { Equal, NotEqual, Greater, Less }
 
     /// <summary>A rule on one column's cell value; on a match it colours the cell or, with ApplyToRow, the whole row.</summary>
@@ -75,8 +77,18 @@ namespace Telerik.WinControls.UI
         public bool ReadOnly { get => Column.ReadOnly; set => Column.ReadOnly = value; }
         public bool IsVisible { get => Column.Visible; set => Column.Visible = value; }
         public int MinWidth { get => Column.MinimumWidth; set => Column.MinimumWidth = Math.Max(2, value); }
-        /// <summary>0: no limit.</summary>
-        public int MaxWidth { get; set; }
+        private int maxWidth;
+
+        /// <summary>0: no limit. In Fill mode a column with MinWidth = MaxWidth keeps that width.</summary>
+        public int MaxWidth
+        {
+            get => maxWidth;
+            set
+            {
+                maxWidth = value;
+                if (value > 0 && Column.MinimumWidth >= value) { Column.AutoSizeMode = DataGridViewAutoSizeColumnMode.None; Column.Width = value; }
+            }
+        }
         public bool DisableHTMLRendering { get; set; } = true;
 
         public ContentAlignment TextAlignment
@@ -178,9 +190,18 @@ namespace Telerik.WinControls.UI
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
     }
 
-    /// <summary>The grid's template; designers call BeginInit/EndInit on it.</summary>
+    /// <summary>The grid's template; designers call BeginInit/EndInit on it. Fill: the columns fill the grid's width.</summary>
     public class GridViewTemplate : ISupportInitialize
     {
+        private readonly DataGridView grid;
+        internal GridViewTemplate(DataGridView grid) { this.grid = grid; }
+
+        public GridViewAutoSizeColumnsMode AutoSizeColumnsMode
+        {
+            get => grid.AutoSizeColumnsMode == DataGridViewAutoSizeColumnsMode.Fill ? GridViewAutoSizeColumnsMode.Fill : GridViewAutoSizeColumnsMode.None;
+            set => grid.AutoSizeColumnsMode = value == GridViewAutoSizeColumnsMode.Fill ? DataGridViewAutoSizeColumnsMode.Fill : DataGridViewAutoSizeColumnsMode.None;
+        }
+
         public void BeginInit() { }
         public void EndInit() { }
     }
@@ -294,7 +315,7 @@ namespace Telerik.WinControls.UI
             BindingContext = new BindingContext();
             Columns = new GridViewColumnCollection(this);
             Rows = new GridViewRowCollection(this);
-            MasterTemplate = new GridViewTemplate();
+            MasterTemplate = new GridViewTemplate(this);
             TableElement = new GridTableElement(this);
             MasterView = new GridViewInfo(this);
         }
@@ -314,7 +335,8 @@ namespace Telerik.WinControls.UI
         {
             get
             {
-                DataGridViewRow row = PendingCurrent ?? base.CurrentRow;
+                // as in Telerik's grid, the first row is current when no row was made current
+                DataGridViewRow row = PendingCurrent ?? base.CurrentRow ?? (base.Rows.Count > 0 ? base.Rows[0] : null);
                 return row == null ? null : new GridViewRowInfo(this, row);
             }
             set
@@ -445,7 +467,7 @@ namespace Telerik.WinControls.UI
                 case BestFitColumnMode.AllCells: m = DataGridViewAutoSizeColumnsMode.AllCells; break;
                 default: m = DataGridViewAutoSizeColumnsMode.DisplayedCells; break;
             }
-            if (base.Columns.Count > 0) AutoResizeColumns(m);
+            if (base.Columns.Count > 0 && AutoSizeColumnsMode != DataGridViewAutoSizeColumnsMode.Fill) AutoResizeColumns(m);
         }
 
         protected override void OnColumnWidthChanged(DataGridViewColumnEventArgs e)
@@ -528,6 +550,13 @@ namespace Telerik.WinControls.UI
                         if (!rule.CellForeColor.IsEmpty) element.ForeColor = rule.CellForeColor;
                     }
                 }
+            }
+
+            // Telerik's HTML-like text (<html>, <br>, <color=..>): shown as plain text.
+            if (!element.ColumnInfo.DisableHTMLRendering && e.Value is string html && html.StartsWith("<html>"))
+            {
+                e.Value = System.Text.RegularExpressions.Regex.Replace(html.Replace("<br>", " ").Replace("&nbsp;", " "), "<[^>]*>", "").Trim();
+                e.FormattingApplied = true;
             }
 
             var args = new CellFormattingEventArgs(element);
