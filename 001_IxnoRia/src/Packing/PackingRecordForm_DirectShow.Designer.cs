@@ -280,7 +280,7 @@ namespace IxnoRia.Packing
             // 
             // cancelButton
             // 
-            this.cancelButton.Location = new System.Drawing.Point(104, 2);
+            this.cancelButton.Location = new System.Drawing.Point(8, 61);
             this.cancelButton.Name = "cancelButton";
             this.cancelButton.Size = new System.Drawing.Size(100, 22);
             this.cancelButton.TabIndex = 1;
@@ -289,7 +289,7 @@ namespace IxnoRia.Packing
             // 
             // finishButton
             // 
-            this.finishButton.Location = new System.Drawing.Point(208, 2);
+            this.finishButton.Location = new System.Drawing.Point(112, 61);
             this.finishButton.Name = "finishButton";
             this.finishButton.Size = new System.Drawing.Size(100, 22);
             this.finishButton.TabIndex = 2;
@@ -662,7 +662,7 @@ namespace IxnoRia.Packing
             // 
             // radLabel9
             // 
-            this.radLabel9.Location = new System.Drawing.Point(361, 16);
+            this.radLabel9.Location = new System.Drawing.Point(7, 48);
             this.radLabel9.Name = "radLabel9";
             this.radLabel9.Size = new System.Drawing.Size(109, 19);
             this.radLabel9.TabIndex = 11;
@@ -670,7 +670,7 @@ namespace IxnoRia.Packing
             // 
             // checkOrderToggleSwitch
             // 
-            this.checkOrderToggleSwitch.Location = new System.Drawing.Point(477, 15);
+            this.checkOrderToggleSwitch.Location = new System.Drawing.Point(120, 47);
             this.checkOrderToggleSwitch.Name = "checkOrderToggleSwitch";
             this.checkOrderToggleSwitch.Size = new System.Drawing.Size(95, 18);
             this.checkOrderToggleSwitch.TabIndex = 12;
@@ -678,18 +678,18 @@ namespace IxnoRia.Packing
             // 
             // packAllButton
             // 
-            this.packAllButton.Location = new System.Drawing.Point(821, 13);
+            this.packAllButton.Location = new System.Drawing.Point(221, 45);
             this.packAllButton.Name = "packAllButton";
-            this.packAllButton.Size = new System.Drawing.Size(104, 24);
+            this.packAllButton.Size = new System.Drawing.Size(95, 24);
             this.packAllButton.TabIndex = 13;
             this.packAllButton.Text = "전체 포장 (F7)";
             this.packAllButton.Click += new System.EventHandler(this.packAllButton_Click);
             // 
             // unpackAllButton
             // 
-            this.unpackAllButton.Location = new System.Drawing.Point(931, 13);
+            this.unpackAllButton.Location = new System.Drawing.Point(320, 45);
             this.unpackAllButton.Name = "unpackAllButton";
-            this.unpackAllButton.Size = new System.Drawing.Size(104, 24);
+            this.unpackAllButton.Size = new System.Drawing.Size(95, 24);
             this.unpackAllButton.TabIndex = 14;
             this.unpackAllButton.Text = "전체 취소 (F8)";
             this.unpackAllButton.Click += new System.EventHandler(this.unpackAllButton_Click);
@@ -699,9 +699,9 @@ namespace IxnoRia.Packing
             this.productGridView.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
             | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-            this.productGridView.Location = new System.Drawing.Point(7, 45);
+            this.productGridView.Location = new System.Drawing.Point(7, 77);
             this.productGridView.Name = "productGridView";
-            this.productGridView.Size = new System.Drawing.Size(408, 232);
+            this.productGridView.Size = new System.Drawing.Size(408, 200);
             this.productGridView.TabIndex = 0;
             this.productGridView.CellFormatting += new Telerik.WinControls.UI.CellFormattingEventHandler(this.productGridView_CellFormatting);
             this.productGridView.ViewCellFormatting += new Telerik.WinControls.UI.CellFormattingEventHandler(this.productGridView_ViewCellFormatting);

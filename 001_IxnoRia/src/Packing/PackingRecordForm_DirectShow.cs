@@ -444,8 +444,8 @@ namespace IxnoRia.Packing {
             // SQLite mode. The count covers this customer from the first of the month at 00:00.
             DateTime now = Convert.ToDateTime(mysql.Query(local_query).Rows[0]["NOW()"]);
             log.Debug(string.Format("현재 시간 : {0}", now.ToString("yyyy-MM-dd HH:mm:ss")));
-            string searchStartTime = string.Format("{0}-{1}-01 00:00:00", now.Year, now.Month);
-            string searchEndTime = string.Format("{0}-{1}-{2} 00:00:00", now.Year, now.Month, DateTime.DaysInMonth(now.Year, now.Month));
+            string searchStartTime = string.Format("{0}-{1:D2}-01 00:00:00", now.Year, now.Month);
+            string searchEndTime = string.Format("{0}-{1:D2}-{2} 23:59:59", now.Year, now.Month, DateTime.DaysInMonth(now.Year, now.Month));
 
             local_query = string.Format("SELECT COUNT(seq) FROM packing_record WHERE customer_id = '{0}'", EscapeSql(GlobalValue.Customer.ID));
 
@@ -790,6 +790,10 @@ namespace IxnoRia.Packing {
                     return;
                 }
                 this.customerTBox.Text = wms_orders.Customer.Name;
+                order_number = wms_orders.OrderNumber;
+                customer_name = wms_orders.Customer.Name;
+                customer_phone = wms_orders.Customer.Phone;
+                carrier = wms_orders.Carrier;
                 this.phone1TBox.Text = wms_orders.Customer.Phone;
                 this.phone2TBox.Text = "";
                 this.addressTBox.Text = wms_orders.Customer.Address;
@@ -1322,7 +1326,7 @@ namespace IxnoRia.Packing {
                 log.Debug("레코딩 WMS 업데이트");
                 // upload
                 Updates updates = new Updates();
-                updates.Type = "반품";
+                updates.Type = "포장";
                 updates.Serial = serial;
                 updates.TrackingNumber = this.trackingNumberTBox.Text;
                 if (wms_orders != null) {
@@ -1389,7 +1393,7 @@ namespace IxnoRia.Packing {
 
             if (radStatusStrip1.InvokeRequired) {
                 SetUsedStorageSizeCallBack callback = new SetUsedStorageSizeCallBack(SetUsedCountSize);
-                Invoke(callback, new object[] { warning, error, text });
+                Invoke(callback, new object[] { warning, error, text, usedSizePercent });
             }
             else {
                 this.usedCountProgressBarElement.Value1 = usedSizePercent;

@@ -359,7 +359,7 @@ namespace IxnoRia.Packing
             // 
             // radPanel1
             // 
-            this.radPanel1.Controls.Add(this.previewPanel);
+            this.radPanel1.Controls.Add(this.cameraPageView);
             this.radPanel1.Dock = System.Windows.Forms.DockStyle.Fill;
             this.radPanel1.Location = new System.Drawing.Point(0, 0);
             this.radPanel1.Name = "radPanel1";
@@ -370,7 +370,6 @@ namespace IxnoRia.Packing
             // 
             // previewPanel
             // 
-            this.previewPanel.Controls.Add(this.cameraPageView);
             this.previewPanel.Dock = System.Windows.Forms.DockStyle.Fill;
             this.previewPanel.Location = new System.Drawing.Point(0, 0);
             this.previewPanel.Margin = new System.Windows.Forms.Padding(4, 3, 4, 3);
@@ -410,6 +409,7 @@ namespace IxnoRia.Packing
             this.cameraPageViewPage.Controls.Add(this.resolutionLabel);
             this.cameraPageViewPage.Controls.Add(this.cancelButton);
             this.cameraPageViewPage.Controls.Add(this.finishButton);
+            this.cameraPageViewPage.Controls.Add(this.previewPanel);
             this.cameraPageViewPage.ItemSize = new System.Drawing.SizeF(0F, 0F);
             this.cameraPageViewPage.Margin = new System.Windows.Forms.Padding(4);
             this.cameraPageViewPage.MinimumSize = new System.Drawing.Size(0, 0);
@@ -522,25 +522,25 @@ namespace IxnoRia.Packing
             // 
             // commentTBox
             // 
-            this.commentTBox.Location = new System.Drawing.Point(8, 188);
+            this.commentTBox.Location = new System.Drawing.Point(8, 218);
             this.commentTBox.Margin = new System.Windows.Forms.Padding(4);
             this.commentTBox.Multiline = true;
             this.commentTBox.Name = "commentTBox";
             this.commentTBox.ReadOnly = true;
             this.commentTBox.ShowScrollBars = true;
-            this.commentTBox.Size = new System.Drawing.Size(174, 106);
+            this.commentTBox.Size = new System.Drawing.Size(174, 58);
             this.commentTBox.TabIndex = 16;
             this.commentTBox.TabStop = false;
             // 
             // addressTBox
             // 
-            this.addressTBox.Location = new System.Drawing.Point(8, 131);
+            this.addressTBox.Location = new System.Drawing.Point(8, 152);
             this.addressTBox.Margin = new System.Windows.Forms.Padding(4);
             this.addressTBox.Multiline = true;
             this.addressTBox.Name = "addressTBox";
             this.addressTBox.ReadOnly = true;
             this.addressTBox.ShowScrollBars = true;
-            this.addressTBox.Size = new System.Drawing.Size(174, 52);
+            this.addressTBox.Size = new System.Drawing.Size(174, 40);
             this.addressTBox.TabIndex = 15;
             this.addressTBox.TabStop = false;
             // 
@@ -579,7 +579,7 @@ namespace IxnoRia.Packing
             // 
             // radLabel6
             // 
-            this.radLabel6.Location = new System.Drawing.Point(7, 188);
+            this.radLabel6.Location = new System.Drawing.Point(7, 197);
             this.radLabel6.Name = "radLabel6";
             // 
             // 
@@ -683,7 +683,7 @@ namespace IxnoRia.Packing
             this.productPageViewPage.Margin = new System.Windows.Forms.Padding(4);
             this.productPageViewPage.MinimumSize = new System.Drawing.Size(0, 0);
             this.productPageViewPage.Name = "productPageViewPage";
-            this.productPageViewPage.Size = new System.Drawing.Size(1045, 303);
+            this.productPageViewPage.Size = new System.Drawing.Size(422, 284);
             // 
             // 
             // 
@@ -693,7 +693,7 @@ namespace IxnoRia.Packing
             // 
             // checkOrderToggleSwitch
             // 
-            this.checkOrderToggleSwitch.Location = new System.Drawing.Point(477, 13);
+            this.checkOrderToggleSwitch.Location = new System.Drawing.Point(120, 47);
             this.checkOrderToggleSwitch.Name = "checkOrderToggleSwitch";
             // 
             // 
@@ -706,7 +706,7 @@ namespace IxnoRia.Packing
             // 
             // radLabel9
             // 
-            this.radLabel9.Location = new System.Drawing.Point(361, 16);
+            this.radLabel9.Location = new System.Drawing.Point(7, 48);
             this.radLabel9.Name = "radLabel9";
             // 
             // 
@@ -752,27 +752,30 @@ namespace IxnoRia.Packing
             // 
             // productGridView
             // 
-            this.productGridView.Location = new System.Drawing.Point(7, 49);
+            this.productGridView.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
+            | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right)));
+            this.productGridView.Location = new System.Drawing.Point(7, 77);
             this.productGridView.Name = "productGridView";
-            this.productGridView.Size = new System.Drawing.Size(1031, 247);
+            this.productGridView.Size = new System.Drawing.Size(408, 200);
             this.productGridView.TabIndex = 0;
             this.productGridView.CellFormatting += new Telerik.WinControls.UI.CellFormattingEventHandler(this.productGridView_CellFormatting);
             this.productGridView.ViewCellFormatting += new Telerik.WinControls.UI.CellFormattingEventHandler(this.productGridView_ViewCellFormatting);
             // 
             // unpackAllButton
             // 
-            this.unpackAllButton.Location = new System.Drawing.Point(931, 15);
+            this.unpackAllButton.Location = new System.Drawing.Point(320, 45);
             this.unpackAllButton.Name = "unpackAllButton";
-            this.unpackAllButton.Size = new System.Drawing.Size(104, 24);
+            this.unpackAllButton.Size = new System.Drawing.Size(95, 24);
             this.unpackAllButton.TabIndex = 2;
             this.unpackAllButton.Text = "전체 취소 (F8)";
             this.unpackAllButton.Click += new System.EventHandler(this.unpackAllButton_Click);
             // 
             // packAllButton
             // 
-            this.packAllButton.Location = new System.Drawing.Point(821, 15);
+            this.packAllButton.Location = new System.Drawing.Point(221, 45);
             this.packAllButton.Name = "packAllButton";
-            this.packAllButton.Size = new System.Drawing.Size(104, 24);
+            this.packAllButton.Size = new System.Drawing.Size(95, 24);
             this.packAllButton.TabIndex = 1;
             this.packAllButton.Text = "전체 포장 (F7)";
             this.packAllButton.Click += new System.EventHandler(this.packAllButton_Click);
@@ -858,9 +861,9 @@ namespace IxnoRia.Packing
             // 
             // 
             this.splitPanel5.RootElement.BorderHighlightThickness = 1;
-            this.splitPanel5.Size = new System.Drawing.Size(640, 303);
+            this.splitPanel5.Size = new System.Drawing.Size(592, 303);
             this.splitPanel5.SizeInfo.AutoSizeScale = new System.Drawing.SizeF(0.5F, 1F);
-            this.splitPanel5.SizeInfo.SizeMode = Telerik.WinControls.UI.Docking.SplitPanelSizeMode.Fill;
+            this.splitPanel5.SizeInfo.SizeMode = Telerik.WinControls.UI.Docking.SplitPanelSizeMode.Absolute;
             this.splitPanel5.SizeInfo.SplitterCorrection = new System.Drawing.Size(640, 0);
             this.splitPanel5.TabIndex = 0;
             this.splitPanel5.TabStop = false;
@@ -882,16 +885,16 @@ namespace IxnoRia.Packing
             // 
             // serialCheckedDropDownList
             // 
-            this.serialCheckedDropDownList.Location = new System.Drawing.Point(8, 48);
+            this.serialCheckedDropDownList.Location = new System.Drawing.Point(8, 80);
             this.serialCheckedDropDownList.Name = "serialCheckedDropDownList";
-            this.serialCheckedDropDownList.Size = new System.Drawing.Size(576, 247);
+            this.serialCheckedDropDownList.Size = new System.Drawing.Size(576, 215);
             this.serialCheckedDropDownList.TabIndex = 15;
             this.serialCheckedDropDownList.ItemCheckedChanged += new Telerik.WinControls.UI.RadCheckedListDataItemEventHandler(this.serialCheckedDropDownList_ItemCheckedChanged);
             this.serialCheckedDropDownList.TextBlockFormatting += new Telerik.WinControls.UI.TextBlockFormattingEventHandler(this.serialCheckedDropDownList_TextBlockFormatting);
             // 
             // serialBtn
             // 
-            this.serialBtn.Location = new System.Drawing.Point(262, 14);
+            this.serialBtn.Location = new System.Drawing.Point(262, 46);
             this.serialBtn.Name = "serialBtn";
             this.serialBtn.Size = new System.Drawing.Size(125, 24);
             this.serialBtn.TabIndex = 1;
@@ -900,7 +903,7 @@ namespace IxnoRia.Packing
             // 
             // serialTextBox
             // 
-            this.serialTextBox.Location = new System.Drawing.Point(66, 15);
+            this.serialTextBox.Location = new System.Drawing.Point(66, 47);
             this.serialTextBox.Name = "serialTextBox";
             this.serialTextBox.Size = new System.Drawing.Size(190, 20);
             this.serialTextBox.TabIndex = 14;
@@ -909,7 +912,7 @@ namespace IxnoRia.Packing
             // radLabel8
             // 
             this.radLabel8.BackColor = System.Drawing.Color.Transparent;
-            this.radLabel8.Location = new System.Drawing.Point(8, 16);
+            this.radLabel8.Location = new System.Drawing.Point(8, 48);
             this.radLabel8.Name = "radLabel8";
             // 
             // 
@@ -923,7 +926,7 @@ namespace IxnoRia.Packing
             // 
             // deleteSerialButton
             // 
-            this.deleteSerialButton.Location = new System.Drawing.Point(521, 14);
+            this.deleteSerialButton.Location = new System.Drawing.Point(521, 46);
             this.deleteSerialButton.Name = "deleteSerialButton";
             this.deleteSerialButton.Size = new System.Drawing.Size(61, 24);
             this.deleteSerialButton.TabIndex = 2;
@@ -985,7 +988,7 @@ namespace IxnoRia.Packing
             // finishButton
             // 
             this.finishButton.BackColor = System.Drawing.Color.Transparent;
-            this.finishButton.Location = new System.Drawing.Point(208, 2);
+            this.finishButton.Location = new System.Drawing.Point(112, 61);
             this.finishButton.Name = "finishButton";
             this.finishButton.Size = new System.Drawing.Size(100, 22);
             this.finishButton.TabIndex = 1;
@@ -996,7 +999,7 @@ namespace IxnoRia.Packing
             // cancelButton
             // 
             this.cancelButton.BackColor = System.Drawing.Color.Transparent;
-            this.cancelButton.Location = new System.Drawing.Point(104, 2);
+            this.cancelButton.Location = new System.Drawing.Point(8, 61);
             this.cancelButton.Name = "cancelButton";
             this.cancelButton.Size = new System.Drawing.Size(100, 22);
             this.cancelButton.TabIndex = 1;

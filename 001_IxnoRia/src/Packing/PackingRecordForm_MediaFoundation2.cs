@@ -316,8 +316,8 @@ namespace IxnoRia.Packing
 
             log.Debug(string.Format("현재 시간 : {0}", serverTime.ToString("yyyy-MM-dd HH:mm:ss")));
 
-            string format_1_day = string.Format("{0}-{1}-01 00:00:00", serverTime.Year, serverTime.Month);
-            string format_last_day = string.Format("{0}-{1}-{2} 00:00:00", serverTime.Year, serverTime.Month, DateTime.DaysInMonth(serverTime.Year, serverTime.Month));
+            string format_1_day = string.Format("{0}-{1:D2}-01 00:00:00", serverTime.Year, serverTime.Month);
+            string format_last_day = string.Format("{0}-{1:D2}-{2} 23:59:59", serverTime.Year, serverTime.Month, DateTime.DaysInMonth(serverTime.Year, serverTime.Month));
 
             string sQuery = string.Format("SELECT COUNT(seq) FROM packing_record WHERE customer_id = '{0}'", GlobalValue.Customer.ID);
             if (GlobalValue.Database.USE_SQLITE_DB)
@@ -463,7 +463,7 @@ namespace IxnoRia.Packing
             }
 
             int IndexAudio = _mediaFoundationNet.GetAudioList().IndexOf(GlobalValue.Recording.AUDIO);
-            if (IndexVideo >= 0)
+            if (IndexAudio >= 0)
             {
                 log.Debug(string.Format("카메라 초기화 (오디오) : 성공({0})", GlobalValue.Recording.AUDIO));
                 camera_success_audio = true;
@@ -832,6 +832,10 @@ namespace IxnoRia.Packing
                 }
 
                 customerTBox.Text = wms_orders.Customer!.Name;
+                orderNumber = wms_orders.OrderNumber;
+                customerName = wms_orders.Customer.Name;
+                customerPhone = wms_orders.Customer.Phone;
+                carrierName = wms_orders.Carrier;
                 phone1TBox.Text = wms_orders.Customer.Phone;
                 phone2TBox.Text = "";
                 addressTBox.Text = wms_orders.Customer.Address;
@@ -1577,7 +1581,7 @@ namespace IxnoRia.Packing
             if (radStatusStrip1.InvokeRequired)
             {
                 SetUsedStorageSizeCallBack fn = new SetUsedStorageSizeCallBack(SetUsedCountSize);
-                this.Invoke(fn, new object[] { warning, error, text });
+                this.Invoke(fn, new object[] { warning, error, text, usedSizePercent });
             }
             else
             {

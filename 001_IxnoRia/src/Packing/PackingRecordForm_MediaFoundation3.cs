@@ -387,9 +387,9 @@ namespace IxnoRia.Packing
             log.Debug(string.Format("현재 시간 : {0}", nowTime.ToString("yyyy-MM-dd HH:mm:ss")));
 
             // 이번달 시작일
-            string from_date = string.Format("{0}-{1}-01 00:00:00", nowTime.Year, nowTime.Month);
+            string from_date = string.Format("{0}-{1:D2}-01 00:00:00", nowTime.Year, nowTime.Month);
             // 이번달 종료일
-            string to_date = string.Format("{0}-{1}-{2} 00:00:00", nowTime.Year, nowTime.Month, DateTime.DaysInMonth(nowTime.Year, nowTime.Month));
+            string to_date = string.Format("{0}-{1:D2}-{2} 23:59:59", nowTime.Year, nowTime.Month, DateTime.DaysInMonth(nowTime.Year, nowTime.Month));
 
             // 고객사 Packing 기록
             query = string.Format("SELECT COUNT(seq) FROM packing_record WHERE customer_id = '{0}'", EscapeSql(GlobalValue.Customer.ID));
@@ -517,7 +517,7 @@ namespace IxnoRia.Packing
 
             int audioIndex = audioList.IndexOf(GlobalValue.Recording.AUDIO);
 
-            if (cameraIndex >= 0)
+            if (audioIndex >= 0)
             {
                 log.Debug(string.Format("카메라 초기화 (오디오) : 성공({0})", GlobalValue.Recording.AUDIO));
                 camera_success_audio = true;
@@ -881,6 +881,10 @@ namespace IxnoRia.Packing
                 }
 
                 this.customerTBox.Text = wms_orders.Customer.Name;
+                order_number = wms_orders.OrderNumber;
+                name = wms_orders.Customer.Name;
+                phone1 = wms_orders.Customer.Phone;
+                carrier_name = wms_orders.Carrier;
                 this.phone1TBox.Text = wms_orders.Customer.Phone;
                 this.phone2TBox.Text = "";
                 this.addressTBox.Text = wms_orders.Customer.Address;
@@ -1640,7 +1644,7 @@ namespace IxnoRia.Packing
         {
             // The warning icon at 90–99% and the error icon at 100% or more come from the callers'
             // flags.
-            if (GlobalValue.Database.USE_LOCAL_DB || GlobalValue.Database.USE_LOCAL_DB)
+            if (GlobalValue.Database.USE_LOCAL_DB || GlobalValue.Database.USE_SQLITE_DB)
             {
                 return;
             }
@@ -1648,7 +1652,7 @@ namespace IxnoRia.Packing
             if (this.radStatusStrip1.InvokeRequired)
             {
                 SetUsedStorageSizeCallBack callback = new SetUsedStorageSizeCallBack(SetUsedCountSize);
-                this.Invoke(callback, new Object[] { warning, error, text });
+                this.Invoke(callback, new Object[] { warning, error, text, usedSizePercent });
             }
             else
             {
