@@ -14,9 +14,9 @@ namespace DirectShowLib
 {
     internal static class Devices
     {
-        internal const string Camera = "IxnoRia Test Camera";
+        internal const string Camera = "Synthetic Camera";
         internal const string Codec = "x264vfw - H.264/MPEG-4 AVC codec";
-        internal const string Microphone = "IxnoRia Test Microphone";
+        internal const string Microphone = "Synthetic Microphone";
 
         internal static DsDevice[] Of(Guid category)
         {
