@@ -546,6 +546,7 @@ namespace IxnoRia.Packing {
                 RadMessageBox.Show(string.Format("카메라가 연결되지 않았거나 코덱등 설정에 문제가 있습니다.\n({0})",GlobalValue.Recording.VIDEO),
                                             "카메라 오류", MessageBoxButtons.OK, RadMessageIcon.Error);
                 Close();
+                return;
             }
 
             // 동영상 동기화
@@ -555,6 +556,7 @@ namespace IxnoRia.Packing {
                 RadMessageBox.Show("포장 동영상 싱크 설정이 되어 있으나 싱크 폴더에 접속할 수 없습니다.\n환경설정 메뉴에서 싱크 폴더를 확인하시기 바랍니다.",
                                             "", MessageBoxButtons.OK, RadMessageIcon.Exclamation);
                 Close();
+                return;
             }
 
             if (GlobalValue.WMS.USE && GlobalValue.WMS.ENABLE) {
