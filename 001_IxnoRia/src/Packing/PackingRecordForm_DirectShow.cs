@@ -1432,7 +1432,7 @@ namespace IxnoRia.Packing {
                 this.barcodeTBox.Focus();
                 return;
             }
-            if ((GlobalValue.WMS.USE && GlobalValue.WMS.ENABLE) || (GlobalValue.Recording.USE_ORDER_DB && this.checkOrderToggleSwitch.Value)) {
+            if ((GlobalValue.WMS.USE && GlobalValue.WMS.ENABLE && this.checkOrderToggleSwitch.Value) || (GlobalValue.Recording.USE_ORDER_DB && this.checkOrderToggleSwitch.Value)) {
                 // Only the row selected in the grid is affected, not the whole order. All its
                 // remaining units move to packed: for example, 수량 2, 포장 1 becomes 0, 3.
                 DataRowView rows = (DataRowView)productGridView.CurrentRow.DataBoundItem;
@@ -1461,7 +1461,7 @@ namespace IxnoRia.Packing {
                 return;
             }
             
-            if ((GlobalValue.WMS.USE && GlobalValue.WMS.ENABLE) || (GlobalValue.Recording.USE_ORDER_DB && this.checkOrderToggleSwitch.Value)) {
+            if ((GlobalValue.WMS.USE && GlobalValue.WMS.ENABLE && this.checkOrderToggleSwitch.Value) || (GlobalValue.Recording.USE_ORDER_DB && this.checkOrderToggleSwitch.Value)) {
                 DataRowView rows = (DataRowView)productGridView.CurrentRow.DataBoundItem;
                 int index = product_dt.Rows.IndexOf(rows.Row);
 

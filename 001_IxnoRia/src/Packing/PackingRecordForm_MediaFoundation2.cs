@@ -1639,7 +1639,7 @@ namespace IxnoRia.Packing
 
             // Acts only on the grid's current row, not on every row. That row's remaining 수량 moves
             // into 포장 and is sent to the recorder as one entry.
-            if ((GlobalValue.WMS.ENABLE && GlobalValue.WMS.USE) ||
+            if ((GlobalValue.WMS.ENABLE && GlobalValue.WMS.USE && checkOrderToggleSwitch.Value) ||
                 (GlobalValue.Recording.USE_ORDER_DB && checkOrderToggleSwitch.Value))
             {
                 DataRowView drv = (DataRowView)productGridView.CurrentRow.DataBoundItem;
@@ -1676,7 +1676,7 @@ namespace IxnoRia.Packing
                 return;
             }
 
-            if ((GlobalValue.WMS.ENABLE && GlobalValue.WMS.USE) ||
+            if ((GlobalValue.WMS.ENABLE && GlobalValue.WMS.USE && checkOrderToggleSwitch.Value) ||
                 (GlobalValue.Recording.USE_ORDER_DB && checkOrderToggleSwitch.Value))
             {
                 DataRowView drv = (DataRowView)productGridView.CurrentRow.DataBoundItem;

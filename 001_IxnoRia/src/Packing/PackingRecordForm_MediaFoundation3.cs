@@ -1716,7 +1716,7 @@ namespace IxnoRia.Packing
                 return;
             }
 
-            if ((GlobalValue.WMS.USE && GlobalValue.WMS.ENABLE) || (GlobalValue.Recording.USE_ORDER_DB && checkOrderToggleSwitch.Value))
+            if ((GlobalValue.WMS.USE && GlobalValue.WMS.ENABLE && checkOrderToggleSwitch.Value) || (GlobalValue.Recording.USE_ORDER_DB && checkOrderToggleSwitch.Value))
             {
                 DataRowView row = (DataRowView)this.productGridView.CurrentRow.DataBoundItem;
                 int current_row_index = product_dt.Rows.IndexOf(row.Row);
@@ -1762,7 +1762,7 @@ namespace IxnoRia.Packing
                 return;
             }
 
-            if ((GlobalValue.WMS.USE && GlobalValue.WMS.ENABLE) || (GlobalValue.Recording.USE_ORDER_DB && checkOrderToggleSwitch.Value))
+            if ((GlobalValue.WMS.USE && GlobalValue.WMS.ENABLE && checkOrderToggleSwitch.Value) || (GlobalValue.Recording.USE_ORDER_DB && checkOrderToggleSwitch.Value))
             {
                 DataRowView row = (DataRowView)this.productGridView.CurrentRow.DataBoundItem;
                 int current_row_index = product_dt.Rows.IndexOf(row.Row);
