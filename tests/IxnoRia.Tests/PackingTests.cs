@@ -279,7 +279,7 @@ namespace IxnoRia.Tests
             string tn = Settings(true);
             string bin = AppDomain.CurrentDomain.BaseDirectory, host = Path.Combine(bin, "PackingWmsHost.exe");
             File.WriteAllText(host + ".cs", "static class H { static int Main(string[] a) { return IxnoRia.Tests.PackingTests.WmsRun(a); } }");
-            Assert.Equal("", Output("mcs", "-nologo -warn:0 -out:\"" + host + "\" -r:\"" + Path.Combine(bin, "IxnoRia.Tests.dll") + "\" \"" + host + ".cs\"", null));
+            Assert.Equal("", Output("mcs", "-nologo -warn:0 -out:\"" + host + "\" -r:\"" + typeof(PackingTests).Assembly.Location + "\" \"" + host + ".cs\"", null));
             string folder = Path.Combine(TestEnv.Folder, "wms");
             Directory.CreateDirectory(Path.Combine(folder, "orders"));
             File.WriteAllText(Path.Combine(folder, "orders", tn + ".json"),
