@@ -20,10 +20,16 @@ namespace IxnoRia.Tests
     {
         private static readonly string Videos = Path.Combine(TestEnv.Folder, "videos");
 
-        /// <summary>Signed in, the stand-in's camera for the engine, no order source.</summary>
+        /// <summary>Signed in, the stand-in's camera for the engine, no order source (whatever other tests left set).</summary>
         private static string Settings(bool fast)
         {
             TestEnv.LogIn();
+            GlobalValue.Database.USE_LOCAL_DB = false;
+            GlobalValue.BarcodeScanner.BACODE_SCANNER_MODE = 0;
+            GlobalValue.Recording.SAVE_PATH = Directory.CreateDirectory(Videos).FullName;
+            GlobalValue.Recording.USE_VIDEO_SYNC = false;
+            GlobalValue.Recording.USE_AUTO_STOP = true;
+            GlobalValue.Recording.STOP_TIMEOUT = 10;
             GlobalValue.Recording.USE_FAST_RECORDING = fast;
             GlobalValue.Recording.VIDEO = "Synthetic Camera";
             GlobalValue.Recording.AUDIO = "Synthetic Microphone";
