@@ -444,8 +444,8 @@ namespace IxnoRia.Packing {
             // SQLite mode. The count covers this customer from the first of the month at 00:00.
             DateTime now = Convert.ToDateTime(mysql.Query(local_query).Rows[0]["NOW()"]);
             log.Debug(string.Format("현재 시간 : {0}", now.ToString("yyyy-MM-dd HH:mm:ss")));
-            string searchStartTime = string.Format("{0}-{1}-01 00:00:00", now.Year, now.Month);
-            string searchEndTime = string.Format("{0}-{1}-{2} 00:00:00", now.Year, now.Month, DateTime.DaysInMonth(now.Year, now.Month));
+            string searchStartTime = string.Format("{0}-{1:D2}-01 00:00:00", now.Year, now.Month);
+            string searchEndTime = string.Format("{0}-{1:D2}-{2} 23:59:59", now.Year, now.Month, DateTime.DaysInMonth(now.Year, now.Month));
 
             local_query = string.Format("SELECT COUNT(seq) FROM packing_record WHERE customer_id = '{0}'", EscapeSql(GlobalValue.Customer.ID));
 
@@ -546,6 +546,7 @@ namespace IxnoRia.Packing {
                 RadMessageBox.Show(string.Format("카메라가 연결되지 않았거나 코덱등 설정에 문제가 있습니다.\n({0})",GlobalValue.Recording.VIDEO),
                                             "카메라 오류", MessageBoxButtons.OK, RadMessageIcon.Error);
                 Close();
+                return;
             }
 
             // 동영상 동기화
@@ -555,6 +556,7 @@ namespace IxnoRia.Packing {
                 RadMessageBox.Show("포장 동영상 싱크 설정이 되어 있으나 싱크 폴더에 접속할 수 없습니다.\n환경설정 메뉴에서 싱크 폴더를 확인하시기 바랍니다.",
                                             "", MessageBoxButtons.OK, RadMessageIcon.Exclamation);
                 Close();
+                return;
             }
 
             if (GlobalValue.WMS.USE && GlobalValue.WMS.ENABLE) {
@@ -790,6 +792,10 @@ namespace IxnoRia.Packing {
                     return;
                 }
                 this.customerTBox.Text = wms_orders.Customer.Name;
+                order_number = wms_orders.OrderNumber;
+                customer_name = wms_orders.Customer.Name;
+                customer_phone = wms_orders.Customer.Phone;
+                carrier = wms_orders.Carrier;
                 this.phone1TBox.Text = wms_orders.Customer.Phone;
                 this.phone2TBox.Text = "";
                 this.addressTBox.Text = wms_orders.Customer.Address;
@@ -1322,7 +1328,7 @@ namespace IxnoRia.Packing {
                 log.Debug("레코딩 WMS 업데이트");
                 // upload
                 Updates updates = new Updates();
-                updates.Type = "반품";
+                updates.Type = "포장";
                 updates.Serial = serial;
                 updates.TrackingNumber = this.trackingNumberTBox.Text;
                 if (wms_orders != null) {
@@ -1389,7 +1395,7 @@ namespace IxnoRia.Packing {
 
             if (radStatusStrip1.InvokeRequired) {
                 SetUsedStorageSizeCallBack callback = new SetUsedStorageSizeCallBack(SetUsedCountSize);
-                Invoke(callback, new object[] { warning, error, text });
+                Invoke(callback, new object[] { warning, error, text, usedSizePercent });
             }
             else {
                 this.usedCountProgressBarElement.Value1 = usedSizePercent;
@@ -1426,7 +1432,7 @@ namespace IxnoRia.Packing {
                 this.barcodeTBox.Focus();
                 return;
             }
-            if ((GlobalValue.WMS.USE && GlobalValue.WMS.ENABLE) || (GlobalValue.Recording.USE_ORDER_DB && this.checkOrderToggleSwitch.Value)) {
+            if ((GlobalValue.WMS.USE && GlobalValue.WMS.ENABLE && this.checkOrderToggleSwitch.Value) || (GlobalValue.Recording.USE_ORDER_DB && this.checkOrderToggleSwitch.Value)) {
                 // Only the row selected in the grid is affected, not the whole order. All its
                 // remaining units move to packed: for example, 수량 2, 포장 1 becomes 0, 3.
                 DataRowView rows = (DataRowView)productGridView.CurrentRow.DataBoundItem;
@@ -1455,7 +1461,7 @@ namespace IxnoRia.Packing {
                 return;
             }
             
-            if ((GlobalValue.WMS.USE && GlobalValue.WMS.ENABLE) || (GlobalValue.Recording.USE_ORDER_DB && this.checkOrderToggleSwitch.Value)) {
+            if ((GlobalValue.WMS.USE && GlobalValue.WMS.ENABLE && this.checkOrderToggleSwitch.Value) || (GlobalValue.Recording.USE_ORDER_DB && this.checkOrderToggleSwitch.Value)) {
                 DataRowView rows = (DataRowView)productGridView.CurrentRow.DataBoundItem;
                 int index = product_dt.Rows.IndexOf(rows.Row);
 
