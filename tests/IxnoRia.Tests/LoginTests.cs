@@ -182,10 +182,10 @@ namespace IxnoRia.Tests
         }
 
         /// <summary>
-        /// "IxnoRia.Tests.exe upgrade": opens LoginForm and presses its upgrade button, which starts the updater and
+        /// "IxnoRia.Tests.exe upgrade" (Program): opens LoginForm and presses its upgrade button, which starts the updater and
         /// ends the process (Environment.Exit), so UpgradeButtonStartsTheUpdater runs it in a process of its own.
         /// </summary>
-        public static int Main(string[] args)
+        public static int UpgradeRun()
         {
             using (Ui ui = new Ui())
             {
@@ -214,13 +214,8 @@ namespace IxnoRia.Tests
                     Assert.Equal("새로운 버전 [Ver. 99.0.0.0] 이 있습니다. ", ui.Run(() => Forms.Get<RadLabel>(form, "statusLabel").Text));
                 }
 
-                string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "IxnoRia.Tests.exe");
-                using (Process child = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" upgrade") { UseShellExecute = false, RedirectStandardError = true }))
-                {
-                    string error = child.StandardError.ReadToEnd();
-                    Assert.True(child.WaitForExit(60000) && child.ExitCode == 0, error);
-                }
-                string log = Path.Combine(Path.GetDirectoryName(exe), "IxnoRia_Upgrade.log");
+                TestEnv.RunChild("upgrade", "");
+                string log = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "IxnoRia_Upgrade.log");
                 for (int i = 0; i < 100 && !(File.Exists(log) && File.ReadAllText(log).Contains(url)); i++) System.Threading.Thread.Sleep(200);
                 Assert.Contains(url, File.ReadAllText(log));
             }

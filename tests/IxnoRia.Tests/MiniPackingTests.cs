@@ -343,15 +343,12 @@ namespace IxnoRia.Tests
 
         /// <summary>
         /// The screens load the WMS plugin from beside the program (Application.StartupPath: under the test host, the
-        /// host's folder), so this run goes on in a process of its own, started from a small exe beside TESTWMS.dll.
+        /// host's folder), so this run (WmsRun) goes on in a process of its own.
         /// </summary>
         [Fact]
         public void EdgeScreensWithTheWmsPluginStartEdgeAndReportTheFinishedOrders()
         {
             CloseBrowser();
-            string bin = AppDomain.CurrentDomain.BaseDirectory, host = Path.Combine(bin, "MiniWmsHost.exe");
-            File.WriteAllText(host + ".cs", "static class H { static int Main(string[] a) { return IxnoRia.Tests.MiniPackingTests.WmsRun(a[0]); } }");
-            Assert.Equal("", Output("mcs", "-nologo -warn:0 -out:\"" + host + "\" -r:\"" + Path.Combine(bin, "IxnoRia.Tests.dll") + "\" \"" + host + ".cs\"", null));
             string folder = Path.Combine(TestEnv.Folder, "wms"), tracking = NewTracking("WMS");
             Directory.CreateDirectory(Path.Combine(folder, "orders"));
             File.Delete(Path.Combine(folder, "updates.log"));
@@ -363,7 +360,7 @@ namespace IxnoRia.Tests
             try
             {
                 // IxnoRiaEdge.exe, started by the screen, wrote how it started Chromium
-                string output = Output("mono", "\"" + host + "\" " + tracking, folder);
+                string output = TestEnv.RunChild("mini-wms", tracking, folder, "WEB");
                 Assert.Contains("--remote-debugging-port=9222", output);
                 Assert.EndsWith("True", output);
             }
@@ -412,25 +409,6 @@ namespace IxnoRia.Tests
                 Close(ui, main);
             }
             return 0;
-        }
-
-        /// <summary>Runs a program (with the WMS plugin's folder in its environment) and returns what it wrote.</summary>
-        private static string Output(string program, string arguments, string wmsFolder)
-        {
-            ProcessStartInfo start = new ProcessStartInfo(program, arguments) { RedirectStandardOutput = true, RedirectStandardError = true, UseShellExecute = false };
-            if (wmsFolder != null)
-            {
-                start.EnvironmentVariables["IXNORIA_WMS_DIR"] = wmsFolder;
-                start.EnvironmentVariables["IXNORIA_WMS_TYPE"] = "WEB";
-            }
-            using (Process p = Process.Start(start))
-            {
-                System.Threading.Tasks.Task<string> error = p.StandardError.ReadToEndAsync();
-                string output = p.StandardOutput.ReadToEnd().Trim();
-                p.WaitForExit();
-                Assert.True(p.ExitCode == 0, output + error.Result);
-                return output;
-            }
         }
 
         /// <summary>Closes the browser on the DevTools port (Browser.close), as started by IxnoRiaEdge.exe.</summary>

@@ -276,23 +276,19 @@ namespace IxnoRia.Tests
 
         /// <summary>
         /// The screen loads the plugin from beside the program (Application.StartupPath: under the test host, the host's
-        /// folder), so the WMS run goes on in a process of its own, started from a small exe beside TESTWMS.dll that
-        /// calls WmsRun.
+        /// folder), so the WMS run (WmsRun) goes on in a process of its own.
         /// </summary>
         [Fact]
         public void WmsOrderFillsTheScreenAndTheUpdateIsWrittenBack()
         {
             string tn = Settings(true);
-            string bin = AppDomain.CurrentDomain.BaseDirectory, host = Path.Combine(bin, "PackingWmsHost.exe");
-            File.WriteAllText(host + ".cs", "static class H { static int Main(string[] a) { return IxnoRia.Tests.PackingTests.WmsRun(a); } }");
-            Assert.Equal("", Output("mcs", "-nologo -warn:0 -out:\"" + host + "\" -r:\"" + typeof(PackingTests).Assembly.Location + "\" \"" + host + ".cs\"", null));
             string folder = Path.Combine(TestEnv.Folder, "wms");
             Directory.CreateDirectory(Path.Combine(folder, "orders"));
             File.WriteAllText(Path.Combine(folder, "orders", tn + ".json"),
                 "{\"OrderNumber\":\"W-1\",\"Carrier\":\"CJ\",\"Customer\":{\"Name\":\"홍길동\",\"Phone\":\"010-1\",\"Address\":\"서울\",\"Memo\":\"\"},"
                 + "\"Product\":[{\"Code\":\"P1\",\"Barcode\":\"991" + tn + "\",\"Name\":\"머그컵\",\"Quantity\":1}]}");
 
-            Assert.Equal("홍길동 머그컵 False", Output("mono", "\"" + host + "\" " + tn, folder));
+            Assert.Equal("홍길동 머그컵 False", TestEnv.RunChild("packing-wms", tn, folder, "API"));
             string update = File.ReadAllLines(Path.Combine(folder, "updates.log")).Last();
             Assert.Contains("\"TrackingNumber\":\"" + tn + "\"", update);
             Assert.Contains("\"Type\":\"포장\",\"OrderNumber\":\"W-1\"", update);
@@ -320,25 +316,6 @@ namespace IxnoRia.Tests
                 Close(ui, form);
             }
             return 0;
-        }
-
-        /// <summary>Runs a program (the WMS plugin's folder and its type "API" in its environment) and returns what it wrote.</summary>
-        private static string Output(string program, string arguments, string wmsFolder)
-        {
-            ProcessStartInfo start = new ProcessStartInfo(program, arguments) { RedirectStandardOutput = true, RedirectStandardError = true, UseShellExecute = false };
-            if (wmsFolder != null)
-            {
-                start.EnvironmentVariables["IXNORIA_WMS_DIR"] = wmsFolder;
-                start.EnvironmentVariables["IXNORIA_WMS_TYPE"] = "API";
-            }
-            using (Process p = Process.Start(start))
-            {
-                System.Threading.Tasks.Task<string> error = p.StandardError.ReadToEndAsync();
-                string output = p.StandardOutput.ReadToEnd().Trim();
-                p.WaitForExit();
-                Assert.True(p.ExitCode == 0, output + error.Result);
-                return output;
-            }
         }
     }
 }

@@ -62,6 +62,28 @@ namespace IxnoRia.Tests
             GlobalValue.Recording.MAX_STORAGE_SIZE = 100;
         }
 
+        /// <summary>Runs "IxnoRia.Tests.exe RUN ARG" (see Program) with the WMS plugin's folder and type; returns what it wrote.</summary>
+        public static string RunChild(string run, string arg, string wmsFolder = null, string wmsType = null)
+        {
+            string exe = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "IxnoRia.Tests.exe");
+            System.Diagnostics.ProcessStartInfo start = new System.Diagnostics.ProcessStartInfo("mono", "\"" + exe + "\" " + run + " " + arg)
+            {
+                RedirectStandardOutput = true, RedirectStandardError = true, UseShellExecute = false
+            };
+            if (wmsFolder != null)
+            {
+                start.EnvironmentVariables["IXNORIA_WMS_DIR"] = wmsFolder;
+                start.EnvironmentVariables["IXNORIA_WMS_TYPE"] = wmsType;
+            }
+            using (System.Diagnostics.Process p = System.Diagnostics.Process.Start(start))
+            {
+                System.Threading.Tasks.Task<string> error = p.StandardError.ReadToEndAsync();
+                string output = p.StandardOutput.ReadToEnd().Trim();
+                Assert.True(p.WaitForExit(120000) && p.ExitCode == 0, output + error.Result);
+                return output;
+            }
+        }
+
         /// <summary>Runs SQL with @p0, @p1 ... on the tests' database.</summary>
         public static DataTable Sql(string sql, params object[] values)
         {
