@@ -24,6 +24,7 @@ namespace IxnoRia.Tests
             {
                 System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 20 };
                 timer.Tick += (s, e) => { while (work.TryTake(out Action action)) action(); };
+                Application.DoEvents(); // Mono starts a timer only on a thread that already has a message queue
                 timer.Start();
                 Application.Run();
             });
