@@ -498,12 +498,13 @@ namespace VideoRecorder
 
         /// <summary>
         /// Takes count off the entry of this kind and code; a count of 0 (or reaching 0) removes the entry.
+        /// Kind 0 without a code is the line added as a bare barcode (kind 2), whose name the screens hold as the barcode.
         /// </summary>
         public void RemoveProductList(int kind, string code, string name, int count)
         {
             lock (_overlayLock)
             {
-                ProductItem item = product_list.Find(p => p.Kind == kind && p.Code == code);
+                ProductItem item = product_list.Find(p => p.Kind == kind && p.Code == code || kind == 0 && code == "" && p.Kind == 2 && p.Code == name);
                 if (item == null)
                 {
                     return;

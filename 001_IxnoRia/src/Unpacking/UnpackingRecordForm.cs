@@ -178,7 +178,7 @@ namespace IxnoRia.Unpacking
 
             // Order lookup by original tracking number is available only with a WMS or an order
             // DB; otherwise its input is disabled.
-            if (GlobalValue.WMS.USE && GlobalValue.WMS.USE || GlobalValue.Recording.USE_ORDER_DB)
+            if (GlobalValue.WMS.USE && GlobalValue.WMS.ENABLE || GlobalValue.Recording.USE_ORDER_DB)
             {
                 orderSyncSeparator.Visibility = Telerik.WinControls.ElementVisibility.Visible;
                 orderDataLabelElement.Visibility = Telerik.WinControls.ElementVisibility.Visible;
@@ -203,7 +203,7 @@ namespace IxnoRia.Unpacking
 
             if (GlobalValue.Recording.USE_VIDEO_SYNC)
             {
-                videoSyncLabelElement.Visibility = Telerik.WinControls.ElementVisibility.Visible; ;
+                videoSyncSeparator.Visibility = Telerik.WinControls.ElementVisibility.Visible; ;
                 videoSyncLabelElement.Visibility = Telerik.WinControls.ElementVisibility.Visible;
             }
 
@@ -347,10 +347,10 @@ namespace IxnoRia.Unpacking
             DateTime serverTime = Convert.ToDateTime(nMySQL.Query(qry).Rows[0]["NOW()"]);
 
             log.Debug(string.Format("현재 시간 : {0}", serverTime.ToString("yyyy-MM-dd HH:mm:ss")));
-            // The window runs from day 1 00:00:00 to the last day of the month at 00:00:00. Month
+            // The window runs from day 1 00:00:00 to the last day of the month at 23:59:59. Month
             // and day are not zero-padded, so month 3 appears as "-3-".
             string start = string.Format("{0}-{1}-01 00:00:00", serverTime.Year, serverTime.Month);
-            string end = string.Format("{0}-{1}-{2} 00:00:00", serverTime.Year, serverTime.Month, DateTime.DaysInMonth(serverTime.Year, serverTime.Month));
+            string end = string.Format("{0}-{1}-{2} 23:59:59", serverTime.Year, serverTime.Month, DateTime.DaysInMonth(serverTime.Year, serverTime.Month));
 
             qry = string.Format("SELECT COUNT(seq) FROM packing_record WHERE customer_id = '{0}'", SqlText(GlobalValue.Customer.ID));
 
@@ -496,6 +496,7 @@ namespace IxnoRia.Unpacking
             {
                 RadMessageBox.Show(string.Format("설정된 카메라가 연결되어 있지 않습니다.\n({0})", GlobalValue.Recording.VIDEO), "카메라 오류", MessageBoxButtons.OK, RadMessageIcon.Error);
                 this.Close();
+                return;
             }
 
             // wms_type and wms_object are set only here. searchOrder uses them under the same USE
@@ -506,6 +507,7 @@ namespace IxnoRia.Unpacking
                 {
                     RadMessageBox.Show("WMS 시스템과의 연동에 문제가 있습니다. 고객센터로 문의 바랍니다.", "", MessageBoxButtons.OK, RadMessageIcon.Exclamation);
                     this.Close();
+                    return;
                 }
             }
 
@@ -652,6 +654,7 @@ namespace IxnoRia.Unpacking
                 // string; an empty string means no order. Orders takes the order number and
                 // returns a JSON DataSet whose "Table1" has Code, Barcode, Name and Quantity
                 // columns.
+                product_dt.Rows.Clear();
                 object Api = wms_type.GetMethod("Customer").Invoke(wms_object, new object[] { tracking_number });
 
                 if (Api.ToString() != "")
@@ -910,10 +913,8 @@ namespace IxnoRia.Unpacking
             }
             else
             {
-                // On re-record the existing row is reset rather than a second row added. This
-                // WHERE matches every packing_record row for this customer and tracking number,
-                // whatever its type.
-                qry = string.Format("UPDATE packing_record SET file_name = '', file_size = 0, file_duration='',short_path = '', path = '', user_url = '',record_time = NULL, upload_time = NULL, upload_result = '' WHERE customer_id = '{0}' AND tracking_number = '{1}'", SqlText(GlobalValue.Customer.ID), SqlText(tracking_number));
+                // On re-record the existing row is reset rather than a second row added.
+                qry = string.Format("UPDATE packing_record SET file_name = '', file_size = 0, file_duration='',short_path = '', path = '', user_url = '',record_time = NULL, upload_time = NULL, upload_result = '' WHERE customer_id = '{0}' AND tracking_number = '{1}' AND type = '반품'", SqlText(GlobalValue.Customer.ID), SqlText(tracking_number));
             }
 
             if (GlobalValue.Database.USE_SQLITE_DB)
@@ -1033,7 +1034,7 @@ namespace IxnoRia.Unpacking
                 DataRow[] searchProduct = product_dt.Select(string.Format("상품바코드 LIKE '%{0}'", barcode));
                 log.Debug(string.Format("해당 상품바코드 상품수 : {0}", searchProduct.Length));
 
-                if ((GlobalValue.WMS.USE && GlobalValue.WMS.USE) || GlobalValue.Recording.USE_ORDER_DB)
+                if ((GlobalValue.WMS.USE && GlobalValue.WMS.ENABLE) || GlobalValue.Recording.USE_ORDER_DB)
                 {
                     //DB best shop, smart store sales data
                     if (IS_ORDER_EXIST)
@@ -1059,7 +1060,7 @@ namespace IxnoRia.Unpacking
                             {
                                 product_dt.Rows[packedPosition]["반품"] = packed + 1;
                                 product_dt.Rows[packedPosition]["수량"] = remain - 1;
-                                productGridView.Rows[packedPosition].IsSelected = true;
+                                productGridView.CurrentRow = productGridView.Rows[packedPosition];
                                 isPacked = false;
                                 break;
                             }
@@ -1116,7 +1117,7 @@ namespace IxnoRia.Unpacking
                             product_dt.Rows.Add(drow);
 
                             productGridView.BestFitColumns(BestFitColumnMode.AllCells);
-                            productGridView.Rows[product_dt.Rows.Count - 1].IsSelected = true;
+                            productGridView.CurrentRow = productGridView.Rows[product_dt.Rows.Count - 1];
                         }
                         else
                         {
@@ -1125,7 +1126,7 @@ namespace IxnoRia.Unpacking
 
                             int packed = Convert.ToInt32(searchProduct[0]["반품"]);
                             product_dt.Rows[packedPosition]["반품"] = packed + 1;
-                            productGridView.Rows[packedPosition].IsSelected = true;
+                            productGridView.CurrentRow = productGridView.Rows[packedPosition];
                         }
                     }
                 }
@@ -1155,14 +1156,14 @@ namespace IxnoRia.Unpacking
                         product_dt.Rows.Add(drow);
 
                         productGridView.BestFitColumns(BestFitColumnMode.AllCells);
-                        productGridView.Rows[product_dt.Rows.Count - 1].IsSelected = true;
+                        productGridView.CurrentRow = productGridView.Rows[product_dt.Rows.Count - 1];
                     }
                     else
                     {
                         int packedPosition = product_dt.Rows.IndexOf(searchProduct[0]);
                         int packed = Convert.ToInt32(searchProduct[0]["반품"]);
                         product_dt.Rows[packedPosition]["반품"] = packed + 1;
-                        productGridView.Rows[packedPosition].IsSelected = true;
+                        productGridView.CurrentRow = productGridView.Rows[packedPosition];
                     }
                 }
 
@@ -1397,9 +1398,8 @@ namespace IxnoRia.Unpacking
                 {
                     int seq = Convert.ToInt32(dt.Rows[0]["seq"]);
                     // The mp4 name is stored even though the capture wrote an .avi; the compressor
-                    // receives the tracking number afterwards. The WHERE has no type filter, so
-                    // every row for this customer and tracking number is updated.
-                    qry = string.Format("UPDATE packing_record SET file_name = '{0}',record_time = datetime('now','localtime') WHERE customer_id = '{1}' AND tracking_number = '{2}'", SqlText(mp4_file_name), SqlText(GlobalValue.Customer.ID), SqlText(returnTrackingNumberTextBox.Text));
+                    // receives the tracking number afterwards.
+                    qry = string.Format("UPDATE packing_record SET file_name = '{0}',record_time = datetime('now','localtime') WHERE customer_id = '{1}' AND tracking_number = '{2}' AND type = '반품'", SqlText(mp4_file_name), SqlText(GlobalValue.Customer.ID), SqlText(returnTrackingNumberTextBox.Text));
                     sqlite.NonQueryEx(qry);
                 }
             }
@@ -1410,7 +1410,7 @@ namespace IxnoRia.Unpacking
                 if (dt.Rows.Count > 0)
                 {
                     int seq = Convert.ToInt32(dt.Rows[0]["seq"]);
-                    qry = string.Format("UPDATE packing_record SET file_name = '{0}',record_time = NOW() WHERE customer_id = '{1}' AND tracking_number = '{2}'", SqlText(mp4_file_name), SqlText(GlobalValue.Customer.ID), SqlText(returnTrackingNumberTextBox.Text));
+                    qry = string.Format("UPDATE packing_record SET file_name = '{0}',record_time = NOW() WHERE customer_id = '{1}' AND tracking_number = '{2}' AND type = '반품'", SqlText(mp4_file_name), SqlText(GlobalValue.Customer.ID), SqlText(returnTrackingNumberTextBox.Text));
                     mysql.NonQueryEx(qry);
                 }
             }
@@ -1441,7 +1441,7 @@ namespace IxnoRia.Unpacking
         private delegate void SetUsedStorageSizeCallBack(bool warning, bool error, string text, int usedSizePercent);
         private void SetUsedCountSize(bool warning, bool error, string text, int usedSizePercent)
         {
-            if (GlobalValue.Database.USE_LOCAL_DB || GlobalValue.Database.USE_LOCAL_DB)
+            if (GlobalValue.Database.USE_LOCAL_DB || GlobalValue.Database.USE_SQLITE_DB)
             {
                 return;
             }

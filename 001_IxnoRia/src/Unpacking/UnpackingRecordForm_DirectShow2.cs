@@ -476,7 +476,7 @@ namespace IxnoRia.Unpacking
             log.Debug(string.Format("현재 시간 : {0}", serverTime.ToString("yyyy-MM-dd HH:mm:ss")));
 
             string startDateString = string.Format("{0}-{1}-01 00:00:00", serverTime.Year, serverTime.Month);
-            string endDateString = string.Format("{0}-{1}-{2} 00:00:00", serverTime.Year, serverTime.Month, DateTime.DaysInMonth(serverTime.Year, serverTime.Month));
+            string endDateString = string.Format("{0}-{1}-{2} 23:59:59", serverTime.Year, serverTime.Month, DateTime.DaysInMonth(serverTime.Year, serverTime.Month));
 
             query = string.Format("SELECT COUNT(seq) FROM packing_record WHERE customer_id = '{0}'", EscapeSql(GlobalValue.Customer.ID));
             if (GlobalValue.Database.USE_SQLITE_DB)
@@ -611,6 +611,7 @@ namespace IxnoRia.Unpacking
             {
                 RadMessageBox.Show(string.Format("카메라가 연결되지 않았거나 코덱등 설정에 문제가 있습니다.\n({0})", GlobalValue.Recording.VIDEO), "카메라 오류", MessageBoxButtons.OK, RadMessageIcon.Error);
                 Close();
+                return;
             }
 
             if (GlobalValue.WMS.USE && GlobalValue.WMS.ENABLE)
@@ -619,6 +620,7 @@ namespace IxnoRia.Unpacking
                 {
                     RadMessageBox.Show("WMS 시스템과의 연동에 문제가 있습니다. 고객센터로 문의 바랍니다.", "", MessageBoxButtons.OK, RadMessageIcon.Info);
                     Close();
+                    return;
                 }
             }
 
@@ -748,6 +750,7 @@ namespace IxnoRia.Unpacking
             if (GlobalValue.WMS.USE && GlobalValue.WMS.ENABLE)
             {
                 // WMS 사용
+                product_dt.Rows.Clear();
                 object result_customer = wms_type.GetMethod("Customer").Invoke(wms_object, new object[] { tracking_number });
                 log.Debug(string.Format("고객정보:{0}", result_customer.ToString()));
 

@@ -223,7 +223,7 @@ namespace IxnoRia.Unpacking
             #region CommandBar
             // Order lookup is only offered with WMS or the order DB; otherwise the order tracking
             // field and button are disabled and recordings carry empty order details.
-            if (Global.WMS.USE && Global.WMS.USE || Global.Recording.USE_ORDER_DB)
+            if (Global.WMS.USE && Global.WMS.ENABLE || Global.Recording.USE_ORDER_DB)
             {
                 this.orderSyncSeparator.Visibility = ElementVisibility.Visible;                                
                 this.orderDataLabelElement.Visibility = ElementVisibility.Visible;
@@ -336,10 +336,9 @@ namespace IxnoRia.Unpacking
             DateTime dt = Convert.ToDateTime(mysql.Query(sql).Rows[0]["NOW()"]);
             log.Debug(String.Format("현재 시간 : {0}", dt.ToString("yyyy-MM-dd HH:mm:ss")));
 
-            // The window runs from midnight on the 1st to midnight at the start of the month's
-            // last day.
+            // The window runs from midnight on the 1st to the end of the month's last day.
             string dateFrom = String.Format("{0}-{1}-01 00:00:00", dt.Year.ToString(), dt.Month.ToString());
-            string dateTo = String.Format("{0}-{1}-{2} 00:00:00", dt.Year.ToString(), dt.Month.ToString(), System.DateTime.DaysInMonth(dt.Year, dt.Month).ToString());
+            string dateTo = String.Format("{0}-{1}-{2} 23:59:59", dt.Year.ToString(), dt.Month.ToString(), System.DateTime.DaysInMonth(dt.Year, dt.Month).ToString());
 
             sql = string.Format("SELECT COUNT(seq) FROM packing_record WHERE customer_id = '{0}'"
                 , Global.Customer.ID);
@@ -566,12 +565,14 @@ namespace IxnoRia.Unpacking
             {
                 RadMessageBox.Show(String.Format("카메라가 연결되지 않았거나 설정에 문제가 있습니다.\n({0})", Global.Recording.VIDEO), "카메라 오류", MessageBoxButtons.OK, RadMessageIcon.Error);
                 this.Close();
+                return;
             }
 
             if (Global.WMS.USE && Global.WMS.ENABLE && this.InitializeWMS() == false)
             {
                 RadMessageBox.Show("WMS 시스템과의 연동에 문제가 있습니다. 고객센터로 문의 바랍니다.", "", MessageBoxButtons.OK, RadMessageIcon.Exclamation);
                 this.Close();
+                return;
             }
 
             if (Global.Recording.USE_VIDEO_SYNC)
@@ -689,6 +690,7 @@ namespace IxnoRia.Unpacking
             {
                 // The WMS returns an empty string when the tracking number is unknown, and JSON
                 // for the customer otherwise.
+                product_dt.Rows.Clear();
                 object customer = wms_type.GetMethod("Customer").Invoke(wms_object, new object[] { tracking_number });
                 if (customer.ToString() != "")
                 {
@@ -1159,7 +1161,7 @@ namespace IxnoRia.Unpacking
             DataRow[] data_row = product_dt.Select(String.Format("상품바코드 LIKE '%{0}'", barcode));
             log.Debug(String.Format("해당 상품바코드 상품수 : {0}", data_row.Length));
 
-            if (Global.WMS.USE && Global.WMS.USE || Global.Recording.USE_ORDER_DB)
+            if (Global.WMS.USE && Global.WMS.ENABLE || Global.Recording.USE_ORDER_DB)
             {
                 if (IS_ORDER_EXIST)
                 {

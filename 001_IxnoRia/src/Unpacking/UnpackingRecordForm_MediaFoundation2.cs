@@ -291,7 +291,7 @@ namespace IxnoRia.Unpacking
 
             if (IxnoRia.GlobalValues.GlobalValue.Recording.USE_VIDEO_SYNC)
             {
-                videoSyncLabelElement.Visibility = ElementVisibility.Visible;
+                videoSyncSeparator.Visibility = ElementVisibility.Visible;
                 videoSyncLabelElement.Visibility = ElementVisibility.Visible;
             }
 
@@ -426,7 +426,7 @@ namespace IxnoRia.Unpacking
         private void PackingCount()
         {
             // Usage counting is hidden for local or SQLite storage, and SetUsedCountSize returns
-            // early for local storage. The count query still runs.
+            // early for both. The count query still runs.
             if (GlobalValues.GlobalValue.Database.USE_LOCAL_DB || GlobalValues.GlobalValue.Database.USE_SQLITE_DB)
             {
                 noticeSeparator.Visibility = ElementVisibility.Collapsed;
@@ -442,10 +442,10 @@ namespace IxnoRia.Unpacking
             DateTime now = Convert.ToDateTime(mySQL.Query(query).Rows[0]["NOW()"]);
             log.Debug(string.Format("현재 시간 : {0}", now.ToString("yyyy-MM-dd HH:mm:ss")));
 
-            // The range runs from day 1 at 00:00:00 to 00:00:00 on the month's last day, using
+            // The range runs from day 1 at 00:00:00 to 23:59:59 on the month's last day, using
             // DaysInMonth for the end day.
             string from_date = string.Format("{0}-{1}-01 00:00:00", now.Year, now.Month);
-            string to_date = string.Format("{0}-{1}-{2} 00:00:00", now.Year, now.Month, DateTime.DaysInMonth(now.Year, now.Month));
+            string to_date = string.Format("{0}-{1}-{2} 23:59:59", now.Year, now.Month, DateTime.DaysInMonth(now.Year, now.Month));
 
 
             query = string.Format("SELECT COUNT(seq) FROM packing_record WHERE customer_id = '{0}'", SqlEscape(GlobalValues.GlobalValue.Customer.ID));
@@ -567,7 +567,7 @@ namespace IxnoRia.Unpacking
                 log.Error(string.Format("카메라 초기화 (비디오) : 오류 ({0})", IxnoRia.GlobalValues.GlobalValue.Recording.VIDEO));
                 return;
             }
-            _mediaFoundationNet.GetAudioList().IndexOf(IxnoRia.GlobalValues.GlobalValue.Recording.AUDIO);
+            index = _mediaFoundationNet.GetAudioList().IndexOf(IxnoRia.GlobalValues.GlobalValue.Recording.AUDIO);
             if (index >= 0)
             {
                 log.Debug(string.Format("카메라 초기화 (오디오) : 성공({0})", IxnoRia.GlobalValues.GlobalValue.Recording.AUDIO));
@@ -619,6 +619,7 @@ namespace IxnoRia.Unpacking
             {
                 Telerik.WinControls.RadMessageBox.Show(string.Format("카메라가 연결되지 않았거나 설정에 문제가 있습니다.\n({0})", IxnoRia.GlobalValues.GlobalValue.Recording.VIDEO), "카메라 오류", MessageBoxButtons.OK, Telerik.WinControls.RadMessageIcon.Error);
                 Close();
+                return;
             }
 
 
@@ -628,6 +629,7 @@ namespace IxnoRia.Unpacking
                 warningLabelElement.ToolTipText = "동영상 싱크 설정이 되어 있으나 싱크 폴더에 접속할 수 없습니다.";
                 Telerik.WinControls.RadMessageBox.Show("동영상 싱크 설정이 되어 있으나 싱크 폴더에 접속할 수 없습니다.\n환경설정 메뉴에서 싱크 폴더를 확인하시기 바랍니다.", "", MessageBoxButtons.OK, Telerik.WinControls.RadMessageIcon.Info);
                 Close();
+                return;
             }
 
             if(GlobalValues.GlobalValue.WMS.USE && GlobalValues.GlobalValue.WMS.ENABLE)
@@ -636,6 +638,7 @@ namespace IxnoRia.Unpacking
                 {
                     Telerik.WinControls.RadMessageBox.Show("WMS 시스템과의 연동에 문제가 있습니다. 고객센터로 문의 바랍니다.", "", MessageBoxButtons.OK, Telerik.WinControls.RadMessageIcon.Info);
                     Close();
+                    return;
                 }
                 if (wms_run_type == "WEB")
                 {
@@ -648,6 +651,7 @@ namespace IxnoRia.Unpacking
                     {
                         Telerik.WinControls.RadMessageBox.Show(result.Message, "", MessageBoxButtons.OK, Telerik.WinControls.RadMessageIcon.Info);
                         Close();
+                        return;
                     }
                 }
             }
@@ -1883,7 +1887,7 @@ namespace IxnoRia.Unpacking
         /// </summary>
         private void SetUsedCountSize(bool warning, bool error, string text, int usedSizePercent)
         {
-            if (IxnoRia.GlobalValues.GlobalValue.Database.USE_LOCAL_DB || IxnoRia.GlobalValues.GlobalValue.Database.USE_LOCAL_DB)
+            if (IxnoRia.GlobalValues.GlobalValue.Database.USE_LOCAL_DB || IxnoRia.GlobalValues.GlobalValue.Database.USE_SQLITE_DB)
             {
                 return;
             }
