@@ -10,21 +10,22 @@ namespace IxnoRia.Tests
     /// <summary>
     /// A WinForms message loop on its own thread (under Xvfb), so a test can open the program's forms, act on
     /// them and answer their RadMessageBox dialogs. Work is handed to that thread through a timer, which also
-    /// ticks inside modal loops (ShowDialog, RadMessageBox).
+    /// ticks inside modal loops (ShowDialog, RadMessageBox). One loop serves the whole run (tests run one at a
+    /// time): under Mono a loop started on a second thread gets no timer ticks.
     /// </summary>
     public sealed class Ui : IDisposable
     {
-        private readonly BlockingCollection<Action> work = new BlockingCollection<Action>();
-        private readonly Thread thread;
+        private static readonly BlockingCollection<Action> work = new BlockingCollection<Action>();
+        private static Thread thread;
 
         public Ui()
         {
             TestEnv.Load();
+            if (thread != null) return;
             thread = new Thread(() =>
             {
                 System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 20 };
                 timer.Tick += (s, e) => { while (work.TryTake(out Action action)) action(); };
-                Application.DoEvents(); // Mono starts a timer only on a thread that already has a message queue
                 timer.Start();
                 Application.Run();
             });
@@ -81,9 +82,7 @@ namespace IxnoRia.Tests
             Run(() =>
             {
                 foreach (Form form in Application.OpenForms.Cast<Form>().ToList()) form.Dispose();
-                Application.ExitThread();
             });
-            thread.Join(5000);
         }
     }
 }
