@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using DirectShowLib;
+using IxnoRia.Config;
 using IxnoRia.GlobalValues;
 using Telerik.WinControls.UI;
 using VideoRecorder;
@@ -17,8 +18,15 @@ namespace IxnoRia.Tests
     /// (fast recording) or UnpackingRecordForm_DirectShow2, and the scanner's codes reach it through InputTrackingNumber
     /// and InputBarcode.
     /// </summary>
-    public class UnpackingTests
+    public class UnpackingTests : IDisposable
     {
+        /// <summary>Puts back the settings these tests change, for the other tests of the run.</summary>
+        public void Dispose()
+        {
+            GlobalValue.Recording.USE_ORDER_DB = GlobalValue.WMS.USE = GlobalValue.WMS.ENABLE = false;
+            Assert.True(new ConfigFile(GlobalValue.Path.CONFIG_FILE).LoadConfig(out string message), message);
+        }
+
         private static Form Open(Ui ui, bool fast)
         {
             TestEnv.LogIn();
@@ -30,7 +38,7 @@ namespace IxnoRia.Tests
             GlobalValue.Recording.CODEC = "x264vfw - H.264/MPEG-4 AVC codec";
             GlobalValue.Recording.TYPE = "MJPG";
             GlobalValue.Recording.USE_ORDER_DB = true;
-            GlobalValue.Recording.USE_VIDEO_SYNC = false;
+            GlobalValue.Recording.USE_VIDEO_SYNC = GlobalValue.Recording.USE_FINISH_WHEN_CHECK_ALL = GlobalValue.Product.USE_PRODUCT_DB = false;
             GlobalValue.WMS.USE = GlobalValue.WMS.ENABLE = false;
             // without a sound card Mono's SoundPlayer never ends a sound (a spinning thread per sound)
             GlobalValue.Setting.VOICE_NOTIFICATION = false;
@@ -45,6 +53,16 @@ namespace IxnoRia.Tests
         {
             Action scan = () => form.GetType().GetMethod(method).Invoke(form, new object[] { code });
             ui.Run(() => { if (post) form.BeginInvoke(scan); else scan(); });
+        }
+
+        /// <summary>Typed into a box and its button pressed (the order lookup and the serial box).</summary>
+        private static void Type(Ui ui, Form form, string box, string text, string button)
+        {
+            ui.Run(() =>
+            {
+                Forms.Get<RadTextBox>(form, box).Text = text;
+                Forms.Get<RadButton>(form, button).PerformClick();
+            });
         }
 
         private static void Close(Ui ui, Form form)
@@ -96,8 +114,7 @@ namespace IxnoRia.Tests
             using (Ui ui = new Ui())
             {
                 Form form = Open(ui, fast);
-                ui.Run(() => Forms.Get<RadTextBox>(form, "trackingNumberTBox").Focus());
-                Scan(ui, form, "InputTrackingNumber", order);
+                Type(ui, form, "trackingNumberTBox", order, "trackingNumberBtn");
                 Assert.Equal("홍길동", ui.Run(() => Forms.Get<RadTextBox>(form, "customerTBox").Text));
 
                 Scan(ui, form, "InputTrackingNumber", tracking);
@@ -107,8 +124,7 @@ namespace IxnoRia.Tests
                 Assert.Equal("주문 리스트에 없는 상품입니다. (9999999999999)", ui.Answer());
                 Scan(ui, form, "InputBarcode", "2016090600001");   // the rest of the current line
                 Scan(ui, form, "InputBarcode", "8801000000028");
-                ui.Run(() => Forms.Get<RadTextBox>(form, "serialTextBox").Focus());
-                Scan(ui, form, "InputBarcode", "SN-0001");
+                Type(ui, form, "serialTextBox", "SN-0001", "serialBtn");
                 Thread.Sleep(1500);
                 Scan(ui, form, "InputBarcode", tracking);          // the return number again finishes
                 Assert.False(ui.Run(() => IsBusy(form, "IsRecording")));
@@ -187,8 +203,7 @@ namespace IxnoRia.Tests
                     }
                     GlobalValue.WMS.USE = GlobalValue.WMS.ENABLE = true;
 
-                    ui.Run(() => Forms.Get<RadTextBox>(form, "trackingNumberTBox").Focus());
-                    Scan(ui, form, "InputTrackingNumber", "UNP-WMS-OUT");
+                    Type(ui, form, "trackingNumberTBox", "UNP-WMS-OUT", "trackingNumberBtn");
                     Assert.Equal("W-1", ui.Run(() => Forms.Get<RadTextBox>(form, "orderNumberTBox").Text));
                     Scan(ui, form, "InputTrackingNumber", "UNP-WMS-RET");
                     Scan(ui, form, "InputBarcode", "8809000000019");
@@ -205,7 +220,6 @@ namespace IxnoRia.Tests
             }
             finally
             {
-                GlobalValue.WMS.USE = GlobalValue.WMS.ENABLE = false;
                 Environment.SetEnvironmentVariable("IXNORIA_WMS_DIR", null);
             }
         }
