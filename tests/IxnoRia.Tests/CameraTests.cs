@@ -206,12 +206,12 @@ namespace IxnoRia.Tests
             // a sync folder that cannot be reached: nothing is copied, the queue still finishes
             GlobalValue.Recording.SYNC_PATH = Path.Combine(GlobalValue.Recording.SAVE_PATH, "none");
             fileSync.Add("600000000003.mp4");
-            for (int i = 0; i < 50 && fileSync.IsThreading; i++) Thread.Sleep(100);
+            for (int i = 0; i < 50 && events.Count < 2; i++) Thread.Sleep(100);
             Assert.False(Directory.Exists(GlobalValue.Recording.SYNC_PATH));
 
             GlobalValue.Recording.SYNC_PATH = NewFolder("sync");
             fileSync.Add("600000000003.mp4");
-            for (int i = 0; i < 50 && fileSync.IsThreading; i++) Thread.Sleep(100);
+            for (int i = 0; i < 50 && events.Count < 4; i++) Thread.Sleep(100);
             Assert.Equal("video", File.ReadAllText(Path.Combine(GlobalValue.Recording.SYNC_PATH, "600000000003.mp4")));
             Assert.Equal(new[] { "start", "finish", "start", "finish" }, events);
         }
