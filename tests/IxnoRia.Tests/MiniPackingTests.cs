@@ -39,15 +39,8 @@ namespace IxnoRia.Tests
 
         private static MainForm OpenMini(Ui ui, bool fast, bool edge)
         {
-            GlobalValue.Recording.USE_FAST_RECORDING = fast;
+            TestEnv.UseCamera(fast);
             GlobalValue.EdgeBrowser.USE = edge;
-            GlobalValue.Recording.VIDEO = "Synthetic Camera";
-            GlobalValue.Recording.AUDIO = "Synthetic Microphone";
-            GlobalValue.Recording.CODEC = "x264vfw - H.264/MPEG-4 AVC codec";
-            GlobalValue.Recording.TYPE = "MJPG";
-            GlobalValue.Recording.WIDTH = 640;
-            GlobalValue.Recording.HEIGHT = 480;
-            GlobalValue.Recording.FPS = 30;
             GlobalValue.Screen.USE_AUTO_POPUP_CLOSE = false;
             GlobalValue.BarcodeScanner.BACODE_SCANNER_MODE = 2;
             GlobalValue.BarcodeScanner.USE_ONE_SCANNER = true;

@@ -30,14 +30,7 @@ namespace IxnoRia.Tests
             GlobalValue.Recording.USE_VIDEO_SYNC = false;
             GlobalValue.Recording.USE_AUTO_STOP = true;
             GlobalValue.Recording.STOP_TIMEOUT = 10;
-            GlobalValue.Recording.USE_FAST_RECORDING = fast;
-            GlobalValue.Recording.VIDEO = "Synthetic Camera";
-            GlobalValue.Recording.AUDIO = "Synthetic Microphone";
-            GlobalValue.Recording.CODEC = "x264vfw - H.264/MPEG-4 AVC codec";
-            GlobalValue.Recording.TYPE = "MJPG";
-            GlobalValue.Recording.WIDTH = 640;
-            GlobalValue.Recording.HEIGHT = 480;
-            GlobalValue.Recording.FPS = 30;
+            TestEnv.UseCamera(fast);
             GlobalValue.Recording.USE_ORDER_DB = false;
             GlobalValue.Recording.USE_FINISH_WHEN_CHECK_ALL = false;
             GlobalValue.Product.USE_PRODUCT_DB = false;

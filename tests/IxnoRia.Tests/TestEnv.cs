@@ -62,6 +62,19 @@ namespace IxnoRia.Tests
             GlobalValue.Recording.MAX_STORAGE_SIZE = 100;
         }
 
+        /// <summary>The camera settings naming the stand-ins' camera (MJPG 640 X 480, 30 FPS) for either engine.</summary>
+        public static void UseCamera(bool fast)
+        {
+            GlobalValue.Recording.USE_FAST_RECORDING = fast;
+            GlobalValue.Recording.VIDEO = "Synthetic Camera";
+            GlobalValue.Recording.AUDIO = "Synthetic Microphone";
+            GlobalValue.Recording.CODEC = "x264vfw - H.264/MPEG-4 AVC codec";
+            GlobalValue.Recording.TYPE = "MJPG";
+            GlobalValue.Recording.WIDTH = 640;
+            GlobalValue.Recording.HEIGHT = 480;
+            GlobalValue.Recording.FPS = 30;
+        }
+
         /// <summary>Runs "IxnoRia.Tests.exe RUN ARG" (see Program) with the WMS plugin's folder and type; returns what it wrote.</summary>
         public static string RunChild(string run, string arg, string wmsFolder = null, string wmsType = null)
         {
