@@ -1131,8 +1131,8 @@ namespace IxnoRia
             DateTime db_server_current_time = Convert.ToDateTime(mysql.Query(sqlString).Rows[0]["NOW()"]);
             log.Debug(String.Format("현재 시간 : {0}", db_server_current_time.ToString("yyyy-MM-dd HH:mm:ss")));
 
-            string currentMonthStartDate = String.Format("{0}-{1}-01 00:00:00", db_server_current_time.Year, db_server_current_time.Month);
-            string currentMonthLastDate = String.Format("{0}-{1}-{2} 00:00:00", db_server_current_time.Year, db_server_current_time.Month, DateTime.DaysInMonth(db_server_current_time.Year, db_server_current_time.Month));
+            string currentMonthStartDate = String.Format("{0}-{1:D2}-01 00:00:00", db_server_current_time.Year, db_server_current_time.Month);
+            string currentMonthLastDate = String.Format("{0}-{1:D2}-{2} 23:59:59", db_server_current_time.Year, db_server_current_time.Month, DateTime.DaysInMonth(db_server_current_time.Year, db_server_current_time.Month));
 
 
             sqlString = String.Format("SELECT COUNT(seq) FROM packing_record WHERE customer_id = '{0}'", SqlText(GlobalValue.Customer.ID));

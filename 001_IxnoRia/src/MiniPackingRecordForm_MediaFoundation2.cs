@@ -1203,10 +1203,9 @@ namespace IxnoRia
             String query = String.Format("SELECT NOW()");
             DateTime date = Convert.ToDateTime(mysql.Query(query).Rows[0]["NOW()"]);
             log.Debug(string.Format("현재 시간 : {0}" , date.ToString("yyyy-MM-dd HH:mm:ss")));
-            // Month window from day 1 00:00:00 to the last day at 00:00:00. For a 31-day month the
-            // upper bound is day 31 00:00:00.
-            String startDate = String.Format("{0}-{1}-01 00:00:00", date.Year, date.Month);
-            String endDate = String.Format("{0}-{1}-{2} 00:00:00", date.Year, date.Month, DateTime.DaysInMonth(date.Year, date.Month));
+            // Month window from day 1 00:00:00 to the last day at 23:59:59.
+            String startDate = String.Format("{0}-{1:D2}-01 00:00:00", date.Year, date.Month);
+            String endDate = String.Format("{0}-{1:D2}-{2} 23:59:59", date.Year, date.Month, DateTime.DaysInMonth(date.Year, date.Month));
 
 
             // Counts every packing_record row of the customer with record_time in the window,

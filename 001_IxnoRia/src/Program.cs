@@ -37,9 +37,9 @@ namespace IxnoRia
 
             string message;
             ConfigFile configFile = new ConfigFile(GlobalValue.Path.CONFIG_FILE);
-            if (!configFile.CheckXMLFile(GlobalValue.Path.CONFIG_FILE) || !configFile.LoadConfig(out message))
+            if (!configFile.LoadConfig(out message))
             {
-                RadMessageBox.Show("설정파일을 읽을 수 없습니다.", "", MessageBoxButtons.OK, RadMessageIcon.Error);
+                RadMessageBox.Show(message, "", MessageBoxButtons.OK, RadMessageIcon.Error);
                 return;
             }
 

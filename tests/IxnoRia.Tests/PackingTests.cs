@@ -160,8 +160,7 @@ namespace IxnoRia.Tests
 
                 Assert.False(Recording(ui, form));
                 Assert.Empty(Rows(tn).Rows);
-                Thread.Sleep(1000);
-                Assert.False(File.Exists(capture));
+                ui.WaitFor(() => !File.Exists(capture));
                 Assert.False(File.Exists(Path.Combine(Videos, tn + ".mp4")));
                 Close(ui, form);
             }

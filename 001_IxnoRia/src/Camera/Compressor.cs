@@ -45,7 +45,7 @@ namespace IxnoRia.Camera
             // 압축중인 파일은 .part 로 두었다가 성공하면 mp4 로 이름을 바꾼다.
             ProcessStartInfo psi = new ProcessStartInfo(COMPRESSOR)
             {
-                Arguments = string.Format("-hide_banner -loglevel error -nostdin -y -i \"{0}\" -an -c:v libx264 -preset veryfast -crf 28 -pix_fmt yuv420p -movflags +faststart -f mp4 \"{1}\"", avi, part),
+                Arguments = string.Format("-hide_banner -loglevel error -nostdin -y -i \"{0}\" -c:a aac -c:v libx264 -preset veryfast -crf 28 -pix_fmt yuv420p -movflags +faststart -f mp4 \"{1}\"", avi, part),
                 UseShellExecute = false,
                 RedirectStandardError = true,
                 CreateNoWindow = true

@@ -161,7 +161,7 @@ namespace IxnoRia.GlobalValues
 
             public static bool NETWORK_PING = true;
             /// <summary>네트워크 확인(LoginForm.NetworkPing)이 PING 하는 호스트 : 설정파일 <NETWORK><PING_HOST></summary>
-            public static string PING_HOST = "127.0.0.1";
+            public static string PING_HOST = "8.8.8.8";
         }
 
         public static class Setting

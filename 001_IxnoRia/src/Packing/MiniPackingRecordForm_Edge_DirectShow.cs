@@ -799,8 +799,8 @@ namespace IxnoRia.Packing
             DateTime nowDateTime = Convert.ToDateTime(objCMD.Query(sql).Rows[0]["NOW()"]);
 
             log.Debug(string.Format("현재 시간 : {0}", nowDateTime.ToString("yyyy-MM-dd HH:mm:ss")));
-            string startDate = string.Format("{0}-{1}-01 00:00:00", nowDateTime.Year, nowDateTime.Month);
-            string endDate = string.Format("{0}-{1}-{2} 00:00:00", nowDateTime.Year, nowDateTime.Month, DateTime.DaysInMonth(nowDateTime.Year, nowDateTime.Month));
+            string startDate = string.Format("{0}-{1:D2}-01 00:00:00", nowDateTime.Year, nowDateTime.Month);
+            string endDate = string.Format("{0}-{1:D2}-{2} 23:59:59", nowDateTime.Year, nowDateTime.Month, DateTime.DaysInMonth(nowDateTime.Year, nowDateTime.Month));
 
             sql = string.Format("SELECT COUNT(seq) FROM packing_record WHERE customer_id = '{0}'", GlobalValue.Customer.ID);
 

@@ -942,8 +942,8 @@ public class MiniPackingRecordForm_Edge_DirectShow2 : RadForm
             // the count.
             DateTime nowDatetime = Convert.ToDateTime(mysql.Query(sql).Rows[0]["NOW()"]);
             log.Debug(String.Format("현재 시간 : {0}", nowDatetime.ToString("yyyy-MM-dd HH:mm:ss")));
-            string start_date = String.Format("{0}-{1}-01 00:00:00", nowDatetime.Year, nowDatetime.Month);
-            string end_date = String.Format("{0}-{1}-{2} 00:00:00", nowDatetime.Year, nowDatetime.Month, DateTime.DaysInMonth(nowDatetime.Year, nowDatetime.Month));
+            string start_date = String.Format("{0}-{1:D2}-01 00:00:00", nowDatetime.Year, nowDatetime.Month);
+            string end_date = String.Format("{0}-{1:D2}-{2} 23:59:59", nowDatetime.Year, nowDatetime.Month, DateTime.DaysInMonth(nowDatetime.Year, nowDatetime.Month));
 
             // Only rows with a record_time inside the month are counted. Rows whose recording was
             // started but never finished keep a NULL record_time and are left out.

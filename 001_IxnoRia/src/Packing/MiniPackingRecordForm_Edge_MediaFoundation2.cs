@@ -1087,8 +1087,8 @@ namespace IxnoRia.Packing
 
 
             log.Debug($"현재 시간 : {s_now.ToString("yyyy-MM-dd HH:mm:ss")}");
-            string firstDay = $"{s_now.Year}-{s_now.Month}-01 00:00:00";
-            string lastDay = $"{s_now.Year}-{s_now.Month}-{DateTime.DaysInMonth(s_now.Year, s_now.Month)} 00:00:00";
+            string firstDay = $"{s_now.Year}-{s_now.Month:D2}-01 00:00:00";
+            string lastDay = $"{s_now.Year}-{s_now.Month:D2}-{DateTime.DaysInMonth(s_now.Year, s_now.Month)} 23:59:59";
 
 
             //SQLITE DB 리미트 체크는 쿼리 익셉션이 발생 할수도 있으므로 쿼리 수정

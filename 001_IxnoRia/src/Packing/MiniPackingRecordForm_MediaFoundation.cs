@@ -898,8 +898,8 @@ namespace IxnoRia.Packing
 
             // The window runs from the first of the month to the last day of the month at
             // midnight.
-            string min_date = string.Format("{0}-{1}-01 00:00:00", now.Year, now.Month);
-            string max_date = string.Format("{0}-{1}-{2} 00:00:00", now.Year, now.Month, DateTime.DaysInMonth(now.Year, now.Month));
+            string min_date = string.Format("{0}-{1:D2}-01 00:00:00", now.Year, now.Month);
+            string max_date = string.Format("{0}-{1:D2}-{2} 23:59:59", now.Year, now.Month, DateTime.DaysInMonth(now.Year, now.Month));
 
             query = string.Format("SELECT COUNT(seq) FROM packing_record WHERE customer_id = '{0}'", EscapeSql(GlobalValues.GlobalValue.Customer.ID));
 

@@ -1604,7 +1604,7 @@ namespace IxnoRia.Packing
                     log.Error("wms_type.GetMethod(\"Update\") 은 Null입니다.");
                 }
                 string json = JsonConvert.SerializeObject(customer, Newtonsoft.Json.Formatting.Indented);
-                updateMethod.Invoke(wms_object, new object[] { "포장", json });
+                updateMethod.Invoke(wms_object, new object[] { json });
             }
 
 
