@@ -29,27 +29,10 @@ namespace IxnoRia.Tests
             return folder;
         }
 
-        private static string Run(string program, string arguments)
-        {
-            ProcessStartInfo psi = new ProcessStartInfo(program, arguments) { UseShellExecute = false, RedirectStandardOutput = true };
-            using (Process p = Process.Start(psi))
-            {
-                string output = p.StandardOutput.ReadToEnd();
-                p.WaitForExit();
-                return output;
-            }
-        }
-
-        /// <summary>ffprobe's codec, width, height and duration of the clip's video.</summary>
-        private static Dictionary<string, string> Probe(string file)
-        {
-            return Run("ffprobe", "-v error -select_streams v:0 -show_entries stream=codec_name,width,height:format=duration -of default=nw=1 \"" + file + "\"")
-                .Split('\n').Where(l => l.Contains("=")).ToDictionary(l => l.Split('=')[0], l => l.Split('=')[1].Trim());
-        }
-
         private static void AssertClip(string file, int width, int height, double seconds)
         {
-            Dictionary<string, string> clip = Probe(file);
+            // ffprobe's codec, width, height and duration of the clip's video
+            Dictionary<string, string> clip = TestEnv.Probe(file, "-select_streams v:0 -show_entries stream=codec_name,width,height:format=duration");
             Assert.Equal("h264", clip["codec_name"]);
             Assert.Equal(width.ToString(), clip["width"]);
             Assert.Equal(height.ToString(), clip["height"]);

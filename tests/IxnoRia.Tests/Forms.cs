@@ -9,5 +9,18 @@ namespace IxnoRia.Tests
         {
             return (T)form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(form);
         }
+
+        /// <summary>A screen's state query (IsRecording ...), called by reflection as the screens differ by engine.</summary>
+        public static bool Is(object form, string method)
+        {
+            return (bool)form.GetType().GetMethod(method).Invoke(form, null);
+        }
+
+        /// <summary>Whether the screen still compresses (DirectShow) or syncs the file (Media Foundation).</summary>
+        public static bool Busy(object form)
+        {
+            MethodInfo busy = form.GetType().GetMethod("IsCompressing") ?? form.GetType().GetMethod("IsFileSync");
+            return busy != null && (bool)busy.Invoke(form, null);
+        }
     }
 }

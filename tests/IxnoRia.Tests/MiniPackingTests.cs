@@ -56,7 +56,7 @@ namespace IxnoRia.Tests
         private static Form Child(Ui ui, MainForm main) => ui.Run(() => main.MdiChildren[0]);
 
         /// <summary>On the UI thread (in Ui.Run or Ui.WaitFor).</summary>
-        private static bool Recording(Form child) => (bool)child.GetType().GetMethod("IsRecording").Invoke(child, null);
+        private static bool Recording(Form child) => Forms.Is(child, "IsRecording");
 
         /// <summary>A scan: MainForm hands it to the screen from the message loop; returns once the screen took it.</summary>
         private static void Scan(MainForm main, string code)
@@ -73,7 +73,7 @@ namespace IxnoRia.Tests
 
         private static DataRow Row(string tracking)
         {
-            DataTable rows = TestEnv.Sql("SELECT * FROM packing_record WHERE customer_id = 'test' AND tracking_number = @p0 AND type = '포장'", tracking);
+            DataTable rows = TestEnv.Packed(tracking, "포장");
             return rows.Rows.Count == 0 ? null : rows.Rows[0];
         }
 
@@ -82,10 +82,7 @@ namespace IxnoRia.Tests
         {
             string mp4 = Path.Combine(GlobalValue.Recording.SAVE_PATH, tracking + ".mp4");
             for (int i = 0; i < 60 && !File.Exists(mp4); i++) Thread.Sleep(500);
-            Process probe = Process.Start(new ProcessStartInfo("ffprobe", "-v error -show_entries format=duration -of csv=p=0 \"" + mp4 + "\"") { UseShellExecute = false, RedirectStandardOutput = true });
-            string seconds = probe.StandardOutput.ReadToEnd().Trim();
-            probe.WaitForExit();
-            return double.Parse(seconds, System.Globalization.CultureInfo.InvariantCulture);
+            return TestEnv.Duration(mp4);
         }
 
         private static void Close(Ui ui, MainForm main)

@@ -1,7 +1,5 @@
 using System;
 using System.Data;
-using System.Diagnostics;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -62,31 +60,17 @@ namespace IxnoRia.Tests
         private static void Post(Ui ui, Form form, string method, string code) =>
             ui.Run(() => form.BeginInvoke(new Action(() => Call(form, method, code))));
 
-        private static bool Recording(Ui ui, Form form) => ui.Run(() => (bool)Call(form, "IsRecording"));
+        private static bool Recording(Ui ui, Form form) => ui.Run(() => Forms.Is(form, "IsRecording"));
 
         private static void Click(Ui ui, Form form, string button) => ui.Run(() => Forms.Get<RadButton>(form, button).PerformClick());
 
         private static DataTable Grid(Ui ui, Form form) => ui.Run(() => Forms.Get<DataTable>(form, "product_dt").Copy());
 
-        private static DataTable Rows(string tn) => TestEnv.Sql("SELECT * FROM packing_record WHERE customer_id = @p0 AND tracking_number = @p1", GlobalValue.Customer.ID, tn);
-
         /// <summary>Waits for the DirectShow screen's compressor / the Media Foundation screen's sync, then closes the screen.</summary>
         private static void Close(Ui ui, Form form)
         {
-            ui.WaitFor(() => !(bool)Call(form, form.GetType().GetMethod("IsCompressing") != null ? "IsCompressing" : "IsFileSync"), 90);
+            ui.WaitFor(() => !Forms.Busy(form), 90);
             ui.Run(() => form.Close());
-        }
-
-        /// <summary>Length in seconds as ffprobe reads the file (a playable video).</summary>
-        private static double Duration(string file)
-        {
-            ProcessStartInfo start = new ProcessStartInfo("ffprobe", "-v error -show_entries format=duration -of csv=p=0 \"" + file + "\"") { RedirectStandardOutput = true, UseShellExecute = false };
-            using (Process p = Process.Start(start))
-            {
-                string text = p.StandardOutput.ReadToEnd().Trim();
-                p.WaitForExit();
-                return double.Parse(text, CultureInfo.InvariantCulture);
-            }
         }
 
         private static void Order(string tn, string code, string barcode, string name, int quantity)
@@ -128,8 +112,8 @@ namespace IxnoRia.Tests
                 string mp4 = Path.Combine(Videos, tn + ".mp4");
                 ui.WaitFor(() => File.Exists(mp4), 90);
                 Close(ui, form);
-                Assert.True(Duration(mp4) > 1);
-                DataRow row = Rows(tn).Rows.Cast<DataRow>().Single();
+                Assert.True(TestEnv.Duration(mp4) > 1);
+                DataRow row = TestEnv.Packed(tn).Rows.Cast<DataRow>().Single();
                 Assert.Equal(tn + ".mp4", row["file_name"]);
                 Assert.NotEqual(DBNull.Value, row["record_time"]);
                 Assert.Equal("ORD-" + tn, row["order_number"]);
@@ -152,14 +136,14 @@ namespace IxnoRia.Tests
             {
                 Form form = Open(ui);
                 Scan(ui, form, "InputTrackingNumber", tn);
-                Assert.Single(Rows(tn).Rows);
+                Assert.Single(TestEnv.Packed(tn).Rows);
                 string capture = Path.Combine(Videos, tn + (fast ? ".mp4" : ".avi"));
                 ui.WaitFor(() => File.Exists(capture));
                 if (fast) Scan(ui, form, "InputBarcode", "2016090600006");
                 else Click(ui, form, "cancelButton");
 
                 Assert.False(Recording(ui, form));
-                Assert.Empty(Rows(tn).Rows);
+                Assert.Empty(TestEnv.Packed(tn).Rows);
                 ui.WaitFor(() => !File.Exists(capture));
                 Assert.False(File.Exists(Path.Combine(Videos, tn + ".mp4")));
                 Close(ui, form);
@@ -197,7 +181,7 @@ namespace IxnoRia.Tests
 
                 Scan(ui, form, "InputBarcode", "2016090600005");
                 Assert.False(Recording(ui, form));
-                Assert.Equal(tn + ".mp4", Rows(tn).Rows[0]["file_name"]);
+                Assert.Equal(tn + ".mp4", TestEnv.Packed(tn).Rows[0]["file_name"]);
                 Close(ui, form);
             }
         }
@@ -222,7 +206,7 @@ namespace IxnoRia.Tests
 
                 Click(ui, form, "finishButton");
                 Assert.False(Recording(ui, form));
-                Assert.Equal("SN-1,SN-2", Rows(tn).Rows[0]["serial"]);
+                Assert.Equal("SN-1,SN-2", TestEnv.Packed(tn).Rows[0]["serial"]);
                 Close(ui, form);
             }
         }
@@ -241,7 +225,7 @@ namespace IxnoRia.Tests
                 Post(ui, form, "InputTrackingNumber", tn);
                 Assert.Equal("사용 가능한 포장 촬영 횟수를 모두 사용하였습니다. (1회)", ui.Answer());
                 Assert.False(Recording(ui, form));
-                Assert.Empty(Rows(tn).Rows);
+                Assert.Empty(TestEnv.Packed(tn).Rows);
                 Close(ui, form);
             }
         }
@@ -261,7 +245,7 @@ namespace IxnoRia.Tests
                 Post(ui, form, "InputTrackingNumber", "P" + tn);
                 Assert.Equal("해당 송장번호에 대한 포장 동영상이 존재합니다. 다시 촬영하시겠습니까?", ui.Answer(DialogResult.No));
                 Assert.False(Recording(ui, form));
-                Assert.Single(Rows("P" + tn).Rows);
+                Assert.Single(TestEnv.Packed("P" + tn).Rows);
                 Close(ui, form);
             }
         }
@@ -285,7 +269,7 @@ namespace IxnoRia.Tests
             Assert.Contains("\"TrackingNumber\":\"" + tn + "\"", update);
             Assert.Contains("\"Type\":\"포장\",\"OrderNumber\":\"W-1\"", update);
             Assert.Contains("\"File\":\"" + tn + ".mp4\"", update);
-            Assert.Equal("홍길동", Rows(tn).Rows[0]["customer_name"]);
+            Assert.Equal("홍길동", TestEnv.Packed(tn).Rows[0]["customer_name"]);
         }
 
         /// <summary>In the WMS process: the order's screen fields, then whether it still records after the items and the tracking number.</summary>

@@ -19,8 +19,6 @@ namespace IxnoRia.Tests
     /// <summary>The main window and its settings screen (설정), run as a user does behind the login.</summary>
     public class SettingsTests
     {
-        private static T C<T>(object form, string name) => Forms.Get<T>(form, name);
-
         /// <summary>The test customer (master "tester", password "pw1", no sub-users), signed in.</summary>
         private static void SignIn()
         {
@@ -48,9 +46,9 @@ namespace IxnoRia.Tests
         /// <summary>The 설정 menu; waits until the screen has loaded the user data.</summary>
         private static GeneralSettingForm OpenSettings(Ui ui, MainForm main)
         {
-            ui.Run(() => C<ToolStripMenuItem>(main, "settingMenuItem").PerformClick());
+            ui.Run(() => Forms.Get<ToolStripMenuItem>(main, "settingMenuItem").PerformClick());
             GeneralSettingForm form = null;
-            ui.WaitFor(() => (form = main.ActiveMdiChild as GeneralSettingForm) != null && C<bool>(form, "isFormShown") && !C<RadWaitingBar>(form, "radWaitingBar").Visible);
+            ui.WaitFor(() => (form = main.ActiveMdiChild as GeneralSettingForm) != null && Forms.Get<bool>(form, "isFormShown") && !Forms.Get<RadWaitingBar>(form, "radWaitingBar").Visible);
             return form;
         }
 
@@ -77,14 +75,14 @@ namespace IxnoRia.Tests
             return paths.Select(p => doc.SelectSingleNode("CONFIG/" + p).InnerText).ToArray();
         }
 
-        private static string[] Texts(Ui ui, Form form, params string[] boxes) => ui.Run(() => boxes.Select(b => C<Control>(form, b).Text).ToArray());
+        private static string[] Texts(Ui ui, Form form, params string[] boxes) => ui.Run(() => boxes.Select(b => Forms.Get<Control>(form, b).Text).ToArray());
 
-        private static string Status(Ui ui, GeneralSettingForm form) => ui.Run(() => C<RadLabelElement>(form, "statusText").Text);
+        private static string Status(Ui ui, GeneralSettingForm form) => ui.Run(() => Forms.Get<RadLabelElement>(form, "statusText").Text);
 
-        private static void Click(Form form, string button) => C<RadButton>(form, button).PerformClick();
+        private static void Click(Form form, string button) => Forms.Get<RadButton>(form, button).PerformClick();
 
         /// <summary>Shows a page as a click on its tab does (buttons work only when shown).</summary>
-        private static void Page(GeneralSettingForm form, string page) => C<RadPageView>(form, "generalSettingPageView").SelectedPage = C<RadPageViewPage>(form, page);
+        private static void Page(GeneralSettingForm form, string page) => Forms.Get<RadPageView>(form, "generalSettingPageView").SelectedPage = Forms.Get<RadPageViewPage>(form, page);
 
         [Fact]
         public void GeneralPagesAreSavedToTheConfigAndServiceAndShownAgain()
@@ -97,23 +95,23 @@ namespace IxnoRia.Tests
                 GeneralSettingForm form = OpenSettings(ui, main);
                 ui.Run(() =>
                 {
-                    C<RadBrowseEditor>(form, "orderFileBrowserEditor").Value = folder;
-                    C<RadCheckBox>(form, "useAutoDelete").Checked = true;
-                    C<RadSpinEditor>(form, "deleteDaysBeforeSpinEditor").Value = 45;
-                    C<RadCheckBox>(form, "useProductDBCBox").Checked = true;
-                    C<RadCheckBox>(form, "changeProductNameCBox").Checked = true;
-                    C<RadCheckBox>(form, "useFinishWhenCheckAllCheckBox").Checked = true;
+                    Forms.Get<RadBrowseEditor>(form, "orderFileBrowserEditor").Value = folder;
+                    Forms.Get<RadCheckBox>(form, "useAutoDelete").Checked = true;
+                    Forms.Get<RadSpinEditor>(form, "deleteDaysBeforeSpinEditor").Value = 45;
+                    Forms.Get<RadCheckBox>(form, "useProductDBCBox").Checked = true;
+                    Forms.Get<RadCheckBox>(form, "changeProductNameCBox").Checked = true;
+                    Forms.Get<RadCheckBox>(form, "useFinishWhenCheckAllCheckBox").Checked = true;
                     Click(form, "generalSaveBtn");
                 });
                 Assert.Equal("기본 설정이 저장되었습니다.", Status(ui, form));
                 ui.Run(() =>
                 {
                     Page(form, "general2PageViewPage");
-                    C<RadCheckBox>(form, "recordingTimeoutCheckBox").Checked = false;
-                    C<RadSpinEditor>(form, "recordingTimeoutSpinEditor").Value = 25;
+                    Forms.Get<RadCheckBox>(form, "recordingTimeoutCheckBox").Checked = false;
+                    Forms.Get<RadSpinEditor>(form, "recordingTimeoutSpinEditor").Value = 25;
                     Click(form, "general2SaveButton");
                     Page(form, "printerPageViewPage");
-                    C<RadDropDownList>(form, "paperDropDownList").SelectedItem = C<RadDropDownList>(form, "paperDropDownList").Items.First(i => i.Text == "50 X 30");
+                    Forms.Get<RadDropDownList>(form, "paperDropDownList").SelectedItem = Forms.Get<RadDropDownList>(form, "paperDropDownList").Items.First(i => i.Text == "50 X 30");
                     Click(form, "savePrinterButton");
                 });
                 Assert.Equal("프린터 설정이 저장되었습니다.", Status(ui, form));
@@ -128,11 +126,11 @@ namespace IxnoRia.Tests
                 Assert.Equal("50 X 30", Texts(ui, form, "paperDropDownList")[0]);
                 ui.Run(() =>
                 {
-                    Assert.True(C<RadCheckBox>(form, "useAutoDelete").Checked && C<RadCheckBox>(form, "changeProductNameCBox").Checked);
-                    Assert.Equal(45m, C<RadSpinEditor>(form, "deleteDaysBeforeSpinEditor").Value);
-                    Assert.False(C<RadCheckBox>(form, "recordingTimeoutCheckBox").Checked || C<RadSpinEditor>(form, "recordingTimeoutSpinEditor").Enabled);
-                    Assert.Equal(25m, C<RadSpinEditor>(form, "recordingTimeoutSpinEditor").Value);
-                    Assert.Equal(folder, C<RadBrowseEditor>(form, "orderFileBrowserEditor").Value);
+                    Assert.True(Forms.Get<RadCheckBox>(form, "useAutoDelete").Checked && Forms.Get<RadCheckBox>(form, "changeProductNameCBox").Checked);
+                    Assert.Equal(45m, Forms.Get<RadSpinEditor>(form, "deleteDaysBeforeSpinEditor").Value);
+                    Assert.False(Forms.Get<RadCheckBox>(form, "recordingTimeoutCheckBox").Checked || Forms.Get<RadSpinEditor>(form, "recordingTimeoutSpinEditor").Enabled);
+                    Assert.Equal(25m, Forms.Get<RadSpinEditor>(form, "recordingTimeoutSpinEditor").Value);
+                    Assert.Equal(folder, Forms.Get<RadBrowseEditor>(form, "orderFileBrowserEditor").Value);
                 });
             }
         }
@@ -142,7 +140,7 @@ namespace IxnoRia.Tests
         {
             foreach (string list in new[] { "cameraCBox", "codecCBox", "audioCBox", "resolutionDropDownList" })
             {
-                RadDropDownList box = C<RadDropDownList>(form, list);
+                RadDropDownList box = Forms.Get<RadDropDownList>(form, list);
                 if (box.Enabled) box.SelectedIndex = 1;
             }
         }
@@ -158,28 +156,28 @@ namespace IxnoRia.Tests
                 ui.Run(() => Page(form, "cameraPageViewPage"));
 
                 // DirectShow: the stand-in's camera, x264vfw codec and microphone
-                Assert.Equal(2, ui.Run(() => C<RadDropDownList>(form, "cameraCBox").Items.Count));
-                string camera = ui.Run(() => { ChooseCamera(form); Click(form, "cameraSaveBtn"); return C<RadDropDownList>(form, "cameraCBox").Text; });
+                Assert.Equal(2, ui.Run(() => Forms.Get<RadDropDownList>(form, "cameraCBox").Items.Count));
+                string camera = ui.Run(() => { ChooseCamera(form); Click(form, "cameraSaveBtn"); return Forms.Get<RadDropDownList>(form, "cameraCBox").Text; });
                 Assert.Equal("카메라 설정이 저장되었습니다.", Status(ui, form));
                 Assert.Equal(new[] { camera, "x264vfw - H.264/MPEG-4 AVC codec", "False" }, Xml("RECORDING/VIDEO", "RECORDING/CODEC", "RECORDING/FAST_RECORDING"));
                 Assert.Equal(string.Format("{0} : {1} X {2} [{3} FPS]", Xml("RECORDING/TYPE", "RECORDING/WIDTH", "RECORDING/HEIGHT", "RECORDING/FPS")), Texts(ui, form, "resolutionDropDownList")[0]);
 
                 // Media Foundation (fast recording): its own device list, no codec
-                ui.Run(() => C<RadToggleSwitch>(form, "fastRecordingToggleSwitch").Value = true);
-                Assert.False(ui.Run(() => C<RadDropDownList>(form, "codecCBox").Enabled));
-                camera = ui.Run(() => { ChooseCamera(form); Click(form, "cameraSaveBtn"); return C<RadDropDownList>(form, "cameraCBox").Text; });
+                ui.Run(() => Forms.Get<RadToggleSwitch>(form, "fastRecordingToggleSwitch").Value = true);
+                Assert.False(ui.Run(() => Forms.Get<RadDropDownList>(form, "codecCBox").Enabled));
+                camera = ui.Run(() => { ChooseCamera(form); Click(form, "cameraSaveBtn"); return Forms.Get<RadDropDownList>(form, "cameraCBox").Text; });
                 Assert.Equal(new[] { camera, "", "True" }, Xml("RECORDING/VIDEO", "RECORDING/CODEC", "RECORDING/FAST_RECORDING"));
 
                 Restart();
                 form = Reopen(ui, main, form);
-                Assert.True(ui.Run(() => C<RadToggleSwitch>(form, "fastRecordingToggleSwitch").Value && C<RadDropDownList>(form, "resolutionDropDownList").SelectedIndex == 1));
+                Assert.True(ui.Run(() => Forms.Get<RadToggleSwitch>(form, "fastRecordingToggleSwitch").Value && Forms.Get<RadDropDownList>(form, "resolutionDropDownList").SelectedIndex == 1));
                 Assert.Equal(camera, Texts(ui, form, "cameraCBox")[0]);
 
                 // a saved camera that is not attached is not offered; neither test nor save goes on without one
                 File.WriteAllText(GlobalValue.Path.CONFIG_FILE, File.ReadAllText(GlobalValue.Path.CONFIG_FILE).Replace("<VIDEO>" + camera + "<", "<VIDEO>없는 카메라<"));
                 Restart();
                 form = Reopen(ui, main, form);
-                Assert.Equal(0, ui.Run(() => { Page(form, "cameraPageViewPage"); return C<RadDropDownList>(form, "cameraCBox").SelectedIndex; }));
+                Assert.Equal(0, ui.Run(() => { Page(form, "cameraPageViewPage"); return Forms.Get<RadDropDownList>(form, "cameraCBox").SelectedIndex; }));
                 Post(ui, form, () => Click(form, "cameraTestBtn"));
                 Assert.Equal("카메라,오디오 또는 해상도 설정이 되지 않았습니다.", ui.Answer());
                 Post(ui, form, () => Click(form, "cameraSaveBtn"));
@@ -194,10 +192,10 @@ namespace IxnoRia.Tests
             AdditionalUserForm dialog = Dialog<AdditionalUserForm>(ui);
             ui.Run(() =>
             {
-                if (id != null) C<RadTextBox>(dialog, "idTBox").Text = id;
-                C<RadTextBox>(dialog, "passwordTBox").Text = password;
-                C<RadTextBox>(dialog, "passwordConfirmTBox").Text = password;
-                C<RadTextBox>(dialog, "nameTBox").Text = name;
+                if (id != null) Forms.Get<RadTextBox>(dialog, "idTBox").Text = id;
+                Forms.Get<RadTextBox>(dialog, "passwordTBox").Text = password;
+                Forms.Get<RadTextBox>(dialog, "passwordConfirmTBox").Text = password;
+                Forms.Get<RadTextBox>(dialog, "nameTBox").Text = name;
             });
             Post(ui, dialog, () => Click(dialog, "saveBtn"));
         }
@@ -211,8 +209,8 @@ namespace IxnoRia.Tests
                 MainForm main = OpenMain(ui);
                 GeneralSettingForm form = OpenSettings(ui, main);
                 ui.Run(() => Page(form, "additionalUsersPageViewPageViewPage"));
-                RadButton add = C<RadButton>(form, "newAdditionalUserButton");
-                RadGridView grid = C<RadGridView>(form, "additionalUserGridView");
+                RadButton add = Forms.Get<RadButton>(form, "newAdditionalUserButton");
+                RadGridView grid = Forms.Get<RadGridView>(form, "additionalUserGridView");
 
                 Post(ui, form, () => add.PerformClick());
                 SaveUser(ui, "pack1", "a1", "김포장");
@@ -226,14 +224,14 @@ namespace IxnoRia.Tests
 
                 // MAX_USER_COUNT 3 = the master and two more: no third one
                 Assert.False(ui.Run(() => add.Enabled));
-                Assert.Equal(" 추가사용자수: 2/2", ui.Run(() => C<RadLabelElement>(form, "additionalUserLabelElement").Text));
+                Assert.Equal(" 추가사용자수: 2/2", ui.Run(() => Forms.Get<RadLabelElement>(form, "additionalUserLabelElement").Text));
                 Assert.Equal(new EncryptDecrypt().EncryptString("a2"), TestEnv.Sql("SELECT password FROM users WHERE customer_id = 'test' AND id = 'pack2' AND master = 0").Rows[0][0]);
 
                 // double click: edit (id fixed)
                 ui.Run(() => grid.Rows[0].IsCurrent = true);
                 Post(ui, form, () => typeof(Control).GetMethod("OnDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { EventArgs.Empty }));
                 AdditionalUserForm edit = Dialog<AdditionalUserForm>(ui);
-                Assert.True(ui.Run(() => C<RadTextBox>(edit, "idTBox").ReadOnly));
+                Assert.True(ui.Run(() => Forms.Get<RadTextBox>(edit, "idTBox").ReadOnly));
                 SaveUser(ui, null, "b1", "김수정");
                 ui.WaitFor(() => (string)grid.Rows[0].Cells["사용자명"].Value == "김수정");
                 Assert.Equal("b1", ui.Run(() => grid.Rows[0].Cells["패스워드"].Value));
@@ -261,9 +259,9 @@ namespace IxnoRia.Tests
                 ChangePasswordForm dialog = Dialog<ChangePasswordForm>(ui);
                 Action<string> change = current => Post(ui, dialog, () =>
                 {
-                    C<RadTextBox>(dialog, "currentPasswordTBox").Text = current;
-                    C<RadTextBox>(dialog, "newPasswordTBox").Text = "new-pw";
-                    C<RadTextBox>(dialog, "confirmPasswordTBox").Text = "new-pw";
+                    Forms.Get<RadTextBox>(dialog, "currentPasswordTBox").Text = current;
+                    Forms.Get<RadTextBox>(dialog, "newPasswordTBox").Text = "new-pw";
+                    Forms.Get<RadTextBox>(dialog, "confirmPasswordTBox").Text = "new-pw";
                     Click(dialog, "changeBtn");
                 });
                 change("wrong");
@@ -285,20 +283,20 @@ namespace IxnoRia.Tests
             {
                 MainForm main = OpenMain(ui);
                 GeneralSettingForm form = OpenSettings(ui, main);
-                RadLabelElement label = C<RadLabelElement>(main, "barcodeScannerLabelElement");
+                RadLabelElement label = Forms.Get<RadLabelElement>(main, "barcodeScannerLabelElement");
                 Assert.Equal("바코드 스캐너 : HID", ui.Run(() => label.Text));
-                RadDropDownList mode = C<RadDropDownList>(form, "barcodeScannerModeDropDownList");
+                RadDropDownList mode = Forms.Get<RadDropDownList>(form, "barcodeScannerModeDropDownList");
                 // SNAPI needs the key Zebra's driver installs (here in Mono's own registry)
                 ui.Run(() => { Page(form, "barcodePageViewPage"); mode.SelectedIndex = 2; });
                 Assert.EndsWith("드라이버가 설치되지 않았습니다.", Texts(ui, form, "scannerStatusLabel")[0]);
                 Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Zebra\Zebra Scanners\CoreScanner").Close();
                 ui.Run(() => { mode.SelectedIndex = 0; mode.SelectedIndex = 2; });
-                Assert.Equal(new[] { "미지정", scanner }, ui.Run(() => C<RadDropDownList>(form, "handHeldScannerDropDownList").Items.Select(i => i.Text).ToArray()));
+                Assert.Equal(new[] { "미지정", scanner }, ui.Run(() => Forms.Get<RadDropDownList>(form, "handHeldScannerDropDownList").Items.Select(i => i.Text).ToArray()));
                 Post(ui, form, () => Click(form, "saveBarcodeScannerButton"));
                 Assert.Equal("상품용 바코드 스캐너가 설정되지 않았습니다.", ui.Answer());
                 ui.Run(() =>
                 {
-                    C<RadDropDownList>(form, "handHeldScannerDropDownList").SelectedIndex = 1;
+                    Forms.Get<RadDropDownList>(form, "handHeldScannerDropDownList").SelectedIndex = 1;
                     Click(form, "saveBarcodeScannerButton");
                 });
                 Assert.Equal("바코드 스캐너 : SNAPI", ui.Run(() => label.Text));
@@ -308,7 +306,7 @@ namespace IxnoRia.Tests
                 ui.Run(() => { Page(form, "cameraPageViewPage"); ChooseCamera(form); Click(form, "cameraSaveBtn"); });
                 TestEnv.Sql("INSERT INTO packing_record (customer_id, type, record_time) VALUES ('test', '포장', DATE_FORMAT(NOW(), '%Y-%m-01 12:00:00'))");
                 GlobalValue.Recording.MAX_PACKING_COUNT = 1;
-                ui.Run(() => C<ToolStripMenuItem>(main, "packingMenuItem").PerformClick());
+                ui.Run(() => Forms.Get<ToolStripMenuItem>(main, "packingMenuItem").PerformClick());
                 PackingRecordForm_DirectShow packing = null;
                 ui.WaitFor(() => (packing = main.ActiveMdiChild as PackingRecordForm_DirectShow) != null);
                 CCoreScannerClass.Feed("TRK-0001");
@@ -350,8 +348,8 @@ namespace IxnoRia.Tests
                 ui.Run(() =>
                 {
                     Page(form, "userInfoPageViewPage");
-                    C<RadTextBox>(form, "userNameTBox").Text = "홍길순";
-                    C<RadTextBox>(form, "companyPhoneTBox").Text = "02-123-4567";
+                    Forms.Get<RadTextBox>(form, "userNameTBox").Text = "홍길순";
+                    Forms.Get<RadTextBox>(form, "companyPhoneTBox").Text = "02-123-4567";
                     Click(form, "saveBtn");
                 });
                 Assert.Equal("사용자정보가 저장되었습니다.", Status(ui, form));
@@ -361,14 +359,14 @@ namespace IxnoRia.Tests
                 ui.Run(() =>
                 {
                     Page(form, "databasePageViewPage");
-                    C<RadTextBox>(form, "databaseTBox").Text = "no_such_db";
+                    Forms.Get<RadTextBox>(form, "databaseTBox").Text = "no_such_db";
                 });
                 Post(ui, form, () => Click(form, "databaseTestBtn"));
                 Assert.Equal("데이터베이스 접속 테스트 실패하였습니다.", ui.Answer());
                 Assert.Equal(data, GlobalValue.Database.DATA_CONNECTION_STRING);
                 ui.Run(() =>
                 {
-                    C<RadTextBox>(form, "databaseTBox").Text = TestEnv.DbName;
+                    Forms.Get<RadTextBox>(form, "databaseTBox").Text = TestEnv.DbName;
                     Click(form, "databaseTestBtn");
                 });
                 Assert.Equal("데이터베이스 접속 테스트에 성공하였습니다.", Status(ui, form));

@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.IO;
+using System.Linq;
 using System.Xml;
 using IxnoRia.Config;
 using IxnoRia.GlobalValues;
@@ -109,6 +111,35 @@ namespace IxnoRia.Tests
                 new MySqlDataAdapter(command).Fill(table);
                 return table;
             }
+        }
+
+        /// <summary>The signed-in customer's packing_record rows of the tracking number (of the type, if given).</summary>
+        public static DataTable Packed(string tracking, string type = null)
+        {
+            return type == null
+                ? Sql("SELECT * FROM packing_record WHERE customer_id = @p0 AND tracking_number = @p1", GlobalValue.Customer.ID, tracking)
+                : Sql("SELECT * FROM packing_record WHERE customer_id = @p0 AND tracking_number = @p1 AND type = @p2", GlobalValue.Customer.ID, tracking, type);
+        }
+
+        /// <summary>ffprobe's values of the file by name ("-v error SELECTION -of default=nw=1").</summary>
+        public static Dictionary<string, string> Probe(string file, string selection)
+        {
+            System.Diagnostics.ProcessStartInfo start = new System.Diagnostics.ProcessStartInfo("ffprobe", "-v error " + selection + " -of default=nw=1 \"" + file + "\"")
+            {
+                UseShellExecute = false, RedirectStandardOutput = true
+            };
+            using (System.Diagnostics.Process p = System.Diagnostics.Process.Start(start))
+            {
+                string output = p.StandardOutput.ReadToEnd();
+                p.WaitForExit();
+                return output.Split('\n').Where(l => l.Contains("=")).ToDictionary(l => l.Split('=')[0], l => l.Split('=')[1].Trim());
+            }
+        }
+
+        /// <summary>Length in seconds as ffprobe reads the file (a playable video).</summary>
+        public static double Duration(string file)
+        {
+            return double.Parse(Probe(file, "-show_entries format=duration")["duration"], System.Globalization.CultureInfo.InvariantCulture);
         }
     }
 }

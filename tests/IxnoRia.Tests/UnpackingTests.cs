@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Reflection;
 using System.Threading;
@@ -67,30 +66,13 @@ namespace IxnoRia.Tests
 
         private static void Close(Ui ui, Form form)
         {
-            ui.WaitFor(() => !IsBusy(form, "IsCompressing") && !IsBusy(form, "IsFileSync"), 60);
+            ui.WaitFor(() => !Forms.Busy(form), 60);
             ui.Run(() => form.Close());
-        }
-
-        private static bool IsBusy(Form form, string method)
-        {
-            MethodInfo busy = form.GetType().GetMethod(method);
-            return busy != null && (bool)busy.Invoke(form, null);
         }
 
         private static string Video(string tracking, string extension = ".mp4")
         {
             return Path.Combine(GlobalValue.Recording.SAVE_PATH, tracking + extension);
-        }
-
-        private static double Duration(string file)
-        {
-            ProcessStartInfo psi = new ProcessStartInfo("ffprobe", "-v error -show_entries format=duration -of csv=p=0 \"" + file + "\"") { UseShellExecute = false, RedirectStandardOutput = true };
-            using (Process ffprobe = Process.Start(psi))
-            {
-                string output = ffprobe.StandardOutput.ReadToEnd();
-                ffprobe.WaitForExit();
-                return double.TryParse(output.Trim(), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out double seconds) ? seconds : 0;
-            }
         }
 
         private static void Clean(params string[] trackingNumbers)
@@ -118,7 +100,7 @@ namespace IxnoRia.Tests
                 Assert.Equal("홍길동", ui.Run(() => Forms.Get<RadTextBox>(form, "customerTBox").Text));
 
                 Scan(ui, form, "InputTrackingNumber", tracking);
-                Assert.True(ui.Run(() => IsBusy(form, "IsRecording")));
+                Assert.True(ui.Run(() => Forms.Is(form, "IsRecording")));
                 Scan(ui, form, "InputBarcode", "8801000000011");
                 Scan(ui, form, "InputBarcode", "9999999999999", true);
                 Assert.Equal("주문 리스트에 없는 상품입니다. (9999999999999)", ui.Answer());
@@ -127,17 +109,17 @@ namespace IxnoRia.Tests
                 Type(ui, form, "serialTextBox", "SN-0001", "serialBtn");
                 Thread.Sleep(1500);
                 Scan(ui, form, "InputBarcode", tracking);          // the return number again finishes
-                Assert.False(ui.Run(() => IsBusy(form, "IsRecording")));
+                Assert.False(ui.Run(() => Forms.Is(form, "IsRecording")));
                 Close(ui, form);
             }
 
-            System.Data.DataRow row = TestEnv.Sql("SELECT * FROM packing_record WHERE customer_id = 'test' AND tracking_number = @p0", tracking).Rows[0];
+            System.Data.DataRow row = TestEnv.Packed(tracking).Rows[0];
             Assert.Equal("반품", row["type"]);
             Assert.Equal("O-7", row["order_number"]);
             Assert.Equal(tracking + ".mp4", row["file_name"]);
             Assert.Equal("SN-0001", row["serial"]);
             Assert.NotEqual(DBNull.Value, row["record_time"]);
-            Assert.True(Duration(Video(tracking)) > 0.5);
+            Assert.True(TestEnv.Duration(Video(tracking)) > 0.5);
             Assert.False(File.Exists(Video(tracking, ".avi")));
         }
 
@@ -151,12 +133,12 @@ namespace IxnoRia.Tests
                 Scan(ui, form, "InputTrackingNumber", "UNP-CANCEL");
                 Scan(ui, form, "InputBarcode", "1234567890123");
                 Thread.Sleep(1000);
-                Assert.Equal(1, TestEnv.Sql("SELECT seq FROM packing_record WHERE customer_id = 'test' AND tracking_number = 'UNP-CANCEL' AND type = '반품'").Rows.Count);
+                Assert.Equal(1, TestEnv.Packed("UNP-CANCEL", "반품").Rows.Count);
                 Scan(ui, form, "InputBarcode", "2016090600006");
-                Assert.False(ui.Run(() => IsBusy(form, "IsRecording")));
+                Assert.False(ui.Run(() => Forms.Is(form, "IsRecording")));
                 Close(ui, form);
             }
-            Assert.Equal(0, TestEnv.Sql("SELECT seq FROM packing_record WHERE customer_id = 'test' AND tracking_number = 'UNP-CANCEL'").Rows.Count);
+            Assert.Equal(0, TestEnv.Packed("UNP-CANCEL").Rows.Count);
             Assert.False(File.Exists(Video("UNP-CANCEL", ".avi")));
             Assert.False(File.Exists(Video("UNP-CANCEL")));
         }
@@ -171,10 +153,10 @@ namespace IxnoRia.Tests
                 Form form = Open(ui, true);
                 Scan(ui, form, "InputTrackingNumber", "UNP-PACKED", true);
                 Assert.Equal("해당 송장번호 (UNP-PACKED) 에 대한 포장 동영상이 존재합니다.", ui.Answer());
-                Assert.False(ui.Run(() => IsBusy(form, "IsRecording")));
+                Assert.False(ui.Run(() => Forms.Is(form, "IsRecording")));
                 Close(ui, form);
             }
-            Assert.Equal(0, TestEnv.Sql("SELECT seq FROM packing_record WHERE customer_id = 'test' AND tracking_number = 'UNP-PACKED' AND type = '반품'").Rows.Count);
+            Assert.Equal(0, TestEnv.Packed("UNP-PACKED", "반품").Rows.Count);
         }
 
         /// <summary>
@@ -211,7 +193,7 @@ namespace IxnoRia.Tests
                     Scan(ui, form, "InputBarcode", "2016090600005");
                     Close(ui, form);
                 }
-                Assert.Equal("김철수", TestEnv.Sql("SELECT customer_name FROM packing_record WHERE customer_id = 'test' AND tracking_number = 'UNP-WMS-RET'").Rows[0][0]);
+                Assert.Equal("김철수", TestEnv.Packed("UNP-WMS-RET").Rows[0]["customer_name"]);
                 string update = File.ReadAllText(Path.Combine(folder, "updates.log"));
                 Assert.Contains("\"CustomerID\":\"test-wms\"", update);
                 Assert.Contains("\"Type\":\"반품\"", update);
