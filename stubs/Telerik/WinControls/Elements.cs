@@ -186,10 +186,6 @@ namespace Telerik.WinControls.Primitives
     {
     }
 
-    public class TextPrimitive : RadItem
-    {
-    }
-
     public class ImagePrimitive : VisualElement
     {
     }

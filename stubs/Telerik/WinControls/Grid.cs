@@ -133,8 +133,6 @@ namespace Telerik.WinControls.UI
         private readonly DataGridViewCell cell;
         internal GridViewCellInfo(DataGridViewCell cell) { this.cell = cell; }
         public object Value { get => cell.Value; set => cell.Value = value; }
-        public int RowIndex => cell.RowIndex;
-        public int ColumnIndex => cell.ColumnIndex;
     }
 
     public class GridViewCellInfoCollection
@@ -157,12 +155,6 @@ namespace Telerik.WinControls.UI
         public object DataBoundItem => Row.DataBoundItem;
         public GridViewCellInfoCollection Cells => new GridViewCellInfoCollection(Row);
         public bool IsVisible { get => Row.Visible; set => Row.Visible = value; }
-
-        public bool IsSelected
-        {
-            get => Row.Selected;
-            set => Row.Selected = value;
-        }
 
         public bool IsCurrent
         {
@@ -259,14 +251,11 @@ namespace Telerik.WinControls.UI
 
     public abstract class GridCellElement : VisualElement
     {
-        public int RowIndex { get; internal set; }
-        public int ColumnIndex { get; internal set; }
-        public GridViewDataColumn ColumnInfo { get; internal set; }
-        public GridViewRowInfo RowInfo { get; internal set; }
+        internal GridViewDataColumn ColumnInfo { get; set; }
+        internal GridViewRowInfo RowInfo { get; set; }
         public object Value { get; internal set; }
         public string Text { get; set; }
         public bool IsCurrent { get; set; }
-        public bool IsSelected { get; internal set; }
     }
 
     public class GridDataCellElement : GridCellElement { }
@@ -506,7 +495,7 @@ namespace Telerik.WinControls.UI
         private void FormatHeader(DataGridViewColumn column)
         {
             if (ViewCellFormatting == null) return;
-            var element = new GridHeaderCellElement { RowIndex = -1, ColumnIndex = column.Index, ColumnInfo = Wrap(column), Text = column.HeaderText, Value = column.HeaderText };
+            var element = new GridHeaderCellElement { ColumnInfo = Wrap(column), Text = column.HeaderText, Value = column.HeaderText };
             ViewCellFormatting(this, new CellFormattingEventArgs(element));
             if (!element.BackColor.IsEmpty) column.HeaderCell.Style.BackColor = element.BackColor;
             if (!element.ForeColor.IsEmpty) column.HeaderCell.Style.ForeColor = element.ForeColor;
@@ -520,14 +509,11 @@ namespace Telerik.WinControls.UI
             DataGridViewRow row = base.Rows[e.RowIndex];
             var element = new GridDataCellElement
             {
-                RowIndex = e.RowIndex,
-                ColumnIndex = e.ColumnIndex,
                 ColumnInfo = Wrap(base.Columns[e.ColumnIndex]),
                 RowInfo = new GridViewRowInfo(this, row),
                 Value = e.Value,
                 Text = Convert.ToString(e.Value),
-                IsCurrent = CurrentCell != null && CurrentCell.RowIndex == e.RowIndex && CurrentCell.ColumnIndex == e.ColumnIndex,
-                IsSelected = row.Selected
+                IsCurrent = CurrentCell != null && CurrentCell.RowIndex == e.RowIndex && CurrentCell.ColumnIndex == e.ColumnIndex
             };
 
             // Conditional formatting: a column's rule colours its own cell, or the whole row with ApplyToRow.
@@ -610,7 +596,7 @@ namespace Telerik.WinControls.UI
             GridCellElement provider;
             if (rowIndex < 0)
             {
-                provider = new GridHeaderCellElement { RowIndex = -1, ColumnIndex = columnIndex, ColumnInfo = Wrap(column), Text = column.HeaderText };
+                provider = new GridHeaderCellElement { ColumnInfo = Wrap(column), Text = column.HeaderText };
                 bool sortable = column.SortMode != DataGridViewColumnSortMode.NotSortable;
                 AddMenuItem(menu, L(RadGridStringId.SortAscendingMenuItem), sortable, () => Sort(column, ListSortDirection.Ascending));
                 AddMenuItem(menu, L(RadGridStringId.SortDescendingMenuItem), sortable, () => Sort(column, ListSortDirection.Descending));
@@ -625,7 +611,7 @@ namespace Telerik.WinControls.UI
             else
             {
                 DataGridViewCell cell = base.Rows[rowIndex].Cells[columnIndex];
-                provider = new GridDataCellElement { RowIndex = rowIndex, ColumnIndex = columnIndex, ColumnInfo = Wrap(column), Value = cell.Value, Text = Convert.ToString(cell.Value) };
+                provider = new GridDataCellElement { ColumnInfo = Wrap(column), Value = cell.Value, Text = Convert.ToString(cell.Value) };
                 AddMenuItem(menu, L(RadGridStringId.CopyMenuItem), true, () =>
                 {
                     string text = Convert.ToString(cell.Value);

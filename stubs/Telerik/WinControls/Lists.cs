@@ -67,7 +67,7 @@ namespace Telerik.WinControls.UI
     }
 
     /// <summary>The Items of a drop-down list: added strings become items; IndexOf(string) finds by text.</summary>
-    public class RadListDataItemCollection : IList<RadListDataItem>, IList
+    public class RadListDataItemCollection : IEnumerable<RadListDataItem>
     {
         private readonly List<RadListDataItem> items = new List<RadListDataItem>();
         private readonly Func<string, RadListDataItem> create;
@@ -80,13 +80,8 @@ namespace Telerik.WinControls.UI
         internal RadListDataItemCollection(Func<string, RadListDataItem> create) { this.create = create; }
 
         public int Count => items.Count;
-        public bool IsReadOnly => false;
 
-        public RadListDataItem this[int index]
-        {
-            get => items[index];
-            set { RemoveAt(index); Insert(index, value); }
-        }
+        public RadListDataItem this[int index] => items[index];
 
         public RadListDataItem Add(string text)
         {
@@ -95,33 +90,26 @@ namespace Telerik.WinControls.UI
             return item;
         }
 
-        public void Add(RadListDataItem item) => Insert(items.Count, item);
+        public void Add(RadListDataItem item)
+        {
+            item.Owner = this;
+            items.Add(item);
+            Inserted?.Invoke(items.Count - 1, item);
+        }
 
         public void AddRange(IEnumerable<RadListDataItem> range)
         {
             foreach (var item in range) Add(item);
         }
 
-        public void Insert(int index, RadListDataItem item)
-        {
-            item.Owner = this;
-            items.Insert(index, item);
-            Inserted?.Invoke(index, item);
-        }
-
         public bool Remove(RadListDataItem item)
         {
             int index = items.IndexOf(item);
             if (index < 0) return false;
-            RemoveAt(index);
-            return true;
-        }
-
-        public void RemoveAt(int index)
-        {
-            items[index].Owner = null;
+            item.Owner = null;
             items.RemoveAt(index);
             Removed?.Invoke(index);
+            return true;
         }
 
         public void Clear()
@@ -133,25 +121,11 @@ namespace Telerik.WinControls.UI
 
         public int IndexOf(RadListDataItem item) => items.IndexOf(item);
         public int IndexOf(string text) => items.FindIndex(i => i.Text == text);
-        public bool Contains(RadListDataItem item) => items.Contains(item);
-        public void CopyTo(RadListDataItem[] array, int arrayIndex) => items.CopyTo(array, arrayIndex);
         public IEnumerator<RadListDataItem> GetEnumerator() => items.GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => items.GetEnumerator();
 
         internal void OnItemChanged(RadListDataItem item) => ItemChanged?.Invoke(item);
         internal void OnItemChecked(RadListDataItem item) => ItemChecked?.Invoke(item);
-
-        // IList, so that data binding and designers can use the collection.
-        object IList.this[int index] { get => items[index]; set => this[index] = (RadListDataItem)value; }
-        bool IList.IsFixedSize => false;
-        bool ICollection.IsSynchronized => false;
-        object ICollection.SyncRoot => this;
-        int IList.Add(object value) { if (value is string s) Add(s); else Add((RadListDataItem)value); return items.Count - 1; }
-        bool IList.Contains(object value) => value is RadListDataItem i && items.Contains(i);
-        int IList.IndexOf(object value) => value is string s ? IndexOf(s) : value is RadListDataItem i ? items.IndexOf(i) : -1;
-        void IList.Insert(int index, object value) => Insert(index, (RadListDataItem)value);
-        void IList.Remove(object value) { if (value is RadListDataItem i) Remove(i); }
-        void ICollection.CopyTo(Array array, int index) => ((ICollection)items).CopyTo(array, index);
     }
 
     /// <summary>A ComboBox whose Items are RadListDataItems (drawn with their image and font).</summary>

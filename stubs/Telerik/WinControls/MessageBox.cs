@@ -32,13 +32,11 @@ namespace Telerik.WinControls
         }
 
         public string MessageText => textLabel.Text;
-        public RadMessageIcon MessageIcon { get; private set; }
 
         /// <summary>Lays the box out for one message.</summary>
         public void Setup(string text, string caption, MessageBoxButtons buttons, RadMessageIcon icon, MessageBoxDefaultButton defaultButton)
         {
             Text = caption ?? "";
-            MessageIcon = icon;
             DialogResult = DialogResult.None;
             Icon sys = IconOf(icon);
             iconBox.Visible = sys != null;
@@ -139,7 +137,7 @@ namespace Telerik.WinControls
         public static DialogResult Show(IWin32Window owner, string text, string caption, MessageBoxButtons buttons, RadMessageIcon icon, MessageBoxDefaultButton defaultButton)
         {
             RadMessageBoxForm previous = instance;
-            RadMessageBoxForm box = previous != null && !previous.IsDisposed && !previous.Visible ? previous : new RadMessageBoxForm();
+            RadMessageBoxForm box = new RadMessageBoxForm();
             instance = box;
             try
             {
@@ -152,7 +150,8 @@ namespace Telerik.WinControls
             }
             finally
             {
-                if (previous != null && previous != box && !previous.IsDisposed) instance = previous;
+                if (previous != null && !previous.IsDisposed) instance = previous;
+                box.Dispose();
             }
         }
 

@@ -195,8 +195,6 @@ namespace Telerik.WinControls.UI
             }
         }
 
-        public List<SplitPanel> SplitPanels => Panels;
-
         private List<SplitPanel> Panels => Controls.OfType<SplitPanel>().ToList();
 
         private bool Stacked => orientation == Orientation.Horizontal;

@@ -98,8 +98,6 @@ namespace Telerik.WinControls.UI.SplashScreen
         private static Label label;
         private static ProgressBar bar;
 
-        public static Form SplashForm => form;
-
         public static void Show(RadSplashScreenSettings settings)
         {
             Close();
@@ -155,7 +153,5 @@ namespace Telerik.WinControls.Data
     /// <summary>A sort order of a column (the namespace is imported by OrderExcelFormatList).</summary>
     public class SortDescriptor
     {
-        public string PropertyName { get; set; }
-        public ListSortDirection Direction { get; set; }
     }
 }

@@ -19,7 +19,6 @@ namespace Telerik.WinControls.UI
         private int value1, maximum = 100, minimum;
 
         public int Value1 { get => value1; set { value1 = value; Raise(nameof(Value1)); } }
-        public int Value2 { get; set; }
         public int Minimum { get => minimum; set { minimum = value; Raise(nameof(Minimum)); } }
         public int Maximum { get => maximum; set { maximum = value; Raise(nameof(Maximum)); } }
     }
@@ -108,8 +107,6 @@ namespace Telerik.WinControls.UI
             if (spring) springs.Add(item); else springs.Remove(item);
             Repaint();
         }
-
-        public bool GetSpring(RadItem item) => springs.Contains(item);
 
         private void Repaint()
         {

@@ -102,7 +102,6 @@ namespace Telerik.WinControls.UI
             BackColor = Color.Black;
             timer.Tick += (s, e) => NextFrame();
             WebCamElement.ToggleRecordingButton.Click += (s, e) => { if (IsRecording) StopRecording(); else StartRecording(); };
-            WebCamElement.TakeSnapshotButton.Click += (s, e) => TakeSnapshot();
             WebCamElement.SettingsButton.Click += (s, e) => ShowSettingsDialog();
         }
 
@@ -113,7 +112,7 @@ namespace Telerik.WinControls.UI
         public int ControlPanelHeight { get; set; } = 40;
         public string RecordingFilePath { get; set; }
         public bool IsRecording => ffmpeg != null;
-        public bool IsRunning => timer.Enabled;
+        private bool IsRunning => timer.Enabled;
 
         public event EventHandler<CameraErrorEventArgs> CameraError;
 
@@ -237,14 +236,6 @@ namespace Telerik.WinControls.UI
             queue = null;
             writer = null;
             Invalidate();
-        }
-
-        /// <summary>Copies the picture now shown to the clipboard.</summary>
-        public void TakeSnapshot()
-        {
-            Bitmap shot;
-            lock (frameLock) shot = frame == null ? null : (Bitmap)frame.Clone();
-            if (shot != null) Clipboard.SetImage(shot);
         }
 
         /// <summary>Shows the camera's name and format.</summary>
