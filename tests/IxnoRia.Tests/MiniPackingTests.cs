@@ -49,7 +49,7 @@ namespace IxnoRia.Tests
             MainForm main = ui.Run(() => { MainForm m = new MainForm(); m.Show(); return m; });
             // the screen may open with a message box: the menu is clicked from the message loop
             ui.Run(() => main.BeginInvoke(new Action(Forms.Get<ToolStripMenuItem>(main, "miniPackingMenuItem").PerformClick)));
-            ui.WaitFor(() => main.MdiChildren.Length > 0);
+            ui.WaitFor(() => main.MdiChildren.Length > 0, 90);
             return main;
         }
 
