@@ -72,13 +72,10 @@ namespace IxnoRia.GlobalValues
                 get { return global::System.IO.Path.Combine(AppDataFolder, Customer.ID + ".dat"); }
             }
 
-            private static string sqliteConnectionString = null;
-
-            /// <summary>SQLite 연결문자열 : 따로 지정하지 않으면 SQLITE_FILE (로그인한 고객 ID) 을 가리킨다.</summary>
+            /// <summary>SQLite 연결문자열 : SQLITE_FILE (로그인한 고객 ID)</summary>
             public static string SQLITE_CONNTECTION_STRING
             {
-                get { return sqliteConnectionString ?? string.Format("Data Source={0};Version=3;", SQLITE_FILE); }
-                set { sqliteConnectionString = value; }
+                get { return string.Format("Data Source={0};Version=3;", SQLITE_FILE); }
             }
 
             public static string MakeConnectionString(string host, string port, string name, string id, string password)
