@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.IO.Ports;
 using System.Reflection;
 using System.Windows.Forms;
 using log4net;
+using MySql.Data.MySqlClient;
 using Telerik.WinControls;
 using Telerik.WinControls.UI;
 using IxnoRia.GlobalValues;
@@ -37,6 +39,40 @@ namespace IxnoRia
             this.versionLabelElement.Text = string.Format("Ver. {0}", Assembly.GetExecutingAssembly().GetName().Version);
 
             ApplyBarcodeScanner();
+            DeleteOldVideos();
+            if (GlobalValue.Screen.RECORDING_FORM_OPEN)
+            {
+                this.Shown += packingMenuItem_Click;
+            }
+        }
+
+        /// <summary>
+        /// 오래된 동영상 자동 삭제 : 저장 폴더의 DELETE_DAYS_BEFORE 일보다 오래된 동영상 (.mp4, .avi)
+        /// </summary>
+        private void DeleteOldVideos()
+        {
+            if (!GlobalValue.Recording.USE_AUTO_DELETE || !Directory.Exists(GlobalValue.Recording.SAVE_PATH))
+            {
+                return;
+            }
+
+            DateTime before = DateTime.Now.AddDays(-GlobalValue.Recording.DELETE_DAYS_BEFORE);
+            foreach (string file in Directory.GetFiles(GlobalValue.Recording.SAVE_PATH))
+            {
+                string extension = Path.GetExtension(file).ToLower();
+                if ((extension == ".mp4" || extension == ".avi") && File.GetLastWriteTime(file) < before)
+                {
+                    try
+                    {
+                        File.Delete(file);
+                        log.Info(string.Format("오래된 동영상 삭제 : {0}", file));
+                    }
+                    catch (Exception ex)
+                    {
+                        log.Error(string.Format("오래된 동영상 삭제 오류 ({0}) : {1}", file, ex.Message));
+                    }
+                }
+            }
         }
 
         /// <summary>
@@ -80,6 +116,11 @@ namespace IxnoRia
 
             Form form = (Form)Activator.CreateInstance(type);
             form.MdiParent = this;
+            // 녹화 화면 (미니 포장은 크기 고정) : 기본 크기가 아니면 최대화
+            if (!GlobalValue.Screen.DEFAULT_SIZE_ENABLE && form.MaximizeBox && !(form is GeneralSettingForm))
+            {
+                form.WindowState = FormWindowState.Maximized;
+            }
             form.Show();
         }
 
@@ -250,10 +291,40 @@ namespace IxnoRia
         #endregion
 
         #region --> 종료
+        /// <summary>
+        /// 화면들은 메인폼보다 먼저 (MdiFormClosing) 닫히면서 카메라를 닫으므로, 닫기 (WM_CLOSE) 전에
+        /// 촬영, 압축, 동기화 중인 화면이 있는지 확인하고 있으면 아무 화면도 닫지 않는다
+        /// </summary>
+        protected override void WndProc(ref Message m)
+        {
+            const int WM_CLOSE = 0x0010;
+            if (m.Msg == WM_CLOSE && IsChildBusy())
+            {
+                RadMessageBox.Show("현재 동영상 촬영중이거나 처리중인 동영상 파일이 있습니다. 완료 후, 종료하시기 바랍니다.", "", MessageBoxButtons.OK, RadMessageIcon.Exclamation);
+                return;
+            }
+            base.WndProc(ref m);
+        }
+
+        private bool IsChildBusy()
+        {
+            foreach (Form child in this.MdiChildren)
+            {
+                foreach (string name in new string[] { "IsRecording", "IsCompressing", "IsFileSync" })
+                {
+                    MethodInfo method = child.GetType().GetMethod(name, Type.EmptyTypes);
+                    if (method != null && (bool)method.Invoke(child, null))
+                    {
+                        return true;
+                    }
+                }
+            }
+            return false;
+        }
+
         private void MainForm_FormClosing(object sender, FormClosingEventArgs e)
         {
-            // 화면들이 먼저 (MdiFormClosing) 닫히면서 촬영, 압축, 동기화 중이면 스스로 종료를 취소하고,
-            // 아니면 카메라를 닫는다 : 여기서 다시 물을 수 없음
+            // 화면이 스스로 종료를 취소한 경우
             if (e.Cancel)
             {
                 RadMessageBox.Show("현재 동영상 촬영중이거나 처리중인 동영상 파일이 있습니다. 완료 후, 종료하시기 바랍니다.", "", MessageBoxButtons.OK, RadMessageIcon.Exclamation);
@@ -262,6 +333,30 @@ namespace IxnoRia
 
             DisposeZebraBarcodeReader();
             DisposeZebraSerialBarcodeReader();
+            DeleteUserSession();
+        }
+
+        /// <summary>
+        /// 이번 로그인의 user_session 삭제 (남아 있으면 다른 PC 로그인시 이중접속으로 물어봄)
+        /// </summary>
+        private void DeleteUserSession()
+        {
+            try
+            {
+                using (MySqlConnection connection = new MySqlConnection(GlobalValue.Database.SERVICE_CONNECTION_STRING))
+                using (MySqlCommand command = new MySqlCommand("DELETE FROM user_session WHERE customer_id = @customer_id AND user_id = @user_id AND session_id = @session_id", connection))
+                {
+                    command.Parameters.AddWithValue("@customer_id", GlobalValue.Customer.ID);
+                    command.Parameters.AddWithValue("@user_id", GlobalValue.Customer.LOGIN_USER);
+                    command.Parameters.AddWithValue("@session_id", GlobalValue.Customer.SESSION_ID);
+                    connection.Open();
+                    command.ExecuteNonQuery();
+                }
+            }
+            catch (Exception ex)
+            {
+                log.Error(string.Format("로그인 세션 삭제 오류 : {0}", ex.Message));
+            }
         }
         #endregion
     }

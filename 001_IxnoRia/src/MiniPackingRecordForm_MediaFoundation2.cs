@@ -1751,6 +1751,7 @@ namespace IxnoRia
                     }
                 }
                 finishRecording(recording_tracking_number);
+                return;
             }
             
             else

@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.WebSockets;
+using System.Reflection;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
@@ -68,6 +69,15 @@ namespace IxnoRia.Tests
                 Assert.True(taken.Wait(30000));
             }
         }
+
+        /// <summary>A keyboard-wedge scan: the code typed into the box that has the focus, then Enter.</summary>
+        private static void Type(Ui ui, Form child, string code) => ui.Run(() =>
+        {
+            Control box = child.ActiveControl;
+            while (box is ContainerControl inner && inner.ActiveControl != null) box = inner.ActiveControl;
+            box.Text = code;
+            typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(box, new object[] { Message.Create(box.Handle, 0x0102, (IntPtr)'\r', IntPtr.Zero) });
+        });
 
         private static string Text(Ui ui, Form child, string name) => ui.Run(() => Forms.Get<Control>(child, name).Text);
 
@@ -177,6 +187,28 @@ namespace IxnoRia.Tests
                 Assert.Equal(tracking + ".mp4", row["file_name"]);
                 Assert.True((long)row["file_size"] > 0);
                 Assert.StartsWith("00:00:0", (string)row["file_duration"]);
+                Close(ui, main);
+            }
+        }
+
+        [Fact]
+        public void MediaFoundationScreenStartsOnTheFirstScanAfterAFinishByRescan()
+        {
+            string first = NewTracking("MR"), next = NewTracking("MS");
+            LogIn(false);
+            using (Ui ui = new Ui())
+            {
+                MainForm main = OpenMini(ui, true, false);
+                Form child = Child(ui, main);
+                Type(ui, child, first);
+                ui.WaitFor(() => Recording(child));
+                Thread.Sleep(1000);
+                Type(ui, child, first);
+                ui.WaitFor(() => !Recording(child));
+                Type(ui, child, next);
+                Assert.True(ui.Run(() => Recording(child)));
+                Type(ui, child, "2016090600006");
+                ui.WaitFor(() => !Forms.Busy(child), 90);
                 Close(ui, main);
             }
         }

@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using IxnoRia.GlobalValues;
@@ -63,6 +64,14 @@ namespace IxnoRia.Tests
         private static bool Recording(Ui ui, Form form) => ui.Run(() => Forms.Is(form, "IsRecording"));
 
         private static void Click(Ui ui, Form form, string button) => ui.Run(() => Forms.Get<RadButton>(form, button).PerformClick());
+
+        /// <summary>A key pressed with the focus in the product box: the key message as the box receives it.</summary>
+        private static void Key(Ui ui, Form form, Keys key) => ui.Run(() =>
+        {
+            RadTextBox box = Forms.Get<RadTextBox>(form, "barcodeTBox");
+            box.Focus();
+            typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(box, new object[] { Message.Create(box.Handle, 0x0100, (IntPtr)key, IntPtr.Zero) });
+        });
 
         private static DataTable Grid(Ui ui, Form form) => ui.Run(() => Forms.Get<DataTable>(form, "product_dt").Copy());
 
@@ -183,6 +192,40 @@ namespace IxnoRia.Tests
                 Assert.False(Recording(ui, form));
                 Assert.Equal(tn + ".mp4", TestEnv.Packed(tn).Rows[0]["file_name"]);
                 Close(ui, form);
+            }
+        }
+
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void FunctionKeysDoWhatTheButtonsDo(bool fast)
+        {
+            string tn = Settings(fast);
+            GlobalValue.Recording.USE_ORDER_DB = true;
+            Order(tn, "C1-" + tn, "881" + tn, "머그컵", 2);
+            Order(tn + "X", "C1-" + tn, "881" + tn, "머그컵", 1);
+            using (Ui ui = new Ui())
+            {
+                Form form = Open(ui);
+                Scan(ui, form, "InputTrackingNumber", tn);
+                Func<object[]> line = () => Grid(ui, form).Rows[0].ItemArray.Skip(3).ToArray();
+                Key(ui, form, Keys.F7);
+                Assert.Equal(new object[] { 0, 2 }, line());
+                Key(ui, form, Keys.F8);
+                Assert.Equal(new object[] { 2, 0 }, line());
+                Thread.Sleep(1500);
+                Key(ui, form, Keys.F9);
+                Assert.False(Recording(ui, form));
+                Assert.NotEqual(DBNull.Value, TestEnv.Packed(tn).Rows[0]["record_time"]);
+                ui.WaitFor(() => File.Exists(Path.Combine(Videos, tn + ".mp4")), 90);
+
+                Scan(ui, form, "InputTrackingNumber", tn + "X");
+                Assert.True(Recording(ui, form));
+                Key(ui, form, Keys.F10);
+                Assert.False(Recording(ui, form));
+                Assert.Empty(TestEnv.Packed(tn + "X").Rows);
+                Close(ui, form);
+                Assert.True(File.Exists(Path.Combine(Videos, tn + ".mp4")));
             }
         }
 

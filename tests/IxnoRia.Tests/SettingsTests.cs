@@ -186,6 +186,93 @@ namespace IxnoRia.Tests
             }
         }
 
+        private static void Menu(MainForm main, string item) => Forms.Get<ToolStripMenuItem>(main, item).PerformClick();
+
+        /// <summary>The packing screens of the DirectShow engine on the stand-in's camera, no order source.</summary>
+        private static void UsePackingScreens()
+        {
+            TestEnv.UseCamera(false);
+            GlobalValue.Recording.SAVE_PATH = Directory.CreateDirectory(Path.Combine(TestEnv.Folder, "videos")).FullName;
+            GlobalValue.Recording.USE_VIDEO_SYNC = false;
+            GlobalValue.Recording.USE_ORDER_DB = false;
+            GlobalValue.Product.USE_PRODUCT_DB = false;
+            GlobalValue.EdgeBrowser.USE = false;
+            GlobalValue.WMS.USE = false;
+        }
+
+        [Fact]
+        public void ExitIsRefusedWhileAScreenIsBusyThenClosesAllAndEndsThisLoginsSession()
+        {
+            SignIn();
+            UsePackingScreens();
+            GlobalValue.Customer.SESSION_ID = Guid.NewGuid().ToString();
+            TestEnv.Sql("DELETE FROM user_session WHERE customer_id = 'test'");
+            TestEnv.Sql("INSERT INTO user_session (customer_id, user_id, session_id) VALUES ('test', 'tester', @p0), ('test', 'tester', 'other-pc')", GlobalValue.Customer.SESSION_ID);
+            using (Ui ui = new Ui())
+            {
+                MainForm main = OpenMain(ui);
+                ui.Run(() => { Menu(main, "miniPackingMenuItem"); Menu(main, "packingMenuItem"); });
+                PackingRecordForm_DirectShow packing = null;
+                ui.WaitFor(() => (packing = main.ActiveMdiChild as PackingRecordForm_DirectShow) != null && packing.Visible);
+                ui.Run(() => packing.InputTrackingNumber("EX" + DateTime.Now.ToString("HHmmssfff")));
+                Assert.True(ui.Run(() => packing.IsRecording()));
+
+                Post(ui, main, () => main.Close());
+                Assert.Equal("현재 동영상 촬영중이거나 처리중인 동영상 파일이 있습니다. 완료 후, 종료하시기 바랍니다.", ui.Answer());
+                Assert.Equal(2, ui.Run(() => main.MdiChildren.Count(f => !f.IsDisposed)));
+                Assert.Equal(2, TestEnv.Sql("SELECT * FROM user_session WHERE customer_id = 'test'").Rows.Count);
+
+                ui.Run(() => Click(packing, "finishButton"));
+                ui.WaitFor(() => !packing.IsCompressing(), 90);
+                ui.Run(() => main.Close());
+                Assert.True(ui.Run(() => main.IsDisposed));
+                Assert.Equal("other-pc", TestEnv.Sql("SELECT session_id FROM user_session WHERE customer_id = 'test'").Rows.Cast<System.Data.DataRow>().Single()[0]);
+            }
+        }
+
+        [Fact]
+        public void StartSettingsOpenThePackingScreenMaximizedAndDeleteOldVideos()
+        {
+            SignIn();
+            UsePackingScreens();
+            string folder = GlobalValue.Recording.SAVE_PATH = Directory.CreateDirectory(Path.Combine(TestEnv.Folder, "old-videos")).FullName;
+            string[] files = { "a.mp4", "b.avi", "c.mp4", "d.txt" };
+            int[] days = { 40, 31, 5, 40 };
+            for (int i = 0; i < files.Length; i++)
+            {
+                File.WriteAllText(Path.Combine(folder, files[i]), "");
+                File.SetLastWriteTime(Path.Combine(folder, files[i]), DateTime.Now.AddDays(-days[i]));
+            }
+            Func<string[]> left = () => Directory.GetFiles(folder).Select(Path.GetFileName).OrderBy(f => f).ToArray();
+            using (Ui ui = new Ui())
+            {
+                // maximized: the screen fills the main window's MDI area (the screens dock themselves when maximized)
+                Func<MainForm, bool> filling = m => ui.Run(() => m.ActiveMdiChild.Bounds == m.ActiveMdiChild.Parent.ClientRectangle);
+                // off: nothing opens by itself, 포장 opens at its designed size, old videos stay
+                GlobalValue.Recording.USE_AUTO_DELETE = false;
+                GlobalValue.Recording.DELETE_DAYS_BEFORE = 30;
+                GlobalValue.Screen.RECORDING_FORM_OPEN = false;
+                GlobalValue.Screen.DEFAULT_SIZE_ENABLE = true;
+                MainForm first = OpenMain(ui);
+                Assert.Empty(ui.Run(() => first.MdiChildren));
+                ui.Run(() => Menu(first, "packingMenuItem"));
+                Assert.False(filling(first));
+                Assert.Equal(files, left());
+                ui.Run(() => first.Close());
+
+                GlobalValue.Recording.USE_AUTO_DELETE = true;
+                GlobalValue.Screen.RECORDING_FORM_OPEN = true;
+                GlobalValue.Screen.DEFAULT_SIZE_ENABLE = false;
+                MainForm main = OpenMain(ui);
+                ui.WaitFor(() => main.ActiveMdiChild is PackingRecordForm_DirectShow);
+                Assert.True(filling(main));
+                Assert.Equal(new[] { "c.mp4", "d.txt" }, left());
+                GlobalValue.Recording.USE_AUTO_DELETE = false;
+                GlobalValue.Screen.RECORDING_FORM_OPEN = false;
+                ui.Run(() => main.Close());
+            }
+        }
+
         /// <summary>Fills the open AdditionalUserForm and presses 저장.</summary>
         private static void SaveUser(Ui ui, string id, string password, string name)
         {

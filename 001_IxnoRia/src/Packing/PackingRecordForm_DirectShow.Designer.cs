@@ -721,6 +721,7 @@ namespace IxnoRia.Packing
             this.Text = "포장 동영상 촬영";
             this.TopMost = true;
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.PackingRecordForm_FormClosing);
+            this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.PackingRecordForm_KeyDown);
             this.Load += new System.EventHandler(this.PackingRecordForm_Load);
             this.Shown += new System.EventHandler(this.PackingRecordForm_Shown);
             this.ResumeLayout(false);

@@ -1486,6 +1486,18 @@ namespace IxnoRia.Packing {
             UnpackAll();
         }
 
+        // 버튼의 단축키 (KeyPreview) : 전체 포장 (F7), 전체 취소 (F8), 포장 완료 (F9), 포장 취소 (F10)
+        private void PackingRecordForm_KeyDown(object sender, KeyEventArgs e) {
+            switch (e.KeyCode) {
+                case Keys.F7: PackAll(); break;
+                case Keys.F8: UnpackAll(); break;
+                case Keys.F9: finishPacking(); break;
+                case Keys.F10: cancelPacking(); break;
+                default: return;
+            }
+            e.Handled = true;
+        }
+
         private void PackingRecordForm_FormClosing(object sender, FormClosingEventArgs e) {
 
             // While recording, Yes finishes the packing and lets the form close, and No cancels

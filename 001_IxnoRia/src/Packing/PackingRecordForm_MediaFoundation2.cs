@@ -1705,6 +1705,20 @@ namespace IxnoRia.Packing
         {
             UnpackAll();
         }
+
+        // 버튼의 단축키 (KeyPreview) : 전체 포장 (F7), 전체 취소 (F8), 포장 완료 (F9), 포장 취소 (F10)
+        void PackingRecordForm_KeyDown(object sender, KeyEventArgs e)
+        {
+            switch (e.KeyCode)
+            {
+                case Keys.F7: PackAll(); break;
+                case Keys.F8: UnpackAll(); break;
+                case Keys.F9: finishPacking(); break;
+                case Keys.F10: cancelPacking(); break;
+                default: return;
+            }
+            e.Handled = true;
+        }
         #endregion
 
         #region 폼 종료
