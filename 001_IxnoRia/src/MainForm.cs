@@ -291,6 +291,8 @@ namespace IxnoRia
         #endregion
 
         #region --> 종료
+        private const string BUSY_MESSAGE = "현재 동영상 촬영중이거나 처리중인 동영상 파일이 있습니다. 완료 후, 종료하시기 바랍니다.";
+
         /// <summary>
         /// 화면들은 메인폼보다 먼저 (MdiFormClosing) 닫히면서 카메라를 닫으므로, 닫기 (WM_CLOSE) 전에
         /// 촬영, 압축, 동기화 중인 화면이 있는지 확인하고 있으면 아무 화면도 닫지 않는다
@@ -300,7 +302,7 @@ namespace IxnoRia
             const int WM_CLOSE = 0x0010;
             if (m.Msg == WM_CLOSE && IsChildBusy())
             {
-                RadMessageBox.Show("현재 동영상 촬영중이거나 처리중인 동영상 파일이 있습니다. 완료 후, 종료하시기 바랍니다.", "", MessageBoxButtons.OK, RadMessageIcon.Exclamation);
+                RadMessageBox.Show(BUSY_MESSAGE, "", MessageBoxButtons.OK, RadMessageIcon.Exclamation);
                 return;
             }
             base.WndProc(ref m);
@@ -327,7 +329,7 @@ namespace IxnoRia
             // 화면이 스스로 종료를 취소한 경우
             if (e.Cancel)
             {
-                RadMessageBox.Show("현재 동영상 촬영중이거나 처리중인 동영상 파일이 있습니다. 완료 후, 종료하시기 바랍니다.", "", MessageBoxButtons.OK, RadMessageIcon.Exclamation);
+                RadMessageBox.Show(BUSY_MESSAGE, "", MessageBoxButtons.OK, RadMessageIcon.Exclamation);
                 return;
             }
 

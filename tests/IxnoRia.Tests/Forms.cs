@@ -1,4 +1,6 @@
+using System;
 using System.Reflection;
+using System.Windows.Forms;
 
 namespace IxnoRia.Tests
 {
@@ -21,6 +23,12 @@ namespace IxnoRia.Tests
         {
             MethodInfo busy = form.GetType().GetMethod("IsCompressing") ?? form.GetType().GetMethod("IsFileSync");
             return busy != null && (bool)busy.Invoke(form, null);
+        }
+    
+        /// <summary>A window message (key down, character) handed to the control as the message loop hands it on.</summary>
+        public static void Send(Control control, int message, IntPtr wParam)
+        {
+            typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { Message.Create(control.Handle, message, wParam, IntPtr.Zero) });
         }
     }
 }

@@ -4,7 +4,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.WebSockets;
-using System.Reflection;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
@@ -76,7 +75,7 @@ namespace IxnoRia.Tests
             Control box = child.ActiveControl;
             while (box is ContainerControl inner && inner.ActiveControl != null) box = inner.ActiveControl;
             box.Text = code;
-            typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(box, new object[] { Message.Create(box.Handle, 0x0102, (IntPtr)'\r', IntPtr.Zero) });
+            Forms.Send(box, 0x0102, (IntPtr)'\r');
         });
 
         private static string Text(Ui ui, Form child, string name) => ui.Run(() => Forms.Get<Control>(child, name).Text);

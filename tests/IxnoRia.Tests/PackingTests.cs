@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using IxnoRia.GlobalValues;
@@ -70,7 +69,7 @@ namespace IxnoRia.Tests
         {
             RadTextBox box = Forms.Get<RadTextBox>(form, "barcodeTBox");
             box.Focus();
-            typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(box, new object[] { Message.Create(box.Handle, 0x0100, (IntPtr)key, IntPtr.Zero) });
+            Forms.Send(box, 0x0100, (IntPtr)key);
         });
 
         private static DataTable Grid(Ui ui, Form form) => ui.Run(() => Forms.Get<DataTable>(form, "product_dt").Copy());
