@@ -29,6 +29,15 @@ namespace IxnoRia.Tests
             return folder;
         }
 
+        /// <summary>
+        /// A queue raises its start/finish events through the creating thread's context; xunit's posts them to the
+        /// thread pool, out of order and late. Without one they are raised in order on the queue's threads.
+        /// </summary>
+        private static void NoContext()
+        {
+            SynchronizationContext.SetSynchronizationContext(null);
+        }
+
         private static void AssertClip(string file, int width, int height, double seconds)
         {
             // ffprobe's codec, width, height and duration of the clip's video
@@ -121,6 +130,7 @@ namespace IxnoRia.Tests
 
             // finishPacking: packing_record gets {tracking}.mp4 and the compressor makes it from the avi
             List<string> events = new List<string>();
+            NoContext();
             Compressor compressor = new Compressor();
             compressor.startCompressorEvent += () => events.Add("start");
             compressor.finishCompressorEvent += () => events.Add("finish");
@@ -182,6 +192,7 @@ namespace IxnoRia.Tests
             GlobalValue.Recording.SAVE_PATH = NewFolder("save");
             File.WriteAllText(Path.Combine(GlobalValue.Recording.SAVE_PATH, "600000000003.mp4"), "video");
             List<string> events = new List<string>();
+            NoContext();
             FileSync fileSync = new FileSync();
             fileSync.startFileSyncEvent += () => events.Add("start");
             fileSync.finishFileSyncEvent += () => events.Add("finish");
