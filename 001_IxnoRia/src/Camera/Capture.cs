@@ -279,7 +279,7 @@ namespace IxnoRia.Camera {
         }
 
         public void updateWindow(Control winPanel) {
-            if (pVideoWindow == null) {
+            if (pVideoWindow == null || winPanel.ClientRectangle.Bottom <= 0) {
                 return;
             }
 
@@ -289,7 +289,7 @@ namespace IxnoRia.Camera {
             int x, y, max_width, max_height;
 
             // Same 16:9 placement as initWindow, repeated here so the preview follows panel
-            // resizes; it does nothing before a graph exists.
+            // resizes; it does nothing before a graph exists or while the panel has no height.
             if ((rc.Right / rc.Bottom) >= 1.0) {
                 // 가로>=세로: 16:9 세로기준으로 화면 보기
                 y = 0;
@@ -365,11 +365,13 @@ namespace IxnoRia.Camera {
                     // The overlay is drawn straight into the frame buffer, so it ends up in the
                     // compressed file; the bitmap wraps pBuffer with the stride saved by
                     // SaveSizeInfo and must match the grabber's RGB24 format.
-                    Graphics g = Graphics.FromImage(new Bitmap(m_videoWidth, m_videoHeight, m_stride, PixelFormat.Format24bppRgb, pBuffer));
-                    // RGB24 frames are stored bottom-up, so the overlay was flipped vertically
-                    // when built; placing it at height minus bitmap height minus 20 puts its top
-                    // rows (the text) near the top of the picture.
-                    g.DrawImage(m_Bitmap, 10, (m_videoHeight - m_Bitmap.Height - 20), m_Bitmap.Width, m_Bitmap.Height);
+                    using (Bitmap frame = new Bitmap(m_videoWidth, m_videoHeight, m_stride, PixelFormat.Format24bppRgb, pBuffer))
+                    using (Graphics g = Graphics.FromImage(frame)) {
+                        // RGB24 frames are stored bottom-up, so the overlay was flipped vertically
+                        // when built; placing it at height minus bitmap height minus 20 puts its top
+                        // rows (the text) near the top of the picture.
+                        g.DrawImage(m_Bitmap, 10, (m_videoHeight - m_Bitmap.Height - 20), m_Bitmap.Width, m_Bitmap.Height);
+                    }
                 }
             }
             return 0;
