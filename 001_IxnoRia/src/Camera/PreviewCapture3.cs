@@ -885,7 +885,14 @@ namespace IxnoRia.Camera
             g.Dispose();
 
             // Readers in BufferCB only see the new overlay once this assignment is made.
-            m_Bitmap = keyImage.Clone() as Bitmap;
+            lock (this)
+            {
+                if (m_Bitmap != null)
+                {
+                    m_Bitmap.Dispose();
+                }
+                m_Bitmap = keyImage.Clone() as Bitmap;
+            }
             keyImage.Dispose();
         }
 
