@@ -678,6 +678,7 @@ namespace IxnoRia.Camera
                 // of frameBuffer.
                 Marshal.Copy(bmpData.Scan0, frameBuffer, 0, image.Length);
                 bitmap.UnlockBits(bmpData);
+                bitmap.Dispose();
 
                 // The lock serializes writes to the encoder's stdin pipe.
                 lock (lockObj)
@@ -1238,7 +1239,7 @@ namespace IxnoRia.Camera
             ProcessStartInfo psi = new ProcessStartInfo("compressor")
             {
                 // FFmpeg에 전달할 인자
-                Arguments = $"-y -f rawvideo -pix_fmt bgr24 -s {m_videoWidth}x{m_videoHeight} -r {m_fps} -i - -c:v libx264 -preset ultrafast -pix_fmt yuv420p \"{fileName}\"",
+                Arguments = $"-y -f rawvideo -pix_fmt bgr24 -s {m_videoWidth}x{m_videoHeight} -r {(isSetResultion ? m_fps : GlobalValue.Recording.FPS)} -i - -c:v libx264 -preset ultrafast -pix_fmt yuv420p \"{fileName}\"",
                 // 외부 프로세스 설정
                 UseShellExecute = false,
                 RedirectStandardInput = true,
