@@ -88,11 +88,6 @@ namespace IxnoRia.Camera
 
                         int cPages, IntPtr lpPageClsID, int lcid, int dwReserved, IntPtr lpvReserved);
 
-        /// <summary>
-        /// Passed to StartAt to hold a stream indefinitely.
-        /// </summary>
-        private const long NEVER = long.MaxValue;
-
         public PreviewCapture_smarttee()
         {
             ((log4net.Repository.Hierarchy.Logger)log.Logger).Level = GlobalValues.GlobalValue.Logging.LOG_LEVEL;//로그 레벨 설정
@@ -230,11 +225,10 @@ namespace IxnoRia.Camera
                 if (captureGraphBuilder_PV.FindPin(videoDeviceFilter, PinDirection.Output, PinCategory.Capture,
                                                             MediaType.Video, false, 0, out capturePinOut) >= 0)
                 {
-                    //캡처 핀 스트림은 녹화 시작 전까지 대기
+                    // The capture pin also feeds the preview through the Smart Tee, so its stream
+                    // is left running. The bridge sink discards frames until the graphs are bridged.
                     IAMStreamControl sc = (IAMStreamControl)capturePinOut;
-                    // Holds the capture pin's stream at the largest start time, so nothing flows
-                    // to the bridge sink until startCapture releases it with StartAt(null).
-                    sc.StartAt(new DsLong(NEVER), 0);
+                    sc.StartAt(null, 0);
                 }
 
                 IMediaControl mc = (IMediaControl)previewGraphBuilder;
@@ -340,7 +334,7 @@ namespace IxnoRia.Camera
                 captureGraphBuilder.Connect(compressOut, aviInPin);
 
                 IAMStreamControl sc = (IAMStreamControl)capturePinOut;
-                // A null start time starts the capture pin's stream now. It is held again in
+                // A null start time starts the capture pin's stream now. It keeps running after
                 // stopCapture.
                 sc.StartAt(null, 0);
                 IMediaControl mc = captureGraphBuilder as IMediaControl;
@@ -352,8 +346,9 @@ namespace IxnoRia.Camera
 
                 isRecording = true;
             }
-            catch
+            catch (Exception ex)
             {
+                log.Error(ex.Message);
                 ReleaseCaptureMembers();
             }
             finally
@@ -378,9 +373,9 @@ namespace IxnoRia.Camera
                 IMediaControl mc = captureGraphBuilder as IMediaControl;
                 mc.Stop();
                 IAMStreamControl sc = (IAMStreamControl)capturePinOut;
-                // Holds the capture stream again, the same state startPreview leaves it in before
-                // the first job.
-                sc.StartAt(new DsLong(NEVER), 0);
+                // Leaves the capture stream running, the same state startPreview leaves it in
+                // before the first job, so the preview keeps receiving frames.
+                sc.StartAt(null, 0);
 
                 isRecording = false;
             }
