@@ -510,7 +510,8 @@ namespace IxnoRia.Login
         {
             if (GlobalValue.System.NETWORK_PING)
             {
-                if ((bool)e.Result)
+                if (e.Error != null) log.Error(e.Error);
+                if (e.Error == null && (bool)e.Result)
                 {
                     this.upgradeButton.Visible = true;
                 }
@@ -667,7 +668,7 @@ namespace IxnoRia.Login
 
         private void loginBackgroundWorker_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
         {
-            LogInResult result = (LogInResult)e.Result;
+            LogInResult result = e.Error == null ? (LogInResult)e.Result : new LogInResult { result = false, message = e.Error.Message };
             this.statusLabel.Text = "";
 
             if (!result.result)
