@@ -207,7 +207,6 @@ public class MiniPackingRecordForm_Edge_DirectShow2 : RadForm
             {
                 if (RadMessageBox.Show("현재 동영상 촬영중입니다. 종료하시겠습니까?", "촬영중", MessageBoxButtons.YesNo, RadMessageIcon.Question) == DialogResult.Yes) {
                     this.finishRecording(recording_tracking_number);
-                    return;
                 }
                 else
                 {
