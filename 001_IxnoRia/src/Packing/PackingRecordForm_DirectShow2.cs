@@ -726,7 +726,10 @@ namespace IxnoRia.Packing
                 // Scanner input may carry CR or LF; they are stripped so the value matches stored
                 // tracking numbers.
                 string val = barcode.Replace("\r", "").Replace("\n", "");
-                this.trackingNumberTBox.Text = val;
+                if (!previewCapture.isRecording)
+                {
+                    this.trackingNumberTBox.Text = val;
+                }
                 searchOrder(val);
             }
         }
