@@ -124,6 +124,8 @@ namespace IxnoRia.Tests
                 Restart();
                 form = Reopen(ui, main, form);
                 Assert.Equal("50 X 30", Texts(ui, form, "paperDropDownList")[0]);
+                // the saved paper is chosen from the list, not added to it again as a missing one
+                Assert.Equal(1, ui.Run(() => Forms.Get<RadDropDownList>(form, "paperDropDownList").Items.Count(i => i.Text == "50 X 30")));
                 ui.Run(() =>
                 {
                     Assert.True(Forms.Get<RadCheckBox>(form, "useAutoDelete").Checked && Forms.Get<RadCheckBox>(form, "changeProductNameCBox").Checked);

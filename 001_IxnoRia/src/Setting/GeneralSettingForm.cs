@@ -241,8 +241,8 @@ namespace IxnoRia.Setting
             // This must run first: it creates encryptDecrypt, previewCapture and
             // _mediaFoundationNet, which LoadAdditionalUsers and LoadCameraSettings use later.
             InitializeCustomComponent();
-            SetGlobalValue();
             AddPrinterList();
+            SetGlobalValue();
             // Defines the grid's named columns, so the Cells["아이디"] lookups work even before the
             // first query.
             InitializeGridView();
@@ -772,6 +772,8 @@ namespace IxnoRia.Setting
         }
         private void additionalUserGridView_DoubleClick(object sender, EventArgs e)
         {
+            if (additionalUserGridView.CurrentRow == null)
+                return;
             AdditionalUserForm.AdditionalUserInfo item = new AdditionalUserForm.AdditionalUserInfo();
             int rowIndex = additionalUserGridView.CurrentRow.Index;
 
@@ -878,7 +880,7 @@ namespace IxnoRia.Setting
                     handHeldScannerDropDownList.SelectedIndex = 0;
 
                 // 송장용 초기 설정
-                if (GlobalValue.BarcodeScanner.USE_ONE_SCANNER == false)
+                if (GlobalValue.BarcodeScanner.USE_ONE_SCANNER == true)
                 {
                     handFreeScannerDropDownList.Enabled = false;
                     handFreeScannerDropDownList.SelectedIndex = 0;
@@ -916,7 +918,7 @@ namespace IxnoRia.Setting
                     handHeldScannerDropDownList.SelectedIndex = 0;
 
                 // 송장용 초기 설정
-                if (GlobalValue.BarcodeScanner.USE_ONE_SCANNER == false)
+                if (GlobalValue.BarcodeScanner.USE_ONE_SCANNER == true)
                 {
                     handFreeScannerDropDownList.Enabled = false;
                     handFreeScannerDropDownList.SelectedIndex = 0;
@@ -1043,9 +1045,12 @@ namespace IxnoRia.Setting
         {
             // DoWork runs off the UI thread, so the bar text goes through SetWaitingBarText.
             SetWaitingBarText("환경설정 로드중");
-            LoadCompanyInfo();
-            LoadUserInfo();
-            LoadAdditionalUsers();
+            this.Invoke((MethodInvoker)delegate
+            {
+                LoadCompanyInfo();
+                LoadUserInfo();
+                LoadAdditionalUsers();
+            });
         }
         // 백그라운드 워커 종료 이벤트
         private void loadBackgroundWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
