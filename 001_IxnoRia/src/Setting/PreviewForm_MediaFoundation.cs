@@ -314,7 +314,7 @@ namespace IxnoRia.Setting
             // control that was never initialized.
             if(isCameraSuccess)
             {
-                this.radWebCam.Initialize(videoDevceInfo, videoFormatInfo, null);
+                this.radWebCam.Initialize(videoDevceInfo, videoFormatInfo, audioDevceInfo);
                 log.Debug("Telerik Web Cam Initialized");
             }
         }
