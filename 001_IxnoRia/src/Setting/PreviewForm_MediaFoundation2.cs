@@ -181,6 +181,8 @@ namespace IxnoRia.Setting
                 if (dialogResult == DialogResult.Yes)
                 {
                     this._mediaFoundationNet.StopRecording();
+                    StopFPSTimer();
+                    _fpsTimer.Dispose();
                 }
                 else
                 {
