@@ -148,6 +148,8 @@ namespace VideoRecorder
             catch (Exception ex)
             {
                 log.Error("WriterThread exception: " + ex);
+                // Frames are no longer queued once the writer thread has stopped on an error.
+                _running = false;
             }
             finally
             {
@@ -180,35 +182,35 @@ namespace VideoRecorder
                 File.Delete(_outputPath);
             }
 
-            MFExtern.MFCreateSinkWriterFromURL(_outputPath, null, null, out _sinkWriter);
+            MFError.ThrowExceptionForHR(MFExtern.MFCreateSinkWriterFromURL(_outputPath, null, null, out _sinkWriter));
 
             IMFMediaType outType = null;
-            MFExtern.MFCreateMediaType(out outType);
-            outType.SetGUID(MFAttributesClsid.MF_MT_MAJOR_TYPE, MFMediaType.Video);
-            outType.SetGUID(MFAttributesClsid.MF_MT_SUBTYPE, MFMediaType.H264);
-            outType.SetUINT32(MFAttributesClsid.MF_MT_AVG_BITRATE, _bitrate);
-            MFExtern.MFSetAttributeSize(outType, MFAttributesClsid.MF_MT_FRAME_SIZE, _width, _height);
-            MFExtern.MFSetAttributeRatio(outType, MFAttributesClsid.MF_MT_FRAME_RATE, _fps, _den);
-            MFExtern.MFSetAttributeRatio(outType, MFAttributesClsid.MF_MT_PIXEL_ASPECT_RATIO, 1, 1);
-            outType.SetUINT32(MFAttributesClsid.MF_MT_INTERLACE_MODE, (int)MFVideoInterlaceMode.Progressive);
+            MFError.ThrowExceptionForHR(MFExtern.MFCreateMediaType(out outType));
+            MFError.ThrowExceptionForHR(outType.SetGUID(MFAttributesClsid.MF_MT_MAJOR_TYPE, MFMediaType.Video));
+            MFError.ThrowExceptionForHR(outType.SetGUID(MFAttributesClsid.MF_MT_SUBTYPE, MFMediaType.H264));
+            MFError.ThrowExceptionForHR(outType.SetUINT32(MFAttributesClsid.MF_MT_AVG_BITRATE, _bitrate));
+            MFError.ThrowExceptionForHR(MFExtern.MFSetAttributeSize(outType, MFAttributesClsid.MF_MT_FRAME_SIZE, _width, _height));
+            MFError.ThrowExceptionForHR(MFExtern.MFSetAttributeRatio(outType, MFAttributesClsid.MF_MT_FRAME_RATE, _fps, _den));
+            MFError.ThrowExceptionForHR(MFExtern.MFSetAttributeRatio(outType, MFAttributesClsid.MF_MT_PIXEL_ASPECT_RATIO, 1, 1));
+            MFError.ThrowExceptionForHR(outType.SetUINT32(MFAttributesClsid.MF_MT_INTERLACE_MODE, (int)MFVideoInterlaceMode.Progressive));
 
             // Order matters. AddStream sets the H.264 output, SetInputMediaType then sets the
             // RGB32 input it is converted from, and BeginWriting must come after both.
-            _sinkWriter.AddStream(outType, out _streamIndex);
+            MFError.ThrowExceptionForHR(_sinkWriter.AddStream(outType, out _streamIndex));
 
             IMFMediaType inType = null;
-            MFExtern.MFCreateMediaType(out inType);
-            inType.SetGUID(MFAttributesClsid.MF_MT_MAJOR_TYPE, MFMediaType.Video);
+            MFError.ThrowExceptionForHR(MFExtern.MFCreateMediaType(out inType));
+            MFError.ThrowExceptionForHR(inType.SetGUID(MFAttributesClsid.MF_MT_MAJOR_TYPE, MFMediaType.Video));
             // With RGB32, each frame passed in is expected to be width × height × 4 bytes. For
             // example, 1920 × 1080 gives 8,294,400 bytes.
-            inType.SetGUID(MFAttributesClsid.MF_MT_SUBTYPE, MFMediaType.RGB32);
-            MFExtern.MFSetAttributeSize(inType, MFAttributesClsid.MF_MT_FRAME_SIZE, _width, _height);
-            MFExtern.MFSetAttributeRatio(inType, MFAttributesClsid.MF_MT_FRAME_RATE, _fps, _den);
-            MFExtern.MFSetAttributeRatio(inType, MFAttributesClsid.MF_MT_PIXEL_ASPECT_RATIO, 1, 1);
-            inType.SetUINT32(MFAttributesClsid.MF_MT_INTERLACE_MODE, (int)MFVideoInterlaceMode.Progressive);
+            MFError.ThrowExceptionForHR(inType.SetGUID(MFAttributesClsid.MF_MT_SUBTYPE, MFMediaType.RGB32));
+            MFError.ThrowExceptionForHR(MFExtern.MFSetAttributeSize(inType, MFAttributesClsid.MF_MT_FRAME_SIZE, _width, _height));
+            MFError.ThrowExceptionForHR(MFExtern.MFSetAttributeRatio(inType, MFAttributesClsid.MF_MT_FRAME_RATE, _fps, _den));
+            MFError.ThrowExceptionForHR(MFExtern.MFSetAttributeRatio(inType, MFAttributesClsid.MF_MT_PIXEL_ASPECT_RATIO, 1, 1));
+            MFError.ThrowExceptionForHR(inType.SetUINT32(MFAttributesClsid.MF_MT_INTERLACE_MODE, (int)MFVideoInterlaceMode.Progressive));
 
-            _sinkWriter.SetInputMediaType(_streamIndex, inType, null);
-            _sinkWriter.BeginWriting();
+            MFError.ThrowExceptionForHR(_sinkWriter.SetInputMediaType(_streamIndex, inType, null));
+            MFError.ThrowExceptionForHR(_sinkWriter.BeginWriting());
 
             if (outType != null)
             {
