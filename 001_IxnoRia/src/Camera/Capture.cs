@@ -699,7 +699,14 @@ namespace IxnoRia.Camera {
             brush.Dispose();
             gpr.Dispose();
 
-            m_Bitmap = bit;
+            // The timer rebuilds the overlay every tick, so the one it replaces is released here;
+            // the lock keeps BufferCB from drawing it meanwhile.
+            lock (this) {
+                if (m_Bitmap != null) {
+                    m_Bitmap.Dispose();
+                }
+                m_Bitmap = bit;
+            }
         }
     }
 }
