@@ -55,8 +55,6 @@ namespace IxnoRia.Camera
 
         private object lockObj = new object();
 
-        private const long NEVER = 9223372036854775807L;
-
         /// Graph 실행에 필요한 변수들
         private IBaseFilter videoDeviceFilter = null;
         private IBaseFilter audioDeviceFilter = null;
@@ -223,10 +221,9 @@ namespace IxnoRia.Camera
 
                 if (captureGraphBuilder.FindPin(videoDeviceFilter, PinDirection.Output, PinCategory.Capture, MediaType.Video, false, 0, out capturePinOut) >= 0)
                 {
-                    // Holding the capture pin at the largest possible start time keeps the capture
-                    // branch idle, so the preview runs alone until startCapture clears it.
-                    DsLong rtPinStart = new DsLong(NEVER);
-                    ((IAMStreamControl)capturePinOut).StartAt(rtPinStart, 0);
+                    // The capture pin also feeds the preview through the Smart Tee, so its stream
+                    // is left running. The bridge sink discards frames until the graphs are bridged.
+                    ((IAMStreamControl)capturePinOut).StartAt(null, 0);
                 }
 
                 ((IMediaControl)previewGraphBuilder).Run();
@@ -323,8 +320,7 @@ namespace IxnoRia.Camera
                 SaveSizeInfo(sampGrabber);
                 StartFFmpeg(fileName);
 
-                // A null start time means "start now". It releases the hold set on the capture pin
-                // in startPreview.
+                // A null start time means "start now"; the capture pin keeps running.
                 DsLong rtCaptureStart = null;
                 ((IAMStreamControl)capturePinOut).StartAt(rtCaptureStart, 0);
                 ((IMediaControl)this.captureGraphBuilder).Run();
@@ -374,10 +370,9 @@ namespace IxnoRia.Camera
                 // running on its own.
                 GMFBridge.BridgeGraphs(null, null);
                 ((IMediaControl)captureGraphBuilder).Stop();
-                // This restores the "never start" hold, so the capture branch is idle again until
-                // the next startCapture.
-                DsLong rtCaptureEnd = new DsLong(NEVER);
-                ((IAMStreamControl)capturePinOut).StartAt(rtCaptureEnd, 0);
+                // Leaves the capture stream running, the same state startPreview leaves it in,
+                // so the preview keeps receiving frames.
+                ((IAMStreamControl)capturePinOut).StartAt(null, 0);
                 isRecording = false;
                 // Cancelling the token ends the preview frame loop started by
                 // StartBitmapFrameProcessor.
