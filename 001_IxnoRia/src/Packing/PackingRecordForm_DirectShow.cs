@@ -1500,13 +1500,12 @@ namespace IxnoRia.Packing {
 
         private void PackingRecordForm_FormClosing(object sender, FormClosingEventArgs e) {
 
-            // While recording, Yes finishes the packing and lets the form close, and No cancels
+            // While recording, Yes finishes the packing and goes on with the close, and No cancels
             // the close. Closing is also refused while the compressor is still working.
             if (previewCapture.isRecording) {
                 DialogResult rs = RadMessageBox.Show("현재 동영상 촬영중입니다. 종료하시겠습니까?","촬영중" ,MessageBoxButtons.YesNo, RadMessageIcon.Question);
                 if (rs == DialogResult.Yes) {
                     finishPacking();
-                    return;
                 } else {
                     e.Cancel = true;
                     return;

@@ -1562,7 +1562,6 @@ namespace IxnoRia.Unpacking
                 if (RadMessageBox.Show("현재 동영상 촬영중입니다. 종료하시겠습니까?", "촬영중", MessageBoxButtons.YesNo, RadMessageIcon.Question) == DialogResult.Yes)
                 {
                     finishPacking();
-                    return;
                 }
                 else
                 {
