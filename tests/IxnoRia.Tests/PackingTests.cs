@@ -107,6 +107,10 @@ namespace IxnoRia.Tests
                 Assert.Equal("김포장", ui.Run(() => Forms.Get<RadTextBox>(form, "customerTBox").Text));
                 DataTable grid = Grid(ui, form);
                 Assert.Equal(new[] { "머그컵", "은 티스푼" }, grid.Rows.Cast<DataRow>().Select(r => (string)r["상품명"]));
+                // another tracking number during the recording is refused and leaves the recording's own
+                Post(ui, form, "InputTrackingNumber", tn + "Y");
+                Assert.Equal("이미 포장 동영상이 촬영중입니다.", ui.Answer());
+                Assert.Equal(tn, ui.Run(() => Forms.Get<RadTextBox>(form, "trackingNumberTBox").Text));
 
                 // a suffix of the barcode is enough; each scan moves one unit from 수량 to 포장
                 Scan(ui, form, "InputBarcode", "1" + tn);

@@ -101,6 +101,9 @@ namespace IxnoRia.Tests
 
                 Scan(ui, form, "InputTrackingNumber", tracking);
                 Assert.True(ui.Run(() => Forms.Is(form, "IsRecording")));
+                // another return number during the recording is refused and leaves the recording's own
+                Scan(ui, form, "InputTrackingNumber", tracking + "X", true);
+                Assert.Equal("이미 반품 동영상이 촬영중입니다.", ui.Answer());
                 Scan(ui, form, "InputBarcode", "8801000000011");
                 Scan(ui, form, "InputBarcode", "9999999999999", true);
                 Assert.Equal("주문 리스트에 없는 상품입니다. (9999999999999)", ui.Answer());

@@ -648,7 +648,9 @@ namespace IxnoRia.Packing {
                 Invoke(callback, new object[] { barcode });
             } else {
                 string trackingNumber = barcode.Replace("\r", "").Replace("\n", "");
-                this.trackingNumberTBox.Text = trackingNumber;
+                if (!previewCapture.isRecording) {
+                    this.trackingNumberTBox.Text = trackingNumber;
+                }
                 searchOrder(trackingNumber);
             }
         }

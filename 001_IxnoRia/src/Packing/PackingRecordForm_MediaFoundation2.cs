@@ -653,7 +653,10 @@ namespace IxnoRia.Packing
                 // Scanners append CR and/or LF, which are removed before the text is used as a
                 // tracking number.
                 string tracking_number = barcode.Replace("\r", "").Replace("\n", "");
-                trackingNumberTBox.Text = tracking_number;
+                if (!_mediaFoundationNet.IsRecording)
+                {
+                    trackingNumberTBox.Text = tracking_number;
+                }
                 searchOrder(tracking_number);
             }
         }

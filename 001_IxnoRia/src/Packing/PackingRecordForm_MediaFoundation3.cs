@@ -701,7 +701,10 @@ namespace IxnoRia.Packing
             {
                 string tracking_number = barcode.Replace("\r", "").Replace("\n", "");
 
-                this.trackingNumberTBox.Text = tracking_number;
+                if (!_mediaFoundationNet.IsRecording)
+                {
+                    this.trackingNumberTBox.Text = tracking_number;
+                }
 
                 searchOrder(tracking_number);
             }            

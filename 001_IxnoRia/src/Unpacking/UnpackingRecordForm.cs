@@ -812,7 +812,10 @@ namespace IxnoRia.Unpacking
         public void InputTrackingNumber(string barcode)
         {
             log.Debug(string.Format("바코드 : {0}", barcode));
-            returnTrackingNumberTextBox.Text = barcode;
+            if (!previewCapture.isRecording)
+            {
+                returnTrackingNumberTextBox.Text = barcode;
+            }
             SetReturnTrackingNumber(barcode);
         }
 

@@ -969,7 +969,10 @@ namespace IxnoRia.Unpacking
                 }
                 else
                 {
-                    returnTrackingNumberTextBox.Text = sbarcode;
+                    if (!previewCapture.isRecording)
+                    {
+                        returnTrackingNumberTextBox.Text = sbarcode;
+                    }
                     SetReturnTrackingNumber(sbarcode);
                 }
             }

@@ -876,7 +876,10 @@ namespace IxnoRia.Unpacking
                 }
                 else
                 {
-                    this.returnTrackingNumberTextBox.Text = replace_barcode;
+                    if (!this.radWebCam.IsRecording)
+                    {
+                        this.returnTrackingNumberTextBox.Text = replace_barcode;
+                    }
                     this.SetReturnTrackingNumber(replace_barcode);
                 }                
             }

@@ -1093,7 +1093,10 @@ namespace IxnoRia.Unpacking
                 }
                 else
                 {
-                    returnTrackingNumberTextBox.Text = value;
+                    if (!_mediaFoundationNet.IsRecording)
+                    {
+                        returnTrackingNumberTextBox.Text = value;
+                    }
                     SetReturnTrackingNumber(value);
                 }
             }
