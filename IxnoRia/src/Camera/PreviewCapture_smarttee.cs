@@ -218,9 +218,8 @@ namespace IxnoRia.Camera
                 previewGraphBuilder.Connect(pinOut0, pinIn0);
                 previewGraphBuilder.Connect(pinOut2, pinIn1);
 
-                // This is the bridge sink's input pin, despite its name.
-                IPin srcOut = DsFindPin.ByDirection(captureSyncFilter, PinDirection.Input, 0);
-                previewGraphBuilder.Connect(pinOut1, srcOut);
+                IPin sinkIn = DsFindPin.ByDirection(captureSyncFilter, PinDirection.Input, 0);
+                previewGraphBuilder.Connect(pinOut1, sinkIn);
 
                 if (captureGraphBuilder_PV.FindPin(videoDeviceFilter, PinDirection.Output, PinCategory.Capture,
                                                             MediaType.Video, false, 0, out capturePinOut) >= 0)

@@ -2080,15 +2080,14 @@ namespace IxnoRia.Packing
                 // stays 0, which gives "00:00:00".
                 double.TryParse(shellFile.Properties.System.Media.Duration.Value.ToString(), out result);
 
-                // Despite its name, this variable holds whole seconds: units × 0.0001 gives
-                // milliseconds, and dividing by 1000 gives seconds. Example: 754,000,000 units →
-                // 75,400 ms → 75 s → "00:01:15".
-                int minutes = Convert.ToInt32(Math.Truncate((result * 0.0001) / 1000));
+                // Whole seconds: units × 0.0001 gives milliseconds, and dividing by 1000 gives
+                // seconds. Example: 754,000,000 units → 75,400 ms → 75 s → "00:01:15".
+                int totalSeconds = Convert.ToInt32(Math.Truncate((result * 0.0001) / 1000));
 
-                int seconds = minutes % 60;
-                int minutesDisplay = (minutes / 60) % 60;
+                int seconds = totalSeconds % 60;
+                int minutesDisplay = (totalSeconds / 60) % 60;
                 // Hours wrap at 24, so a 25-hour recording would print as "01:…".
-                int hoursDisplay = ((minutes / 60) / 60) % 24;
+                int hoursDisplay = ((totalSeconds / 60) / 60) % 24;
                 file_duration = string.Format("{0:D2}:{1:D2}:{2:D2}", hoursDisplay, minutesDisplay, seconds);
             }
 
