@@ -1231,7 +1231,7 @@ namespace IxnoRia.Camera
         private void StartFFmpeg(string fileName)
         {
             // The encoder runs with no window. Its stdin is redirected to receive frames.
-            ProcessStartInfo psi = new ProcessStartInfo("compressor")
+            ProcessStartInfo psi = new ProcessStartInfo("ffmpeg")
             {
                 // FFmpeg에 전달할 인자
                 Arguments = $"-y -f rawvideo -pix_fmt bgr24 -s {m_videoWidth}x{m_videoHeight} -r {(isSetResultion ? m_fps : GlobalValue.Recording.FPS)} -i - -c:v libx264 -preset ultrafast -pix_fmt yuv420p \"{fileName}\"",
