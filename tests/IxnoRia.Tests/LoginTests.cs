@@ -312,6 +312,10 @@ namespace IxnoRia.Tests
                 find = openFind();
                 ui.Run(() => Forms.Get<RadPageView>(find, "radPageView1").SelectedPage = Forms.Get<RadPageViewPage>(find, "findPwdPageViewPage"));
                 Assert.Equal("t-mail", ui.Run(() => Forms.Get<RadTextBox>(find, "customerIdTBox").Text));
+                // a mail that cannot be sent (no server) leaves the password as it was
+                ui.Run(() => find.BeginInvoke(new Action(Forms.Get<RadButton>(find, "passwordResetBtn").PerformClick)));
+                Assert.StartsWith("메일 전송에 실패하였습니다.", ui.Answer());
+                Assert.Equal(new EncryptDecrypt().EncryptString("old"), User("t-mail", "password"));
                 sent = Send(ui, find, "passwordResetBtn", port);
                 Assert.Equal("등록된 이메일로 새로운 패스워드가 전송되었습니다.", sent[0]);
                 Assert.Equal("t-mail@example.com", sent[1]);

@@ -201,7 +201,6 @@ namespace IxnoRia.Login
                 MySqlHelper.EscapeString(newPwEncErr),
                 MySqlHelper.EscapeString(customerIdTBox.Text),
                 MySqlHelper.EscapeString(userIdTBox.Text));
-            m.NonQuery(sql);
 
             Email MyEmail = new Email();
             if (!MyEmail.ResetPassword(email, compName, userName, customerIdTBox.Text, userIdTBox.Text, newPw, out errMsg))
@@ -210,6 +209,7 @@ namespace IxnoRia.Login
                     System.Windows.Forms.MessageBoxButtons.OK, RadMessageIcon.Error);
                 return;
             }
+            m.NonQuery(sql);
 
             RadMessageBox.Show("등록된 이메일로 새로운 패스워드가 전송되었습니다.", "",
                     System.Windows.Forms.MessageBoxButtons.OK, RadMessageIcon.None);
