@@ -444,7 +444,7 @@ namespace IxnoRia.Tests
                 Assert.Equal("사용자정보가 저장되었습니다.", Status(ui, form));
                 Assert.Equal("홍길순", TestEnv.Sql("SELECT user_name FROM user_data WHERE customer_id = 'test' AND user_id = 'tester'").Rows[0][0]);
 
-                // 접속 테스트 keeps the database in use; 저장 of a working one takes it (for this session: the code writes it nowhere)
+                // 접속 테스트 keeps the database in use; 저장 of a working one takes it, and user_service keeps it for the next login
                 ui.Run(() =>
                 {
                     Page(form, "databasePageViewPage");
@@ -463,6 +463,7 @@ namespace IxnoRia.Tests
                 ui.Run(() => Click(form, "databaseSaveBtn"));
                 Assert.Equal("데이터베이스 설정이 저장되었습니다.", Status(ui, form));
                 Assert.Contains("Database=" + TestEnv.DbName + ";", GlobalValue.Database.DATA_CONNECTION_STRING);
+                Assert.Equal(TestEnv.DbName, TestEnv.Sql("SELECT `database` FROM user_service WHERE customer_id = 'test'").Rows[0][0]);
 
                 form = Reopen(ui, main, form);
                 Assert.Equal(new[] { "홍길순", "02-123-4567", TestEnv.DbName }, Texts(ui, form, "userNameTBox", "companyPhoneTBox", "databaseTBox"));

@@ -4,6 +4,7 @@ using IxnoRia.DirectShowNetLib;
 using IxnoRia.GlobalValues;
 using IxnoRia.TelbeMex;
 using IxnoRia.ZebraBarcode;
+using MySql.Data.MySqlClient;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -1203,6 +1204,19 @@ namespace IxnoRia.Setting
                 GlobalValue.Database.DATA_NAME = this.databaseTBox.Text;
                 GlobalValue.Database.DATA_ID = this.databaseIdTBox.Text;
                 GlobalValue.Database.DATA_PASSWORD = this.databasePasswordTBox.Text;
+                // The login reads the data database from user_service, so it is kept there.
+                using (MySqlConnection connection = new MySqlConnection(GlobalValue.Database.SERVICE_CONNECTION_STRING))
+                using (MySqlCommand command = new MySqlCommand("UPDATE user_service SET db_server = @db_server, db_port = @db_port, `database` = @database, db_id = @db_id, db_password = @db_password WHERE customer_id = @customer_id", connection))
+                {
+                    command.Parameters.AddWithValue("@db_server", GlobalValue.Database.DATA_HOST);
+                    command.Parameters.AddWithValue("@db_port", GlobalValue.Database.DATA_PORT);
+                    command.Parameters.AddWithValue("@database", GlobalValue.Database.DATA_NAME);
+                    command.Parameters.AddWithValue("@db_id", GlobalValue.Database.DATA_ID);
+                    command.Parameters.AddWithValue("@db_password", GlobalValue.Database.DATA_PASSWORD);
+                    command.Parameters.AddWithValue("@customer_id", GlobalValue.Customer.ID);
+                    connection.Open();
+                    command.ExecuteNonQuery();
+                }
                 statusText.Image = Properties.Resources.ok_20x20;
                 statusText.Text = "데이터베이스 설정이 저장되었습니다.";
             }
