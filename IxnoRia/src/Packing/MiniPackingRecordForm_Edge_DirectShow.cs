@@ -949,6 +949,13 @@ namespace IxnoRia.Packing
 
         private void setStatusTextElement(Image image, string statusText)
         {
+            // InitializeEdgeBrowser sets the status on the pool while Shown waits for it, so this is
+            // queued to the form's thread (Invoke would wait for the waiting thread).
+            if (InvokeRequired)
+            {
+                BeginInvoke(new Action<Image, string>(setStatusTextElement), image, statusText);
+                return;
+            }
             statusLabelElement.Image = image;
             statusLabelElement.Text = statusText;
         }
